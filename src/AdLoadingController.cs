@@ -1,0 +1,10 @@
+using UnityEngine;
+using DG.Tweening;
+using com.renredex.rummyculture.data;
+
+/// <summary>
+/// Adds nothing to ScreenUI; all its behaviour comes from the base class.
+/// </summary>
+public class AdLoadingController : ScreenUI {
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+/// <summary>
+/// Serializable, so Unity can show and save these fields in the Inspector.
+/// </summary>
+[System.Serializable]
+public class AudioClipData
+{
+    public AudioClip AudioClip = null;
+    public string SoundKey;
+    public float ExtraPitchRange;
+}

@@ -1,0 +1,37 @@
+using com.renredex.goxlib.model.rummyboard;
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+using System.Collections;
+
+namespace com.renredex.goxlib.messages.rummyboard {
+	/// <summary>
+	/// A hand has finished.  This is sent to all players.  It's just like the Next_Turn message except:
+	/// the declare has succeeded (exchanges or melds are included)
+	/// this hand has finished (the winners[] array is valid)
+	/// </summary>
+	public class CMessageIngameEnd : SerializableSFSType , IQWebGLWrapper {
+		/// <summary>
+		/// End of a hand. It is shaped like NEXT_TURN, but winners is always valid here.
+		/// </summary>
+		public const string COMMAND_NAME = "MSG_INGAME_END";
+
+		public ArrayList winners;
+		public ArrayList money_updates;
+		public int hand_index;
+		/// <summary>
+		/// Card indices, using the same numbering as the cards in IngameStart.
+		/// </summary>
+		public ArrayList winning_hand;                  // the card indices of the cards in the winning hand
+        public ArrayList profile_updates;               // the updates in profile in ingames
+        public bool have_I_played;
+        public long exp_current;
+        public long exp_needed;
+
+		public SFSObject Pack() {
+			return null;
+		}
+
+		public void Unpack( ISFSObject p_data ) {
+        }
+	}
+}

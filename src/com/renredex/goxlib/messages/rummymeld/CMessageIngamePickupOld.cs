@@ -1,0 +1,29 @@
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+using com.renredex.goxlib.model;
+using com.renredex.goxlib.model.rummymeld;
+
+
+namespace com.renredex.goxlib.messages.rummymeld {
+
+/// <summary>
+/// Unpack reads nothing, so screen_index and card_index stay 0.
+/// </summary>
+public class CMessageIngamePickupOld : SerializableSFSType, IQWebGLWrapper {
+
+	public const	string			COMMAND_NAME		= "MSG_INGAME_PICKUP_OLD";
+
+    public int						screen_index;
+    public int						card_index;
+
+	public					CMessageIngamePickupOld() {
+	}
+
+	public SFSObject Pack() {
+		return new SFSObject();
+	}
+
+    public void					Unpack (ISFSObject p_data) {
+    }
+}
+}

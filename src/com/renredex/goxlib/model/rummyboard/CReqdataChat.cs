@@ -1,0 +1,30 @@
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Chat request. Pack sends no keys, so text is not placed in the payload.
+    /// </summary>
+    public class CReqdataChat : SerializableSFSType, IQWebGLWrapper
+    {
+        public static string COMMAND_NAME = "REQ_CHAT";
+        public string text;
+
+        public CReqdataChat()
+        {
+        }
+
+        public SFSObject Pack()
+        {
+            SFSObject data = new SFSObject();
+
+            return data;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+        }
+
+    }
+}

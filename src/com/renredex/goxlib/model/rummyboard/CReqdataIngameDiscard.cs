@@ -1,0 +1,31 @@
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Discard request for the card given in card_code.
+    /// </summary>
+    public class CReqdataIngameDiscard : SerializableSFSType, IQWebGLWrapper
+    {
+        public static string COMMAND_NAME = "REQ_INGAME_DISCARD";
+
+        public int card_code;
+
+        public CReqdataIngameDiscard()
+        {
+        }
+
+        public SFSObject Pack()
+        {
+            SFSObject data = new SFSObject();
+            return data;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+            
+        }
+
+    }
+}

@@ -1,0 +1,30 @@
+using Sfs2X.Protocol.Serialization;
+using Sfs2X.Entities.Data;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Request to pick up the old card. It sends an empty object.
+    /// </summary>
+    public class CReqdataIngamePickupOld : SerializableSFSType, IQWebGLWrapper
+    {
+        public static string COMMAND_NAME = "REQ_INGAME_PICKUP_OLD";
+
+        public CReqdataIngamePickupOld()
+        {
+        }
+
+        public SFSObject Pack()
+        {
+            SFSObject data = new SFSObject();
+
+            return data;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+            
+        }
+
+    }
+}

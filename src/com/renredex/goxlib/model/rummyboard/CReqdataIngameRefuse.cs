@@ -1,0 +1,29 @@
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Refuse request with an empty payload.
+    /// </summary>
+    public class CReqdataIngameRefuse : SerializableSFSType, IQWebGLWrapper
+    {
+        public static string COMMAND_NAME = "REQ_INGAME_REFUSE";
+
+        public CReqdataIngameRefuse()
+        {
+        }
+
+        public SFSObject Pack()
+        {
+            SFSObject data = new SFSObject();
+
+            return data;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,31 @@
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Trump declare request with a long token field.
+    /// </summary>
+    public class CReqdataIngameTrumpDeclare : SerializableSFSType, IQWebGLWrapper
+    {
+        public const string COMMAND_NAME = "REQ_INGAME_TRUMP_DECLARE";
+
+        public long token;
+
+        public CReqdataIngameTrumpDeclare()
+        {
+        }
+
+        public SFSObject Pack()
+        {
+            SFSObject data = new SFSObject();
+
+            return data;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol.Serialization;
+
+namespace com.renredex.goxlib.model.rummyboard
+{
+    /// <summary>
+    /// Purchase request for item_id. uids is an untyped ArrayList, so the types of its elements are
+    /// not checked.
+    /// </summary>
+    public class CReqdataPurchase : SerializableSFSType, IQWebGLWrapper
+    {
+        public static string COMMAND_NAME = "REQ_PURCHASE";
+
+        public int item_id;
+        public ArrayList uids;
+
+        public CReqdataPurchase()
+        {
+
+        }
+
+        public SFSObject Pack()
+        {
+            return null;
+        }
+
+        public void Unpack(ISFSObject p_data)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using com.renredex.goxlib.model.api;
+using Sfs2X.Protocol.Serialization;
+using Sfs2X.Entities.Data;
+using System.Collections;
+
+namespace com.renredex.goxlib.model.rummymeld
+{
+	public class CReqdataPurchase : SerializableSFSType, IQWebGLWrapper
+	{
+		public static string COMMAND_NAME = "REQ_PURCHASE";
+		public int item_id = 0;
+		/// <summary>
+		/// Pack writes neither uids nor item_id, so the sent object is empty.
+		/// </summary>
+		public ArrayList uids;		//[optional, (usable) uid, ...]
+
+		public CReqdataPurchase()
+		{
+
+		}
+
+		public SFSObject Pack()
+		{
+			SFSObject lData = new SFSObject();
+
+			return lData;
+		}
+
+		public void Unpack(ISFSObject p_data)
+		{
+
+		}
+	}
+}
