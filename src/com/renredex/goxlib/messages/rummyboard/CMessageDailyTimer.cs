@@ -1,6 +1,7 @@
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol.Serialization;
 using com.renredex.goxlib.model.rummyboard;
+using com.renredex.goxlib.model.api;
 
 namespace com.renredex.goxlib.messages.rummyboard {
 	/// <summary>

@@ -2,6 +2,7 @@ using System.Collections;
 using com.renredex.goxlib.model.rummyboard;
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol.Serialization;
+using com.renredex.goxlib.model.api;
 
 namespace com.renredex.goxlib.messages.rummyboard {
 	/// <summary>

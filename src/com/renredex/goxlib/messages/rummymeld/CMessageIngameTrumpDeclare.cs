@@ -2,6 +2,7 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Protocol.Serialization;
 using com.renredex.goxlib.model;
 using com.renredex.goxlib.model.rummymeld;
+using com.renredex.goxlib.model.api;
 
 
 namespace com.renredex.goxlib.messages.rummymeld {

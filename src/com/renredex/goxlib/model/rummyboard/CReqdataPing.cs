@@ -1,5 +1,6 @@
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol.Serialization;
+using com.renredex.goxlib.model.api;
 
 namespace com.renredex.goxlib.model.rummyboard
 {

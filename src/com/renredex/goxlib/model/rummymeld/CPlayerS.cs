@@ -1,6 +1,5 @@
 using System.Collections;
 using com.renredex.goxlib.model.api;
-using com.renredex.goxlib.controller.session;
 using Sfs2X.Protocol.Serialization;
 using Sfs2X.Entities.Data;
 using Sfs2X.Core;
