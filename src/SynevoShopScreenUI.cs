@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using SimpleJSON;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 /// <summary>

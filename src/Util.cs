@@ -11,7 +11,6 @@ using Facebook.Unity;
 using SimpleJSON;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

@@ -1,0 +1,16 @@
+// Stand-in for Stan's Assets' Google Cloud push service: records its start; no push ever arrives.
+using System;
+using System.Collections.Generic;
+using SA.Common.Pattern;
+
+public class GoogleCloudMessageService : Singleton<GoogleCloudMessageService> {
+    public static Action<string, Dictionary<string, object>> ActionGCMPushLaunched;
+
+    public event Action<OSNotification> OnOneSignalNotificationReceived;
+
+    public bool IsInitialized { get; private set; }
+
+    public void Init() {
+        IsInitialized = true;
+    }
+}
