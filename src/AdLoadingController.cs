@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using com.renredex.rummyculture.data;
 
 /// <summary>
 /// Adds nothing to ScreenUI; all its behaviour comes from the base class.

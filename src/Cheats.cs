@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using com.renredex.rummyarena.handlers;
 using System;
-using ExtensionSFS.rummyboard;
 using com.renredex.goxlib.messages.rummyboard;
-using com.renredex.goxlib.data;
-using com.renredex.goxlib.utils;
 using System.Collections.Generic;
 using DG.Tweening;
 using RektTransform;

@@ -1,5 +1,4 @@
 using Facebook.Unity;
-using SYNEVOCore;
 using SimpleJSON;
 using System;
 using System.Collections.Generic;

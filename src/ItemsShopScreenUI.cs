@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using GoEnum;
-using GoGUI;
 using com.renredex.goxlib.model.rummyboard;
 using I2.Loc;
 using TMPro;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.IO;
-using Doozy.Engine.UI;
 using Facebook.Unity;
 using I2.Loc;
 using TMPro;
@@ -10,7 +9,6 @@ using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using RoundID;
 
 public class MainMenuGUI : MonoBehaviour
 {
@@ -223,6 +221,8 @@ public class MainMenuGUI : MonoBehaviour
         EventManager.AddEventListener(EventManager.INIT_LOBBY, OnInitLobby);
 
         EventManager.AddEventListener(EventManager.MENU_TO_LOGIN, OnMenuToLogin);
+        EventManager.AddEventListener(EventManager.REWARD_MONEY, OnProfileChipsUpdate);
+        EventManager.AddEventListener(EventManager.REWARD_SYNEVO, OnProfileSynevoUpdate);
     }
 
     private void OnMenuToLogin(object arg0)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions.ReorderableList;
-using UnityEngine.UI.Extensions.ReorderableList.EventData;
-using UnityEngine.UI.Extensions.ReorderableList.Interfaces;
+using UnityEngine.UI.Extensions;
 using System.Collections.Generic;
 using UnityEngine.Events;
 

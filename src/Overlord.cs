@@ -1,9 +1,5 @@
-using com.renredex.goxlib.controllers.rummyboard;
-using com.renredex.goxlib.controllers.rummyboard.extensions;
 using com.renredex.goxlib.messages;
-using com.renredex.goxlib.messages.guest;
 using com.renredex.goxlib.messages.rummyboard;
-using com.renredex.goxlib.model.facebook;
 using com.renredex.goxlib.model.rummyboard;
 using Facebook.Unity;
 using I2.Loc;
@@ -16,7 +12,6 @@ using SimpleJSON;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -1352,12 +1347,14 @@ public class Overlord : MonoBehaviour {
         Util.Log("Overlord | " + s);
     }
     /// <summary>
-    /// The shutdown action stays set after it runs, so every later check runs it again and returns
-    /// true.
+    /// The shutdown action is cleared before it runs, so it runs once and later checks return
+    /// false until the next shutdown message.
     /// </summary>
     public bool CheckForShutDown() {
         if(OnShutDownEventAction != null) {
-            OnShutDownEventAction();
+            Action shutDownAction = OnShutDownEventAction;
+            OnShutDownEventAction = null;
+            shutDownAction();
             return true;
         }
         return false;
@@ -1375,6 +1372,9 @@ public class Overlord : MonoBehaviour {
         Util.Log("Discarded PieceCode: " + Util.LogCardNumberAndColor(pieceScript.PieceCode, true));
         CReqdataIngameDiscard data = new CReqdataIngameDiscard();
         data.card_code = pieceScript.PieceCode;
+        data.pickups = pickups;
+        data.melds = melds;
+        data.stolen = stolen;
         SfsConnector.SendRequest(CReqdataIngameDiscard.COMMAND_NAME, data, TOKEN);
     }
     [ContextMenu("SendRequestLeaderboardsOnDemand")]
@@ -1543,7 +1543,9 @@ public class Overlord : MonoBehaviour {
     }
     public void SetLanguage(string languageISO) {
         LocalizationManager.CurrentLanguageCode = languageISO;
+        CurrentLanguageDictionary = RegionalTextsManager.LoadXML().Languages.Where(l => l.Tag == languageISO).SelectMany(l => l.Texts).ToDictionary(t => t.Tag, t => t.Text);
         SaveLanguagePrefference(languageISO);
+        LocalEventDispatcher.DispatchEvent(EventManager.CHANGE_LANGUAGE);
     }
     private void SaveLanguagePrefference(string languageISO) {
         PlayerPrefs.SetString(DataValues.LANGUAGE_PPREF_KEY, languageISO);

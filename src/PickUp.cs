@@ -1,5 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI.Extensions.ReorderableList;
+using static UnityEngine.UI.Extensions.ReorderableList;
 
 /// <summary>
 /// The handlers take the reorderable-list event struct, so they can be wired as the list's pick-up

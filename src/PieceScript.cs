@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using JetBrains.Annotations;
 using SRF;
-using Overlord;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Actors;
 using UnityEngine.UI;
 
 	/// <summary>

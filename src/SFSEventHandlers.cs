@@ -12,7 +12,6 @@ using System.Text;
 
 using com.renredex.goxlib.messages;
 using com.renredex.goxlib.messages.rummyboard;
-using com.renredex.goxlib.messages.rummyboard.cards;
 using com.renredex.goxlib.model.rummyboard;
 
 /// <summary>
@@ -416,8 +415,8 @@ public class SFSEventHandlers
 		{
 			for(int i = 0; i < dataS.leaderboards_general.Count; i++)
 			{
-				Util.Log ("GeneralTop: " + i + " spot " + dataS.leaderboards_general[i].spot + " - uid: " + dataS.leaderboards_general[i].uid + " - name: " +
-					dataS.leaderboards_general[i].name + " rating: " + Util.NumeralSubstitution(dataS.leaderboards_general[i].rating));
+				Util.Log ("GeneralTop: " + i + " spot " + ((CLeaderS) dataS.leaderboards_general[i]).spot + " - uid: " + ((CLeaderS) dataS.leaderboards_general[i]).uid + " - name: " +
+					((CLeaderS) dataS.leaderboards_general[i]).name + " rating: " + Util.NumeralSubstitution(((CLeaderS) dataS.leaderboards_general[i]).rating));
 			}
 		}
 		else
@@ -438,8 +437,8 @@ public class SFSEventHandlers
 		{
 			for(int i = 0; i < dataS.leaderboards_monthly.Count; i++)
 			{
-				Util.Log ("MonthlyTop: " + i + " spot " + dataS.leaderboards_monthly[i].spot + " - uid: " + dataS.leaderboards_monthly[i].uid + " - name: " +
-				          dataS.leaderboards_monthly[i].name + " rating: " + Util.NumeralSubstitution(dataS.leaderboards_monthly[i].rating));
+				Util.Log ("MonthlyTop: " + i + " spot " + ((CLeaderS) dataS.leaderboards_monthly[i]).spot + " - uid: " + ((CLeaderS) dataS.leaderboards_monthly[i]).uid + " - name: " +
+				          ((CLeaderS) dataS.leaderboards_monthly[i]).name + " rating: " + Util.NumeralSubstitution(((CLeaderS) dataS.leaderboards_monthly[i]).rating));
 			}
 		}
 		else
@@ -460,8 +459,8 @@ public class SFSEventHandlers
 		{
 			for(int i = 0; i < dataS.leaderboards_general_me.Count; i++)
 			{
-				Util.Log ("GeneralMyPos: " + i + " spot " + dataS.leaderboards_general_me[i].spot + " - uid: " + dataS.leaderboards_general_me[i].uid + " - name: " +
-				          dataS.leaderboards_general_me[i].name + " rating: " + Util.NumeralSubstitution(dataS.leaderboards_general_me[i].rating));
+				Util.Log ("GeneralMyPos: " + i + " spot " + ((CLeaderS) dataS.leaderboards_general_me[i]).spot + " - uid: " + ((CLeaderS) dataS.leaderboards_general_me[i]).uid + " - name: " +
+				          ((CLeaderS) dataS.leaderboards_general_me[i]).name + " rating: " + Util.NumeralSubstitution(((CLeaderS) dataS.leaderboards_general_me[i]).rating));
 			}
 		}
 		else
@@ -482,8 +481,8 @@ public class SFSEventHandlers
 		{
 			for(int i = 0; i < dataS.leaderboards_monthly_me.Count; i++)
 			{
-				Util.Log ("MonthlyMyPos: " + i + " spot " + dataS.leaderboards_monthly_me[i].spot + " - uid: " + dataS.leaderboards_monthly_me[i].uid + " - name: " +
-				          dataS.leaderboards_monthly_me[i].name + " rating: " + Util.NumeralSubstitution(dataS.leaderboards_monthly_me[i].rating));
+				Util.Log ("MonthlyMyPos: " + i + " spot " + ((CLeaderS) dataS.leaderboards_monthly_me[i]).spot + " - uid: " + ((CLeaderS) dataS.leaderboards_monthly_me[i]).uid + " - name: " +
+				          ((CLeaderS) dataS.leaderboards_monthly_me[i]).name + " rating: " + Util.NumeralSubstitution(((CLeaderS) dataS.leaderboards_monthly_me[i]).rating));
 			}
 		}
 		else
@@ -618,8 +617,8 @@ public class SFSEventHandlers
 			{
 				for(int i = 0; i < data.leaderboards_general.Count; i++)
 				{
-					Util.Log ("GeneralTop: " + i + " spot " + data.leaderboards_general[i].spot + " - uid: " + data.leaderboards_general[i].uid + " - name: " +
-						data.leaderboards_general[i].name + " - country: " + data.leaderboards_general[i].country + " rating: " + Util.NumeralSubstitution(data.leaderboards_general[i].rating));
+					Util.Log ("GeneralTop: " + i + " spot " + ((CLeaderS) data.leaderboards_general[i]).spot + " - uid: " + ((CLeaderS) data.leaderboards_general[i]).uid + " - name: " +
+						((CLeaderS) data.leaderboards_general[i]).name + " - country: " + ((CLeaderS) data.leaderboards_general[i]).country + " rating: " + Util.NumeralSubstitution(((CLeaderS) data.leaderboards_general[i]).rating));
 				}
 			}
 			else
@@ -640,8 +639,8 @@ public class SFSEventHandlers
 			{
 				for(int i = 0; i < data.leaderboards_monthly.Count; i++)
 				{
-					Util.Log ("MonthlyTop: " + i + " spot " + data.leaderboards_monthly[i].spot + " - uid: " + data.leaderboards_monthly[i].uid + " - name: " +
-					          data.leaderboards_monthly[i].name + " - country: " + data.leaderboards_monthly[i].country +  " rating: " + Util.NumeralSubstitution(data.leaderboards_monthly[i].rating));
+					Util.Log ("MonthlyTop: " + i + " spot " + ((CLeaderS) data.leaderboards_monthly[i]).spot + " - uid: " + ((CLeaderS) data.leaderboards_monthly[i]).uid + " - name: " +
+					          ((CLeaderS) data.leaderboards_monthly[i]).name + " - country: " + ((CLeaderS) data.leaderboards_monthly[i]).country +  " rating: " + Util.NumeralSubstitution(((CLeaderS) data.leaderboards_monthly[i]).rating));
 				}
 			}
 			else
@@ -662,8 +661,8 @@ public class SFSEventHandlers
 			{
 				for(int i = 0; i < data.leaderboards_monthly_me.Count; i++)
 				{
-					Util.Log ("MonthlyMyPos: " + i + " spot " + data.leaderboards_monthly_me[i].spot + " - uid: " + data.leaderboards_monthly_me[i].uid + " - name: " +
-					          data.leaderboards_monthly_me[i].name + " - country: " + data.leaderboards_monthly_me[i].country +  " rating: " + Util.NumeralSubstitution(data.leaderboards_monthly_me[i].rating));
+					Util.Log ("MonthlyMyPos: " + i + " spot " + ((CLeaderS) data.leaderboards_monthly_me[i]).spot + " - uid: " + ((CLeaderS) data.leaderboards_monthly_me[i]).uid + " - name: " +
+					          ((CLeaderS) data.leaderboards_monthly_me[i]).name + " - country: " + ((CLeaderS) data.leaderboards_monthly_me[i]).country +  " rating: " + Util.NumeralSubstitution(((CLeaderS) data.leaderboards_monthly_me[i]).rating));
 				}
 			}
 			else
@@ -684,8 +683,8 @@ public class SFSEventHandlers
 			{
 				for(int i = 0; i < data.leaderboards_general_me.Count; i++)
 				{
-					Util.Log ("GeneralMyPos: " + i + " spot " + data.leaderboards_general_me[i].spot + " - uid: " + data.leaderboards_general_me[i].uid + " - name: " +
-						data.leaderboards_general_me[i].name + " - country: " + data.leaderboards_general_me[i].country +  " rating: " + Util.NumeralSubstitution(data.leaderboards_general_me[i].rating));
+					Util.Log ("GeneralMyPos: " + i + " spot " + ((CLeaderS) data.leaderboards_general_me[i]).spot + " - uid: " + ((CLeaderS) data.leaderboards_general_me[i]).uid + " - name: " +
+						((CLeaderS) data.leaderboards_general_me[i]).name + " - country: " + ((CLeaderS) data.leaderboards_general_me[i]).country +  " rating: " + Util.NumeralSubstitution(((CLeaderS) data.leaderboards_general_me[i]).rating));
 				}
 			}
 			else

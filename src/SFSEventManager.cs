@@ -11,6 +11,11 @@ public class SFSEventManager : MonoBehaviour
     [System.Serializable]
     public class SFSEvent : UnityEvent<object> { }
 
+    public const string MSG_CHAT = "MSG_CHAT";
+    public const string MSG_SWITCH_SPECT = "MSG_SWITCH_SPECT";
+    public const string MSG_ITEM_SELECT = "MSG_ITEM_SELECT";
+    public const string MSG_INGAME_CHEEV = "MSG_INGAME_CHEEV";
+
     Dictionary<string, SFSEvent> _eventDictionary;
 
     private static SFSEventManager _sfsEventManager;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.renredex.goxlib.controllers;
 using com.renredex.goxlib.messages;
 using UnityEngine.UI;
 

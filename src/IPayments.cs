@@ -1,0 +1,11 @@
+/// <summary>
+/// A payment back-end: the store billing (MobilePayments, reached through Payments), Facebook's
+/// canvas payments (WebPayments) or SMS codes (SMSPayments).
+/// </summary>
+public interface IPayments
+{
+    void Init();
+    void Connect();
+    void Disconnect();
+    void Purchase(string iapCode);
+}

@@ -1,0 +1,33 @@
+namespace UnityEngine.UI.Extensions
+{
+    /// <summary>
+    /// The project's copy of the UI Extensions list content: the pieces already in a list's content
+    /// are handed to that list (a board row or a meld line).
+    /// </summary>
+    public class ReorderableListContent : MonoBehaviour
+    {
+        public void Init(BoardRow boardRow)
+        {
+            foreach (Transform child in transform)
+            {
+                PieceScript piece = child.GetComponent<PieceScript>();
+                if (piece != null)
+                {
+                    piece.ReorderableListElementComponent.Init(boardRow);
+                }
+            }
+        }
+
+        public void Init(ReorderableList list)
+        {
+            foreach (Transform child in transform)
+            {
+                PieceScript piece = child.GetComponent<PieceScript>();
+                if (piece != null)
+                {
+                    piece.ReorderableListElementComponent.Init(list);
+                }
+            }
+        }
+    }
+}
