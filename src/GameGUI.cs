@@ -210,14 +210,14 @@ public class GameGUI : MonoBehaviour
 
     private void Start()
     {
-        ProfileScreen.BuyGiftFor = OnBuyGiftFor;
-        TableManager.SitUpLeaveSceneButton.ButtonComponent.onClick.AddListener(OnSitUpLeaveClick);
-        HideCountdown();
-
         foreach (KeyValuePair<UIState, ScreenUI> screen in Screens)
         {
             screen.Value.Hide();
         }
+        HideCountdown();
+
+        ProfileScreen.BuyGiftFor = OnBuyGiftFor;
+        TableManager.SitUpLeaveSceneButton.ButtonComponent.onClick.AddListener(OnSitUpLeaveClick);
     }
 
     private void Update()
