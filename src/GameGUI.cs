@@ -341,6 +341,7 @@ public class GameGUI : MonoBehaviour
         TableManager.ShowStackedPileZone();
         TableManager.ShowTrumpZone();
         TableManager.ShowDiscardsZone();
+        TableManager.BetSum.Bet = Match.Pot;
         TableManager.BetSum.Show();
 
         if (Match.Discards != null)
@@ -438,6 +439,7 @@ public class GameGUI : MonoBehaviour
         TableManager.ShowStackedPileZone();
         TableManager.ShowTrumpZone();
         TableManager.ShowDiscardsZone();
+        TableManager.BetSum.Bet = Match.Pot;
         TableManager.BetSum.Show();
 
         int dealt = 0;
@@ -448,7 +450,9 @@ public class GameGUI : MonoBehaviour
             {
                 AddPieceToClientBoard((int)Match.ClientStartCards[i]);
             }
-            dealt = Match.ClientStartCards.Count * CountPlayingSeats();
+            // The first player holds one piece more than the others.
+            int hand = Match.ClientStartCards.Count - (Match.FirstPlayerIndex == Match.ClientSeatIndex ? 1 : 0);
+            dealt = hand * CountPlayingSeats() + 1;
         }
         SetRemainingPieces(DataValues.TOTAL_NO_OF_PIECES - dealt - 1);
 
@@ -1150,7 +1154,9 @@ public class GameGUI : MonoBehaviour
 
     public void OnHolderProfileClick(CUserProfilePublicS profile)
     {
+        // The profile opens on its stats, as from the lobby.
         ProfileScreen.SelectedProfile = profile;
+        ProfileScreenUI.CurrentProfileSection = ProfileScreenUI.ProfileSection.STATS;
         ChangeUIState(UIState.PROFILE);
     }
 
@@ -1203,13 +1209,18 @@ public class GameGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// A server error on the turn (EG00-EG17) takes back every move of it.
+    /// A server error on the turn (EG00-EG17) takes back every move of it. A refused close leaves
+    /// nothing to undo: the client, still holding its piece, goes on from the discard.
     /// </summary>
     private void OnUndoActions(object arg0)
     {
         while (_undoActions.Count > 0)
         {
             UndoLastAction();
+        }
+        if (CurrentInGameState == InGameStateHandler.InGameState.IDLE && ConfirmClientTurn() && Match.ClientHasDrawnCard)
+        {
+            CurrentInGameState = InGameStateHandler.InGameState.DISCARD;
         }
         ClientMeldingPhase = false;
         LocalEventDispatcher.DispatchEvent_ResetPieceColor();
@@ -1711,18 +1722,20 @@ public class GameGUI : MonoBehaviour
     #region Bets and Winners
 
     /// <summary>
-    /// Each playing seat's bet flies to the pot, one after the other, then the pot shows.
+    /// Each playing seat's bet flies to the pot, one after the other, then the pot shows their sum.
     /// </summary>
     public void StartUserBetsAnimation()
     {
         List<SequenceActionData> steps = new List<SequenceActionData>();
+        long pot = 0;
         for (int i = 0; i < SeatsManager.Seats.Length && steps.Count < 5; i++)
         {
             UserHolder seat = SeatsManager.Seats[i];
-            if (seat.UserProfile == null || !seat.IsCurrentlyPlaying)
+            if ((seat.UserProfile == null && !seat.IsRobot) || !seat.IsCurrentlyPlaying)
             {
                 continue;
             }
+            pot += seat.UserBetS.Bet;
             steps.Add(SequenceActionData.CreateSequenceActionData(0.1f, () => AnimateBetToPot(seat)));
         }
         while (steps.Count < 5)
@@ -1734,6 +1747,7 @@ public class GameGUI : MonoBehaviour
         {
             if (this)
             {
+                TableManager.BetSum.Bet = pot;
                 TableManager.BetSum.Show();
             }
         });

@@ -39,8 +39,6 @@ public class LobbyScreenUI : ScreenUI
 	public DailyBonusManager DailyBonusManager;
 	public CustomScrollArea CustomScrollArea;
 
-	// Where the reward animations land.
-
 	private LobbyState _currentLobbyState = LobbyState.MAIN;
 	private Dictionary<LobbyState, ScreenUI> _states;
 	private bool _tutorialReady;
@@ -75,6 +73,8 @@ public class LobbyScreenUI : ScreenUI
 		EventManager.AddEventListener(EventManager.TUTORIAL, OnTutorial);
 		EventManager.AddEventListener(EventManager.GUEST_LOGIN, OnGuestLogin);
 		EventManager.AddEventListener(EventManager.INSUFFICIENT_FUNDS, OnInsufficientFunds);
+		EventManager.AddEventListener(EventManager.REWARD_MONEY, OnRewardMoney);
+		EventManager.AddEventListener(EventManager.REWARD_SYNEVO, OnRewardSynevo);
 	}
 
 	public override void EnterViewport(Action completeAction = null)
@@ -225,6 +225,44 @@ public class LobbyScreenUI : ScreenUI
 		{
 			ChangeLobbyStateToBuyChips();
 		}
+	}
+
+	/// <summary>
+	/// Once the lobby is up, a bonus flies to its currency's menu button and stops being pending when
+	/// it lands; before that it stays pending, and the lobby sequence replays it at its end.
+	/// MainMenuGUI has already applied the total.
+	/// </summary>
+	private void OnRewardMoney(object arg0)
+	{
+		CMessageMoneyBonus bonus = (CMessageMoneyBonus)arg0;
+		if (MainMenuGUI.IsInit)
+		{
+			Overlord.Instance.RewardAnimator.CurrencyAnimation(MenuButton(ButtonScript.ButtonCallbacks.CREDIT_CHIPS), false, bonus.money_bonus,
+				() => LocalUserData.PendingMoney = null);
+		}
+	}
+
+	private void OnRewardSynevo(object arg0)
+	{
+		CMessageSynevoBonus bonus = (CMessageSynevoBonus)arg0;
+		if (MainMenuGUI.IsInit)
+		{
+			Overlord.Instance.RewardAnimator.CurrencyAnimation(MenuButton(ButtonScript.ButtonCallbacks.CREDIT_SYNEVO), true, bonus.synevo_bonus,
+				() => LocalUserData.PendingSynevo = null);
+		}
+	}
+
+	private RectTransform MenuButton(ButtonScript.ButtonCallbacks type)
+	{
+		foreach (MonoBehaviour button in CustomScrollArea.TweenableButtons)
+		{
+			ButtonScript script = button.GetComponent<ButtonScript>();
+			if (script != null && script.ButtonType == type)
+			{
+				return script.RectTransform;
+			}
+		}
+		return null;
 	}
 
 	private void Log(object obj)

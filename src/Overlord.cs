@@ -1347,14 +1347,13 @@ public class Overlord : MonoBehaviour {
         Util.Log("Overlord | " + s);
     }
     /// <summary>
-    /// The shutdown action is cleared before it runs, so it runs once and later checks return
-    /// false until the next shutdown message.
+    /// The shutdown action runs once: it is cleared after it runs, so later checks return false
+    /// until the next shutdown message.
     /// </summary>
     public bool CheckForShutDown() {
         if(OnShutDownEventAction != null) {
-            Action shutDownAction = OnShutDownEventAction;
+            OnShutDownEventAction();
             OnShutDownEventAction = null;
-            shutDownAction();
             return true;
         }
         return false;

@@ -7,6 +7,8 @@ using UnityEngine;
 /// <summary>
 /// Base of the menu and table screens. Entering the viewport shows the screen and slides its
 /// Container in from the right with the screen's sound; leaving slides it back out, then hides it.
+/// Showing and hiding act on the Container, so a screen with its own "Container" child stays
+/// active, and can be found, while hidden.
 /// </summary>
 public class ScreenUI : MonoBehaviour
 {
@@ -18,12 +20,16 @@ public class ScreenUI : MonoBehaviour
 	private RectTransform _container;
 
 	/// <summary>
-	/// The part that moves: the screen's own RectTransform.
+	/// The part that moves and hides: the child named "Container", or the screen itself.
 	/// </summary>
 	public RectTransform Container
 	{
 		get
 		{
+			if (_container == null)
+			{
+				_container = transform.Find("Container") as RectTransform;
+			}
 			if (_container == null)
 			{
 				_container = GetComponent<RectTransform>();
@@ -54,7 +60,7 @@ public class ScreenUI : MonoBehaviour
 	/// </summary>
 	public virtual void ExitViewport(Action completeAction = null)
 	{
-		if (!gameObject.activeSelf)
+		if (!Container.gameObject.activeSelf)
 		{
 			OnComplete(completeAction);
 			return;
@@ -92,12 +98,12 @@ public class ScreenUI : MonoBehaviour
 
 	public virtual void Show()
 	{
-		gameObject.SetActive(true);
+		Container.gameObject.SetActive(true);
 	}
 
 	public virtual void Hide()
 	{
-		gameObject.SetActive(false);
+		Container.gameObject.SetActive(false);
 	}
 
 	/// <summary>

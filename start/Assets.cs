@@ -50,7 +50,10 @@ namespace Start {
             }
             EngineHost.RegisterAsset(AudioData.ASSET_NAME, audio);
 
-            EngineHost.RegisterAsset(OverlordData.ASSET_NAME, ScriptableObject.CreateInstance<OverlordData>());
+            // A debug build: the log buffer goes to a file in the data folder on pause and quit.
+            var overlordData = ScriptableObject.CreateInstance<OverlordData>();
+            overlordData.WRITE_LOG = true;
+            EngineHost.RegisterAsset(OverlordData.ASSET_NAME, overlordData);
         }
 
         static GameObject Prefab(string name, params System.Type[] components) {

@@ -36,15 +36,17 @@ namespace Start {
             Part<WinningHandView>(table, "WinningHandView");
             Node("SitUpLeaveSceneButton", table).AddComponent<SitUpLeaveSceneButton>();
             Part<ExpandBoardButtonScript>(table, "ExpandBoardButton");
-            Part<DropButtonsScript>(table, "DropButtons");
+            Part<DropButtonsScript>(table, "DropButtons").ContentBackground.gameObject.AddComponent<Image>();
 
             SeatsAtTable(gui.SeatsManager);
             Board(gui.BoardManager, canvas.GetComponent<RectTransform>());
-            Part<MobileChat>(gui.ChatScreen.transform, "MobileChat");
+            Chat(gui.ChatScreen, table);
             ProfileSections(gui.ProfileScreen);
+            gui.ProfileScreen.ReportUserButton.AddComponent<ButtonScript>().ButtonType = ButtonScript.ButtonCallbacks.REPORT_USER;
             ItemsShopSections(gui.ItemsShopScreen.transform);
 
             Part<AnimationManager>(canvas.transform, "AnimationManager");
+            Part<MagnifyGlass>(canvas.transform, "MagnifyGlass");
             Node("_Dynamic", canvas.transform);
             Part<InstructionsManager>(canvas.transform, "InstructionsManager");
             Part<HiResScreenShots>(canvas.transform, "HiResScreenShots");
@@ -58,6 +60,7 @@ namespace Start {
             for (int i = 0; i < Seats; i++) {
                 holders[i] = Part<UserHolder>(seats.transform, "Seat_" + (i + 1));
                 holders[i].MeldZone.MeldLinePrefab = meldLine;
+                holders[i].ChatBubble.MessageDisplay.gameObject.AddComponent<ContentSizeFitter>();
             }
             seats.Seats = holders;
         }
@@ -84,15 +87,28 @@ namespace Start {
             }
         }
 
+        /// <summary>The profile's sections are the blanks of its section fields; one display of each value it shows.</summary>
         static void ProfileSections(ProfileScreenUI profile) {
-            Part<Stats_ProfileSectionUI>(profile.transform, "StatsSection").Section = ProfileScreenUI.ProfileSection.STATS;
+            profile._statsSectionScreen.Section = ProfileScreenUI.ProfileSection.STATS;
+            profile._itemsSectionScreen.Section = ProfileScreenUI.ProfileSection.ITEMS;
+            profile._achievementsSectionScreen.Section = ProfileScreenUI.ProfileSection.ACHIEVEMENTS;
+            Tabs(profile.transform, profile._statsSectionScreen, profile._itemsSectionScreen, profile._achievementsSectionScreen);
             Put(profile, "RecentAchievementPrefab", AchievementPrefab());
-            var items = Part<Items_ProfileSectionUI>(profile.transform, "ItemsSection");
-            items.Section = ProfileScreenUI.ProfileSection.ITEMS;
-            Put(items, "ItemPrefab", ShopItemPrefab());
-            var achievements = Part<Achievements_ProfileSectionUI>(profile.transform, "AchievementsSection");
-            achievements.Section = ProfileScreenUI.ProfileSection.ACHIEVEMENTS;
-            Put(achievements, "AchievementPrefab", AchievementPrefab());
+            Put(profile._itemsSectionScreen, "ItemPrefab", ShopItemPrefab());
+            Put(profile._achievementsSectionScreen, "AchievementPrefab", AchievementPrefab());
+            profile.ProfileNameDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Name") };
+            profile.ChilsValueDisplay = new[] { Part<TextMeshProUGUI>(profile.transform, "Chips") };
+            profile.SynevoValueDisplay = new[] { Part<TextMeshProUGUI>(profile.transform, "Synevo") };
+            profile.ProfileLevelDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Level") };
+            profile.ProfileItemsImages = new[] { Part<Image>(profile.transform, "Item") };
+            profile.ExpProgressBars = new[] { Part<LevelProgressBar>(profile.transform, "Experience") };
+        }
+
+        /// <summary>A screen's tab buttons sit on the screen, not inside the sections they show and hide.</summary>
+        static void Tabs(Transform screen, params SectionUI[] sections) {
+            foreach (var section in sections) {
+                section.AssignedButton.transform.SetParent(screen, false);
+            }
         }
 
         static void ItemsShopSections(Transform shop) {
@@ -101,7 +117,16 @@ namespace Start {
                 var s = Part<ItemsShopSectionUI>(shop, "Section_" + section);
                 s.ShopSection = section;
                 Put(s, "ItemPrefab", itemPrefab);
+                Tabs(shop, s);
             }
+        }
+
+        /// <summary>The chat window inside the chat screen; the button that opens it, with the unread count, on the table.</summary>
+        static void Chat(ChatScreenUI chat, Transform table) {
+            Part<MobileChat>(chat.transform, "MobileChat");
+            var button = Part<Button>(table, "ChatButton");
+            Put(chat, "Scene_ChatButton", button);
+            Put(chat, "NewMessagesCounterDisplay", Part<TextMeshProUGUI>(button.transform, "NewMessagesCounter"));
         }
     }
 }

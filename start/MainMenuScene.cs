@@ -35,6 +35,14 @@ namespace Start {
             CompleteControls(canvas);
             Lobby(lobby);
             Part<GlobalLocalizationParametters>(canvas.transform, "LocalizationParameters");
+            // The SMS payment instructions: the view sits on the screen's own (moving) object.
+            // The SMS screen hides its Container child, so SMSPayments can still find it while hidden.
+            var sms = Node("SMSInstructionsScreen", canvas.transform);
+            Part<SMSInstructionsScreenView>(sms.transform, "Container");
+            sms.AddComponent<SMSInstructionsScreen>();
+            // The achievement share notices.
+            Put(Part<SharesNotificationController>(canvas.transform, "SharesNotifications"), "NotificationPrefab",
+                Prefab("ShareNotification", typeof(LayoutElement), typeof(ShareNotification)));
             CompleteControls(canvas);
         }
 
@@ -44,19 +52,25 @@ namespace Start {
             camera.AddComponent<Camera>().orthographic = true;
         }
 
-        /// <summary>The debug login panel: id/token presets and server buttons.</summary>
+        /// <summary>The debug login panel: id/token presets in their server's panel, server buttons, login button.</summary>
         static void DebugPanel(MainMenuGUI gui) {
-            Preset(gui.Login_live_41, "41", "1");
-            Preset(gui.Login_live_49, "49", "1");
-            Preset(gui.Login_test_41, "41", "1");
-            Preset(gui.Login_test_70, "70", "1");
+            Preset(gui.Login_live_41, gui.LiveCredentials, "41", "1");
+            Preset(gui.Login_live_49, gui.LiveCredentials, "49", "1");
+            Preset(gui.Login_test_41, gui.TestCredentials, "41", "1");
+            Preset(gui.Login_test_70, gui.TestCredentials, "70", "1");
+            // The server buttons' hosts point at this machine.
+            var servers = Node("Servers", gui.transform);
             foreach (EasyConnect.ConnectTo to in System.Enum.GetValues(typeof(EasyConnect.ConnectTo))) {
-                var button = Part<Button>(gui.TestCredentials.transform, "Connect_" + to);
-                button.gameObject.AddComponent<EasyConnect>().Connect = to;
+                var button = Part<Button>(servers.transform, "Connect_" + to);
+                var connect = button.gameObject.AddComponent<EasyConnect>();
+                connect.Connect = to;
+                connect.Host.text = "127.0.0.1";
             }
+            Part<Button>(gui.transform, "LoginButton").onClick.AddListener(gui.Login);
         }
 
-        static void Preset(EasyLoginBtn button, string id, string token) {
+        static void Preset(EasyLoginBtn button, GameObject panel, string id, string token) {
+            button.transform.SetParent(panel.transform, false);
             button.gameObject.AddComponent<Button>();
             button.Login_ID_Value.text = id;
             button.Login_TKN_Value.text = token;
@@ -72,6 +86,10 @@ namespace Start {
             Settings(lobby.SettingsScreen);
             Tutorial(lobby.TutorialScreen);
             Offers(lobby.OffersManager);
+            // Each lobby screen has its back button.
+            foreach (var screen in lobby.States.Values) {
+                Node("BackButton", screen.transform).AddComponent<BackButtonScript>();
+            }
         }
 
         static void MenuButtons(LobbyScreenUI lobby) {
@@ -118,7 +136,9 @@ namespace Start {
         static void Shops(LobbyScreenUI lobby) {
             ItemsShopSections(lobby.ItemsShopScreen.transform);
             foreach (SynevoShopScreenUI.SynevoShopSection section in System.Enum.GetValues(typeof(SynevoShopScreenUI.SynevoShopSection))) {
-                Part<SynevoShopSectionUI>(lobby.SynevoShopScreen.transform, "Section_" + section).Section = section;
+                var s = Part<SynevoShopSectionUI>(lobby.SynevoShopScreen.transform, "Section_" + section);
+                s.Section = section;
+                Tabs(lobby.SynevoShopScreen.transform, s);
             }
         }
 
@@ -131,14 +151,21 @@ namespace Start {
                 buttons[i].LanguageIso = isos[i];
             }
             settings.LanguageButtons = buttons;
+            // The dropdown lists I2's languages.
+            settings.LanguageDropDown.gameObject.AddComponent<I2.Loc.SetLanguageDropdown>();
         }
 
         static void Tutorial(TutorialScreenUI tutorial) {
             tutorial.SubScreensContainer.gameObject.AddComponent<UnityEngine.UI.Extensions.ScrollSnap>();
         }
 
+        /// <summary>The offer is a lobby button that buys it; both views sit inside it.</summary>
         static void Offers(OfferManager offers) {
             offers.TextAsset = new TextAsset("{}");
+            var container = offers.ContaineRectTransform;
+            container.gameObject.AddComponent<ButtonScript>().ButtonType = ButtonScript.ButtonCallbacks.CREDIT_OFFER;
+            offers.OfferView.transform.SetParent(container, false);
+            offers.OfferBlitzView.transform.SetParent(container, false);
         }
     }
 }

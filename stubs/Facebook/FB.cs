@@ -57,18 +57,24 @@ namespace Facebook.Unity {
             CheckInit();
             List<string> granted = permissions != null ? permissions.ToList() : new List<string> { "public_profile" };
             Calls.Add("LogInWithReadPermissions: " + string.Join(",", granted));
-            var token = new AccessToken("standin-" + Guid.NewGuid().ToString("N"), StandInUserId, DateTime.Now.AddDays(60), granted, DateTime.Now);
-            AccessToken.CurrentAccessToken = token;
-            File.WriteAllLines(SessionFile, new[] { token.TokenString, token.ExpirationTime.ToString("o"), string.Join(",", granted) });
+            // The login dialog answers at the end of the next frame, not during the call.
+            Action dialog = null;
+            dialog = () => {
+                EngineHost.OnFrame -= dialog;
+                var token = new AccessToken("standin-" + Guid.NewGuid().ToString("N"), StandInUserId, DateTime.Now.AddDays(60), granted, DateTime.Now);
+                AccessToken.CurrentAccessToken = token;
+                File.WriteAllLines(SessionFile, new[] { token.TokenString, token.ExpirationTime.ToString("o"), string.Join(",", granted) });
 
-            var answer = new Dictionary<string, object> {
-                { "access_token", token.TokenString },
-                { "user_id", token.UserId },
-                { "expiration_timestamp", new DateTimeOffset(token.ExpirationTime).ToUnixTimeSeconds().ToString() },
-                { "granted_permissions", granted },
-                { "declined_permissions", new List<string>() }
+                var answer = new Dictionary<string, object> {
+                    { "access_token", token.TokenString },
+                    { "user_id", token.UserId },
+                    { "expiration_timestamp", new DateTimeOffset(token.ExpirationTime).ToUnixTimeSeconds().ToString() },
+                    { "granted_permissions", granted },
+                    { "declined_permissions", new List<string>() }
+                };
+                Answer(callback, new Result { RawResult = JsonSerializer.Serialize(answer), ResultDictionary = answer, AccessToken = token });
             };
-            Answer(callback, new Result { RawResult = JsonSerializer.Serialize(answer), ResultDictionary = answer, AccessToken = token });
+            EngineHost.OnFrame += dialog;
         }
 
         public static void LogOut() {

@@ -108,10 +108,11 @@ namespace UnityEngine {
             return condition();
         }
 
-        // Enter, down, up, click and exit, as a touch delivers them.
+        // Enter, down, up, click and exit, as a touch delivers them; Input reports the touch during the next frame.
         public static void Tap(GameObject target) {
             if (target == null || !target.activeInHierarchy) return;
             PointerEventData data = NewPointer(target);
+            Input.AddTouch(new Touch { position = data.position, tapCount = 1, phase = TouchPhase.Began });
             List<GameObject> hovered = Chain(target);
             PointerTargets = hovered;
             try {

@@ -183,7 +183,8 @@ namespace UnityEngine.EventSystems {
             return false;
         }
 
-        // The pointer data of a touch: press and release from its phase, position and delta from the touch.
+        // The pointer data of a touch: press and release from its phase, position and delta from the touch;
+        // a press records its time as the click time, as the module's press handling does.
         protected PointerEventData GetTouchPointerEventData(Touch input, out bool pressed, out bool released) {
             bool created = GetPointerData(input.fingerId, out PointerEventData data, true);
             data.Reset();
@@ -192,7 +193,10 @@ namespace UnityEngine.EventSystems {
             data.delta = pressed ? Vector2.zero : input.position - data.position;
             data.position = input.position;
             data.button = PointerEventData.InputButton.Left;
-            if (pressed) data.pressPosition = input.position;
+            if (pressed) {
+                data.pressPosition = input.position;
+                data.clickTime = Time.unscaledTime;
+            }
             List<RaycastResult> hits = new List<RaycastResult>();
             if (eventSystem != null) eventSystem.RaycastAll(data, hits);
             data.pointerCurrentRaycast = hits.Count > 0 ? hits[0] : default(RaycastResult);

@@ -13,8 +13,9 @@ namespace UnityEngine.Events {
         public void RemoveAllListeners() { _listeners.Clear(); }
         public int GetPersistentEventCount() { return 0; }
 
-        // Listeners added or removed while invoking take effect on the next Invoke.
-        internal Delegate[] Snapshot() { return _listeners.ToArray(); }
+        // Listeners added or removed while invoking take effect on the next Invoke. A listener whose
+        // target object was destroyed is skipped, as Unity's invokable calls do.
+        internal Delegate[] Snapshot() { return _listeners.FindAll(d => !(d.Target is UnityEngine.Object o) || o != null).ToArray(); }
     }
 
     [Serializable]

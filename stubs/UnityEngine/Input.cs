@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Input (keys pressed through EngineHost.PressKey, no touches), Touch,
-// KeyCode and the on-screen keyboard.
+// Stand-in for the Unity engine: Input (keys pressed through EngineHost.PressKey, the touch of each
+// EngineHost.Tap), Touch, KeyCode and the on-screen keyboard.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +26,8 @@ namespace UnityEngine {
     public static class Input {
         static HashSet<KeyCode> _pressed = new HashSet<KeyCode>();
         static HashSet<KeyCode> _down = new HashSet<KeyCode>();
-        static readonly List<Touch> _touches = new List<Touch>();
+        static List<Touch> _touched = new List<Touch>();
+        static List<Touch> _touches = new List<Touch>();
 
         public static int touchCount { get { return _touches.Count; } }
         public static Touch GetTouch(int index) {
@@ -42,14 +43,22 @@ namespace UnityEngine {
         public static bool GetMouseButtonUp(int button) { return false; }
 
         internal static void Press(KeyCode key) { _pressed.Add(key); }
+        // A touch seen during the next frame.
+        internal static void AddTouch(Touch touch) { _touched.Add(touch); }
         internal static void BeginFrame() {
             _down = _pressed;
             _pressed = new HashSet<KeyCode>();
+            _touches = _touched;
+            _touched = new List<Touch>();
         }
-        internal static void EndFrame() { _down.Clear(); }
+        internal static void EndFrame() {
+            _down.Clear();
+            _touches.Clear();
+        }
         internal static void Reset() {
             _pressed.Clear();
             _down.Clear();
+            _touched.Clear();
             _touches.Clear();
         }
     }

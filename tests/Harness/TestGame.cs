@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Sfs2X;
 using Start;
 using UnityEngine;
@@ -16,23 +17,63 @@ namespace Tests {
     static class TestGame {
         static string _dataPath;
 
-        /// <summary>A new launch with an empty data folder (a first launch), at the login screen.</summary>
-        public static void Start() {
+        /// <summary>
+        /// A new launch with an empty data folder (a first launch), at the login screen; version
+        /// stands for an app version other than the one the backend names.
+        /// </summary>
+        public static void Start(string version = null) {
             _dataPath = Path.Combine(Path.GetTempPath(), "rummyboard-test-" + Guid.NewGuid().ToString("N"));
-            Relaunch();
+            Relaunch(version);
         }
 
         /// <summary>A later launch: a new process on the same data folder.</summary>
-        public static void Relaunch() {
+        public static void Relaunch(string version = null) {
             EngineHost.Reset();
             StaticState.Restore();
             GameServer.Reset();
             EngineHost.LogToConsole = false;
-            GameSetup.Configure(GameSetup.FindRoot(), _dataPath);
+            GameSetup.Configure(Root(), _dataPath);
+            if (version != null) {
+                EngineHost.Version = version;
+            }
             GameSetup.Launch();
             RunUntil(() => MainMenuGUI.Instance != null && MainMenuGUI.Instance.CurrentUiState == MainMenuGUI.UIState.LOGIN);
             // The backend's reply and the screens' slide-in take a moment, as on a phone.
             Frames(30);
+        }
+
+        /// <summary>
+        /// On the running launch, signs in from the debug panel; the session (Messages.Session by
+        /// default) and the lobby display arrive; returns once the lobby sequence has ended.
+        /// </summary>
+        public static void EnterLobby(object session = null) {
+            MainMenuGUI.Instance.Login("1001", "1");
+            RunUntil(() => Sent("LOGIN").Length > 0);
+            Push("MSG_SESSION", session ?? Messages.Session());
+            Push("MSG_LOBBY_DISPLAY_MOBILE", Messages.Lobby(5, 25, 100, 0, 7, 3));
+            RunUntil(() => MainMenuGUI.IsInit);
+            Frames(20);
+        }
+
+        /// <summary>
+        /// Alice (uid 1001) signs in, reaches the lobby, then joins the table of the message
+        /// (Messages.Join by default); returns once the game scene is set up.
+        /// </summary>
+        public static void EnterTable(object join = null) {
+            Start();
+            MainMenuGUI.Instance.Login("1001", "1");
+            RunUntil(() => Sent("LOGIN").Length > 0);
+            Push("MSG_SESSION", Messages.Session());
+            Push("MSG_LOBBY_DISPLAY_MOBILE", Messages.Lobby(5, 25, 100, 0, 7, 3));
+            RunUntil(() => MainMenuGUI.IsInit);
+            Push("MSG_GAME_JOIN", join ?? Messages.Join());
+            RunUntil(() => Overlord.IsGameScene() && Overlord.SceneLoaded);
+            Frames(20);
+        }
+
+        /// <summary>The checkout's root, found from this file's place in it.</summary>
+        static string Root([CallerFilePath] string harnessFile = "") {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(harnessFile), "..", ".."));
         }
 
         public static void Frames(int count) {

@@ -25,7 +25,7 @@ namespace com.renredex.goxlib.messages.rummyboard {
 
 		public void Unpack( ISFSObject p_data ) {
 			money = p_data.GetLong( "money" );
-            total_bonus = p_data.GetLong( "money" );
+            total_bonus = p_data.GetLong( "total_bonus" );
 
             shares = new ArrayList();
             // A missing or empty "shares" array leaves the list empty, never null.

@@ -1,7 +1,7 @@
 using System.Collections;
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol.Serialization;
-using com.renredex.goxlib.model.rummymeld;
+using com.renredex.goxlib.model.rummyboard;
 using com.renredex.goxlib.model.api;
 
 namespace com.renredex.goxlib.messages.rummyboard {

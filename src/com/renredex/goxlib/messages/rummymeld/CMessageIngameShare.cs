@@ -28,8 +28,7 @@ public class CMessageIngameShare : SerializableSFSType, IQWebGLWrapper {
 
 	public void					Unpack (ISFSObject p_data) {
 		money = p_data.GetLong( "money" );
-		// total_bonus is read from the "money" key, so it always equals money.
-		total_bonus = p_data.GetLong( "money" );
+		total_bonus = p_data.GetLong( "total_bonus" );
 
 		shares = new ArrayList();
 		SFSArray sharesData = (SFSArray)p_data.GetSFSArray( "shares" );
