@@ -81,7 +81,7 @@ namespace Tests {
             TestGame.Start("0.9");
 
             Assert.True(Lock.Visible);
-            Assert.Equal("E013", Lock.MessageDisplay.text);
+            Assert.Equal("A new version of the game is available. Please update it.", Lock.MessageDisplay.text);
             EngineHost.PressKey(KeyCode.Escape);
             TestGame.Frames(2);
             Assert.True(Lock.Visible);
