@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using com.renredex.goxlib.messages.rummyboard;
 using Sfs2X;
 using Start;
 using UnityEngine;
@@ -43,13 +44,20 @@ namespace Tests {
         }
 
         /// <summary>
-        /// On the running launch, signs in from the debug panel; the session (Messages.Session by
-        /// default) and the lobby display arrive; returns once the lobby sequence has ended.
+        /// On the running launch, signs in from the debug panel as the session's user; the session
+        /// (Messages.Session by default) and the lobby display arrive; returns once the lobby
+        /// sequence has ended.
         /// </summary>
-        public static void EnterLobby(object session = null) {
-            MainMenuGUI.Instance.Login("1001", "1");
+        public static void EnterLobby(CMessageSessionStart session = null) {
+            session = session ?? Messages.Session();
+            MainMenuGUI.Instance.Login("" + session.profile_public.uid, "1");
+            ShowLobby(session);
+        }
+
+        /// <summary>Once a login was sent: the session and the lobby display arrive, the lobby sequence ends.</summary>
+        public static void ShowLobby(CMessageSessionStart session) {
             RunUntil(() => Sent("LOGIN").Length > 0);
-            Push("MSG_SESSION", session ?? Messages.Session());
+            Push("MSG_SESSION", session);
             Push("MSG_LOBBY_DISPLAY_MOBILE", Messages.Lobby(5, 25, 100, 0, 7, 3));
             RunUntil(() => MainMenuGUI.IsInit);
             Frames(20);
@@ -59,13 +67,9 @@ namespace Tests {
         /// Alice (uid 1001) signs in, reaches the lobby, then joins the table of the message
         /// (Messages.Join by default); returns once the game scene is set up.
         /// </summary>
-        public static void EnterTable(object join = null) {
+        public static void EnterTable(CMessageGameJoin join = null) {
             Start();
-            MainMenuGUI.Instance.Login("1001", "1");
-            RunUntil(() => Sent("LOGIN").Length > 0);
-            Push("MSG_SESSION", Messages.Session());
-            Push("MSG_LOBBY_DISPLAY_MOBILE", Messages.Lobby(5, 25, 100, 0, 7, 3));
-            RunUntil(() => MainMenuGUI.IsInit);
+            EnterLobby();
             Push("MSG_GAME_JOIN", join ?? Messages.Join());
             RunUntil(() => Overlord.IsGameScene() && Overlord.SceneLoaded);
             Frames(20);

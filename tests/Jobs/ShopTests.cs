@@ -15,28 +15,18 @@ namespace Tests {
         /// item pictureOnDevice is on the device from an earlier download.
         /// </summary>
         static void EnterLobby(CMessageSessionStart session = null, int pictureOnDevice = 0) {
-            session = session ?? Messages.Session();
             TestGame.Start();
             if (pictureOnDevice != 0) {
                 File.WriteAllBytes(Path.Combine(EngineHost.DataPath, DataValues.ITEM_KEY + pictureOnDevice + ".png"), new byte[] { 1 });
             }
-            MainMenuGUI.Instance.Login("" + session.profile_public.uid, "1");
-            ShowLobby(session);
+            TestGame.EnterLobby(session);
         }
 
         /// <summary>Signs in with Facebook: the backend's login reply brings the PAYMENTS data (packs, offers, tags).</summary>
         static void EnterLobbyWithFacebook() {
             TestGame.Start();
             TestGame.Tap(MainMenuGUI.Instance.LoginScreen.FacebookLoginButton);
-            ShowLobby(Messages.Session());
-        }
-
-        static void ShowLobby(CMessageSessionStart session) {
-            TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length > 0);
-            TestGame.Push("MSG_SESSION", session);
-            TestGame.Push("MSG_LOBBY_DISPLAY_MOBILE", Messages.Lobby(3, 0, 5, 1, 0, 2));
-            TestGame.RunUntil(() => MainMenuGUI.IsInit);
-            TestGame.Frames(20);
+            TestGame.ShowLobby(Messages.Session());
         }
 
         static void TapMenu(ButtonScript.ButtonCallbacks type) {
