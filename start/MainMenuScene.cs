@@ -106,6 +106,9 @@ namespace Start {
                 button.AddComponent<Image>();
                 button.AddComponent<ButtonScript>().ButtonType = types[i];
                 buttons[i] = button.AddComponent<TweenedScrollButton>();
+                // The label follows the language, from the regional strings.
+                var label = Part<TextMeshProUGUI>(button.transform, "Label");
+                label.gameObject.AddComponent<LanguageText>()._textTag = types[i].ToString();
             }
             buttons[types.Length] = lobby.OffersManager.ContaineRectTransform.gameObject.AddComponent<TweenedScrollButton>();
             area.TweenableButtons = buttons;

@@ -30,8 +30,8 @@ namespace Tests {
         /// <summary>A later launch: a new process on the same data folder.</summary>
         public static void Relaunch(string version = null) {
             EngineHost.Reset();
-            StaticState.Restore();
             GameServer.Reset();
+            StaticState.Restore();
             EngineHost.LogToConsole = false;
             GameSetup.Configure(Root(), _dataPath);
             if (version != null) {

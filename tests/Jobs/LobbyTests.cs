@@ -317,6 +317,7 @@ namespace Tests {
             var romanian = settings.LanguageButtons.First(b => b.LanguageIso == DataValues.ROMANIAN_ISO);
             TestGame.Tap(romanian);
             Assert.Equal("RO", LocalizationManager.CurrentLanguageCode);
+            Assert.Equal("Camere", MenuButton(ButtonScript.ButtonCallbacks.ROOMS).GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
             Assert.Same(Overlord.SpriteData.RomanianSprite_Active, romanian.ImageComponent.sprite);
             Assert.Same(Overlord.SpriteData.EnglishSprite_InActive, settings.LanguageButtons.First(b => b.LanguageIso == DataValues.ENGLISH_ISO).ImageComponent.sprite);
 
