@@ -58,23 +58,23 @@ public class CreditItemView : MonoBehaviour
     /// </summary>
     void Purchase()
     {
-        int _index;
+        int index;
         switch (Application.platform)
         {
-            case RuntimePlatform.Android: _index = 0; break;
-            case RuntimePlatform.IPhonePlayer: _index = 1; break;
-            case RuntimePlatform.WebGLPlayer: _index = 2; break;
+            case RuntimePlatform.Android: index = 0; break;
+            case RuntimePlatform.IPhonePlayer: index = 1; break;
+            case RuntimePlatform.WebGLPlayer: index = 2; break;
             default: Util.Log("CreditItemView: no store on " + Application.platform); return;
         }
 
-        if (_data == null || _data.IapStrings.Length <= _index)
+        if (_data == null || _data.IapStrings.Length <= index)
         {
             Util.LogError("CreditItemView: no product code for " + Application.platform, this);
             return;
         }
 
-        Util.Log("CreditItemView: purchase " + _data.IapStrings[_index] + " paymentId: " + _data.PaymentID);
-        Payments.Instance.Purchase(_data.IapStrings[_index]);
+        Util.Log("CreditItemView: purchase " + _data.IapStrings[index] + " paymentId: " + _data.PaymentID);
+        Payments.Instance.Purchase(_data.IapStrings[index]);
     }
 
     /// <summary>
@@ -83,8 +83,8 @@ public class CreditItemView : MonoBehaviour
     void SetItemSprite()
     {
         if (!this || string.IsNullOrEmpty(_data.ImgURL)) return;
-        Sprite _sprite = null;
-        if (Overlord.AssetDictionary.TryGetValue(IMAGE_KEY + _data.PaymentID, out _sprite)) ItemImage.sprite = _sprite;
+        Sprite sprite = null;
+        if (Overlord.AssetDictionary.TryGetValue(IMAGE_KEY + _data.PaymentID, out sprite)) ItemImage.sprite = sprite;
         else AssetLoader.RequestLocalFile(_data.ImgURL, IMAGE_KEY + _data.PaymentID, null, SetItemSprite);
     }
 }

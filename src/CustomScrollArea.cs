@@ -25,9 +25,7 @@ public class CustomScrollArea : MonoBehaviour
 			{
 				continue;
 			}
-			button.DOKill();
-			button.localScale = Vector3.zero;
-			button.DOScale(Vector3.one, DataValues.SCREEN_ANIM_DELAY).SetDelay(i * DataValues.COROUTINE_PARSE_INTERVAL).SetEase(Ease.InOutBack);
+			TweenedScrollButton.PopIn(button).SetDelay(i * DataValues.COROUTINE_PARSE_INTERVAL);
 		}
 	}
 

@@ -122,8 +122,7 @@ public class DailyBonusManager : MonoBehaviour
 
 	private void OnTimerTick(int seconds)
 	{
-		TimeSpan time = TimeSpan.FromSeconds(seconds);
-		TimerDisplay.text = string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
+		TimerDisplay.text = Util.AddZeroIfSmallerThanTen(seconds / 3600) + ":" + Util.AddZeroIfSmallerThanTen(seconds / 60 % 60) + ":" + Util.AddZeroIfSmallerThanTen(seconds % 60);
 	}
 
 	private void OnTimerComplete()

@@ -40,10 +40,7 @@ public class DoublesZone : MonoBehaviour {
         }
 
         for ( int i = 0 ; i < clientDoubles.Count ; i++ ) {
-            PieceScript piece = Instantiate ( Overlord.PrefabData.PiecePrefab, PiecesContainer ).GetComponent<PieceScript> ();
-            piece.transform.localScale = Vector3.one;
-            piece.IsDraggable = false;
-            piece.PieceCode = Convert.ToInt32 ( clientDoubles[ i ] );
+            PieceScript piece = GameGUI.NewPiece ( Convert.ToInt32 ( clientDoubles[ i ] ), PiecesContainer );
             piece.OnDiscardClick = () => OnDoubleClick ( piece );
             _pieces.Add ( piece );
         }
@@ -55,11 +52,7 @@ public class DoublesZone : MonoBehaviour {
     }
 
     public void ClearDoubles () {
-        for ( int i = 0 ; i < _pieces.Count ; i++ ) {
-            if ( _pieces[ i ] ) {
-                Destroy ( _pieces[ i ].gameObject );
-            }
-        }
+        GameGUI.DestroyPieces ( _pieces );
         _pieces.Clear ();
     }
 

@@ -1373,7 +1373,7 @@ public class GameGUI : MonoBehaviour
         }
     }
 
-    private void DestroyPieces(List<PieceScript> pieces)
+    public static void DestroyPieces(List<PieceScript> pieces)
     {
         for (int i = 0; i < pieces.Count; i++)
         {
@@ -1588,14 +1588,9 @@ public class GameGUI : MonoBehaviour
         for (int i = 0; i < moneyUpdates.Count; i++)
         {
             CPlayerMoneyUpdateS update = moneyUpdates[i] as CPlayerMoneyUpdateS;
-            com.renredex.goxlib.model.rummymeld.CPlayerMoneyUpdateS meldUpdate = moneyUpdates[i] as com.renredex.goxlib.model.rummymeld.CPlayerMoneyUpdateS;
             if (update != null && IsSeat(update.screen_index))
             {
                 SeatsManager.UpdatePlayerHolder(update.screen_index, update.money);
-            }
-            else if (meldUpdate != null && IsSeat(meldUpdate.screen_index))
-            {
-                SeatsManager.UpdatePlayerHolder(meldUpdate.screen_index, meldUpdate.money);
             }
         }
     }
@@ -1610,14 +1605,9 @@ public class GameGUI : MonoBehaviour
         for (int i = 0; i < profileUpdates.Count; i++)
         {
             CProfileUpdateStartS update = profileUpdates[i] as CProfileUpdateStartS;
-            com.renredex.goxlib.model.rummymeld.CProfileUpdateStartS meldUpdate = profileUpdates[i] as com.renredex.goxlib.model.rummymeld.CProfileUpdateStartS;
             if (update != null && IsSeat(update.screen_index))
             {
                 SeatsManager.UpdatePlayerHolder(update.screen_index, update.money, update.credit, update.games);
-            }
-            else if (meldUpdate != null && IsSeat(meldUpdate.screen_index))
-            {
-                SeatsManager.UpdatePlayerHolder(meldUpdate.screen_index, meldUpdate.money, meldUpdate.credit, meldUpdate.games);
             }
         }
     }
@@ -1636,14 +1626,9 @@ public class GameGUI : MonoBehaviour
         for (int i = 0; i < profileUpdates.Count; i++)
         {
             CProfileUpdateEndS update = profileUpdates[i] as CProfileUpdateEndS;
-            com.renredex.goxlib.model.rummymeld.CProfileUpdateEndS meldUpdate = profileUpdates[i] as com.renredex.goxlib.model.rummymeld.CProfileUpdateEndS;
             if (update != null && IsSeat(update.screen_index))
             {
                 SeatsManager.UpdatePlayerHolder(update.screen_index, update.money, update.credit, update.record_credit, update.wins, update.exp_level, (int)update.points);
-            }
-            else if (meldUpdate != null && IsSeat(meldUpdate.screen_index))
-            {
-                SeatsManager.UpdatePlayerHolder(meldUpdate.screen_index, meldUpdate.money, meldUpdate.credit, meldUpdate.record_credit, meldUpdate.wins, meldUpdate.exp_level, (int)meldUpdate.points);
             }
         }
     }
@@ -1932,9 +1917,17 @@ public class GameGUI : MonoBehaviour
 
     #region Helpers
 
-    private PieceScript NewPiece(int pieceCode)
+    /// <summary>
+    /// A new piece; one made in a container is only shown there: full scale, not draggable.
+    /// </summary>
+    public static PieceScript NewPiece(int pieceCode, Transform container = null)
     {
-        PieceScript piece = Instantiate(Overlord.PrefabData.PiecePrefab).GetComponent<PieceScript>();
+        PieceScript piece = Instantiate(Overlord.PrefabData.PiecePrefab, container).GetComponent<PieceScript>();
+        if (container != null)
+        {
+            piece.transform.localScale = Vector3.one;
+            piece.IsDraggable = false;
+        }
         piece.PieceCode = pieceCode;
         return piece;
     }

@@ -4,8 +4,4 @@
 /// </summary>
 public interface IPayments
 {
-    void Init();
-    void Connect();
-    void Disconnect();
-    void Purchase(string iapCode);
 }

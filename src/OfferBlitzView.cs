@@ -21,11 +21,11 @@ public class OfferBlitzView : OfferView
     /// </summary>
     public void StartCountdown()
     {
-        float _seconds = 0f;
-        if (DataModel != null) float.TryParse(DataModel.TimeRemaining, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _seconds);
-        _endTime = Time.time + _seconds;
+        float seconds = 0f;
+        if (DataModel != null) float.TryParse(DataModel.TimeRemaining, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds);
+        _endTime = Time.time + seconds;
         _running = true;
-        ShowTime(_seconds);
+        ShowTime(seconds);
     }
 
     public void StopCountdown()
@@ -40,9 +40,9 @@ public class OfferBlitzView : OfferView
     {
         if (!_running) return;
 
-        float _remaining = _endTime - Time.time;
-        ShowTime(_remaining);
-        if (_remaining <= 0f)
+        float remaining = _endTime - Time.time;
+        ShowTime(remaining);
+        if (remaining <= 0f)
         {
             _running = false;
             if (OnTimerComplete != null) OnTimerComplete();
@@ -54,7 +54,7 @@ public class OfferBlitzView : OfferView
     /// </summary>
     void ShowTime(float seconds)
     {
-        int _total = Mathf.Max(0, (int)Mathf.Ceil(seconds));
-        TimerDisplay.text = Util.AddZeroIfSmallerThanTen(_total / 3600) + ":" + Util.AddZeroIfSmallerThanTen(_total / 60 % 60) + ":" + Util.AddZeroIfSmallerThanTen(_total % 60);
+        int total = Mathf.Max(0, (int)Mathf.Ceil(seconds));
+        TimerDisplay.text = Util.AddZeroIfSmallerThanTen(total / 3600) + ":" + Util.AddZeroIfSmallerThanTen(total / 60 % 60) + ":" + Util.AddZeroIfSmallerThanTen(total % 60);
     }
 }

@@ -83,16 +83,16 @@ public class ShopItem : MonoBehaviour
         // The other tiles of the same list lose their selection.
         if (transform.parent != null)
         {
-            ShopItem[] _items = transform.parent.GetComponentsInChildren<ShopItem>();
-            for (int i = 0; i < _items.Length; i++) _items[i].IsSelected = false;
+            ShopItem[] items = transform.parent.GetComponentsInChildren<ShopItem>();
+            for (int i = 0; i < items.Length; i++) items[i].IsSelected = false;
         }
         IsSelected = true;
 
         if (UserOwned)
         {
-            CReqdataItemSelect _request = new CReqdataItemSelect();
-            _request.item_index = ID;
-            AdvancedConnector.Instance.SendRequest(CReqdataItemSelect.COMMAND_NAME, _request);
+            CReqdataItemSelect request = new CReqdataItemSelect();
+            request.item_index = ID;
+            AdvancedConnector.Instance.SendRequest(CReqdataItemSelect.COMMAND_NAME, request);
         }
         else
         {
@@ -106,11 +106,11 @@ public class ShopItem : MonoBehaviour
         {
             for (int i = 0; i < LocalUserData.GameShop.Count; i++)
             {
-                CItemS _item = LocalUserData.GameShop[i] as CItemS;
-                if (_item != null && _item.id == Data.ID)
+                CItemS item = LocalUserData.GameShop[i] as CItemS;
+                if (item != null && item.id == Data.ID)
                 {
-                    Data.SmallURL = _item.icon_small;
-                    Data.BigURL = _item.icon_big;
+                    Data.SmallURL = item.icon_small;
+                    Data.BigURL = item.icon_big;
                     break;
                 }
             }
@@ -127,8 +127,8 @@ public class ShopItem : MonoBehaviour
     void SetItemSprite()
     {
         if (!this) return;
-        Sprite _sprite = null;
-        if (Overlord.AssetDictionary.TryGetValue(DataValues.ITEM_KEY + ID, out _sprite)) ItemImage.sprite = _sprite;
+        Sprite sprite = null;
+        if (Overlord.AssetDictionary.TryGetValue(DataValues.ITEM_KEY + ID, out sprite)) ItemImage.sprite = sprite;
         else if (string.IsNullOrEmpty(Data.SmallURL)) OnItemImageError();
         else AssetLoader.RequestLocalFile(DataValues.ITEM_URL + Data.SmallURL, DataValues.ITEM_KEY + ID, OnItemImageError, SetItemSprite);
     }
@@ -143,9 +143,7 @@ public class ShopItem : MonoBehaviour
     /// </summary>
     public void EnterViewport()
     {
-        transform.DOKill();
-        transform.localScale = Vector3.zero;
-        transform.DOScale(Vector3.one, DataValues.SCREEN_ANIM_DELAY).SetEase(Ease.InOutBack);
+        TweenedScrollButton.PopIn(transform);
     }
 
     /// <summary>

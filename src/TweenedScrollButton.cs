@@ -9,9 +9,17 @@ public class TweenedScrollButton : MonoBehaviour
 	public void Show()
 	{
 		gameObject.SetActive(true);
-		transform.DOKill();
-		transform.localScale = Vector3.zero;
-		transform.DOScale(Vector3.one, DataValues.SCREEN_ANIM_DELAY).SetEase(Ease.InOutBack);
+		PopIn(transform);
+	}
+
+	/// <summary>
+	/// Scales the target from nothing up to full size (also the room rows and the shop tiles).
+	/// </summary>
+	public static Tweener PopIn(Transform target)
+	{
+		target.DOKill();
+		target.localScale = Vector3.zero;
+		return target.DOScale(Vector3.one, DataValues.SCREEN_ANIM_DELAY).SetEase(Ease.InOutBack);
 	}
 
 	public void Hide()

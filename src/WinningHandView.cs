@@ -26,7 +26,7 @@ public class WinningHandView : MonoBehaviour {
     }
 
     /// <summary>
-    /// The hand is a list of card codes; a group given as a nested list is laid out in place.
+    /// The hand is a list of card codes.
     /// </summary>
     public void Populate ( ArrayList winningHand ) {
         Clear ();
@@ -35,32 +35,14 @@ public class WinningHandView : MonoBehaviour {
         }
 
         for ( int i = 0 ; i < winningHand.Count ; i++ ) {
-            IList group = winningHand[ i ] as IList;
-            if ( group != null ) {
-                for ( int j = 0 ; j < group.Count ; j++ ) {
-                    AddPiece ( Convert.ToInt32 ( group[ j ] ) );
-                }
-            } else {
-                AddPiece ( Convert.ToInt32 ( winningHand[ i ] ) );
-            }
+            PieceScript piece = GameGUI.NewPiece ( Convert.ToInt32 ( winningHand[ i ] ), PiecesContainer );
+            piece.ImageComponent.raycastTarget = false;
+            _pieces.Add ( piece );
         }
-    }
-
-    private void AddPiece ( int pieceCode ) {
-        PieceScript piece = Instantiate ( Overlord.PrefabData.PiecePrefab, PiecesContainer ).GetComponent<PieceScript> ();
-        piece.transform.localScale = Vector3.one;
-        piece.IsDraggable = false;
-        piece.ImageComponent.raycastTarget = false;
-        piece.PieceCode = pieceCode;
-        _pieces.Add ( piece );
     }
 
     private void Clear () {
-        for ( int i = 0 ; i < _pieces.Count ; i++ ) {
-            if ( _pieces[ i ] ) {
-                Destroy ( _pieces[ i ].gameObject );
-            }
-        }
+        GameGUI.DestroyPieces ( _pieces );
         _pieces.Clear ();
     }
 }

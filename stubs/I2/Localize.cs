@@ -12,11 +12,6 @@ namespace I2.Loc {
 
         [SerializeField] string _term = "";
 
-        public string Term {
-            get { return _term; }
-            set { SetTerm(value); }
-        }
-
         public void SetTerm(string primary) {
             _term = primary;
             OnLocalize();

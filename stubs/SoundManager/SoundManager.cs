@@ -1,10 +1,6 @@
-// Stand-in for DigitalRuby's SoundManager: no sound plays here, so StopAll only counts its calls.
+// Stand-in for DigitalRuby's SoundManager: no sound plays here, so StopAll has nothing to stop.
 namespace DigitalRuby.SoundManagerNamespace {
     public static class SoundManager {
-        public static int StopAllCalls { get; private set; }
-
-        public static void StopAll() {
-            StopAllCalls++;
-        }
+        public static void StopAll() { }
     }
 }

@@ -14,11 +14,10 @@ public class AndroidMessage {
     // Every message asked for, in order.
     public static readonly List<AndroidMessage> Shown = new List<AndroidMessage>();
 
-    public string Title { get; private set; }
     public string Message { get; private set; }
 
     public static AndroidMessage Create(string title, string message) {
-        var popup = new AndroidMessage { Title = title, Message = message };
+        var popup = new AndroidMessage { Message = message };
         Shown.Add(popup);
         Debug.Log("AndroidMessage: " + title + " - " + message);
         return popup;
@@ -33,12 +32,8 @@ public class AndroidRateUsPopUp {
 
     public event Action<AndroidDialogResult> ActionComplete;
 
-    public string Title { get; private set; }
-    public string Message { get; private set; }
-    public string Url { get; private set; }
-
     public static AndroidRateUsPopUp Create(string title, string message, string url) {
-        var popup = new AndroidRateUsPopUp { Title = title, Message = message, Url = url };
+        var popup = new AndroidRateUsPopUp();
         Shown.Add(popup);
         Debug.Log("AndroidRateUsPopUp: " + title + " - " + message);
         EngineHost.OnFrame += popup.Close;

@@ -1,4 +1,4 @@
-// Stand-in for Stan's Assets' Google Cloud push service: records its start; no push ever arrives.
+// Stand-in for Stan's Assets' Google Cloud push service: starting does nothing; no push ever arrives.
 using System;
 using System.Collections.Generic;
 using SA.Common.Pattern;
@@ -8,9 +8,5 @@ public class GoogleCloudMessageService : Singleton<GoogleCloudMessageService> {
 
     public event Action<OSNotification> OnOneSignalNotificationReceived;
 
-    public bool IsInitialized { get; private set; }
-
-    public void Init() {
-        IsInitialized = true;
-    }
+    public void Init() { }
 }

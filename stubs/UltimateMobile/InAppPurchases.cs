@@ -45,11 +45,7 @@ public class UM_IOSPurchaseInfo {
 }
 
 public class UM_PurchaseResult {
-    // Google Play's codes: 0 paid, 1 cancelled by the user.
-    public const int PAID = 0, USER_CANCELED = 1;
-
     public bool isSuccess;
-    public int ResponseCode = USER_CANCELED;
     public UM_InAppProduct product;
     public UM_GooglePurchaseInfo Google_PurchaseInfo = new UM_GooglePurchaseInfo();
     public UM_IOSPurchaseInfo IOS_PurchaseInfo = new UM_IOSPurchaseInfo();
@@ -91,7 +87,6 @@ public class UM_InAppPurchaseManager {
             string orderId = "GPA.0000-0000-0000-" + _orders.ToString("D5");
             string token = Guid.NewGuid().ToString("N");
             result.isSuccess = true;
-            result.ResponseCode = UM_PurchaseResult.PAID;
             result.Google_PurchaseInfo = new UM_GooglePurchaseInfo {
                 OrderId = orderId,
                 PackageName = Application.identifier,

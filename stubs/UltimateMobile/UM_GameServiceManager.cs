@@ -6,15 +6,11 @@ public class UM_GameServiceManager : Singleton<UM_GameServiceManager> {
     public static event Action OnPlayerConnected;
     public static event Action OnPlayerDisconnected;
 
-    public bool IsConnected { get; private set; }
-
     public void Connect() {
-        IsConnected = true;
         if (OnPlayerConnected != null) OnPlayerConnected();
     }
 
     public void Disconnect() {
-        IsConnected = false;
         if (OnPlayerDisconnected != null) OnPlayerDisconnected();
     }
 }

@@ -5,12 +5,9 @@ using System.IO;
 using System.Text;
 
 namespace UnityEngine {
-    public enum RuntimePlatform {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
-    }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, WebGLPlayer = 17 }
 
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Application {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -20,8 +17,6 @@ namespace UnityEngine {
         public static string version { get { return EngineHost.Version; } }
         public static string identifier { get { return "com.example.game"; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath {
             get { Directory.CreateDirectory(EngineHost.DataPath); return EngineHost.DataPath; }
@@ -39,7 +34,6 @@ namespace UnityEngine {
     public static class Screen {
         public static int width { get { return 1920; } }
         public static int height { get { return 1080; } }
-        public static float dpi { get { return 320f; } }
         public static bool fullScreen { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
@@ -51,8 +45,6 @@ namespace UnityEngine {
 
     public static class SystemInfo {
         public static string deviceModel { get { return "Stand-in Phone"; } }
-        public static string deviceName { get { return "stand-in"; } }
-        public static string deviceUniqueIdentifier { get { return "00000000000000000000000000000000"; } }
         public static string operatingSystem { get { return "Android OS 10 / API-29"; } }
         public static int systemMemorySize { get { return 4096; } }
     }
@@ -64,8 +56,6 @@ namespace UnityEngine {
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return _timeScale; } set { _timeScale = Math.Max(0f, value); } }
 
@@ -75,11 +65,10 @@ namespace UnityEngine {
             deltaTime = step * _timeScale;
             time += deltaTime;
             unscaledTime += step;
-            realtimeSinceStartup += step;
         }
 
         internal static void Reset() {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             _timeScale = 1f;
         }
@@ -89,15 +78,9 @@ namespace UnityEngine {
         public static bool isDebugBuild { get { return false; } }
 
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-        public static void LogException(Exception exception) { LogException(exception, null); }
         public static void LogException(Exception exception, Object context) {
             Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.StackTrace ?? "");
         }
@@ -140,7 +123,6 @@ namespace UnityEngine {
         public static void SetFloat(string key, float value) { Prefs[key] = value; }
         public static void SetString(string key, string value) { Prefs[key] = value ?? ""; }
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); }
         public static void DeleteAll() { Prefs.Clear(); }
 
         public static void Save() {

@@ -6,7 +6,7 @@ using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object {
         public virtual int width { get; set; }
@@ -30,12 +30,6 @@ namespace UnityEngine {
 
         byte[] Pixels { get { return _rgba ?? (_rgba = new byte[width * height * 4]); } }
 
-        public Color GetPixel(int x, int y) {
-            if (_rgba == null || x < 0 || y < 0 || x >= width || y >= height) return Color.clear;
-            int i = (y * width + x) * 4;
-            return new Color(_rgba[i] / 255f, _rgba[i + 1] / 255f, _rgba[i + 2] / 255f, _rgba[i + 3] / 255f);
-        }
-
         public void SetPixel(int x, int y, Color color) {
             if (x < 0 || y < 0 || x >= width || y >= height) return;
             int i = (y * width + x) * 4;
@@ -49,9 +43,6 @@ namespace UnityEngine {
             for (int y = 0; y < (int)source.height; y++)
                 for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, Color.black);
         }
-
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         public bool LoadImage(byte[] data) {
             if (!ReadSize(data, out int w, out int h)) return false;
@@ -146,8 +137,6 @@ namespace UnityEngine {
             this.height = height;
             this.depth = depth;
         }
-
-        public void Release() { }
     }
 
     public sealed class Sprite : Object {
@@ -176,7 +165,6 @@ namespace UnityEngine {
                 return Encoding.UTF8.GetString(_bytes, bom, _bytes.Length - bom);
             }
         }
-        public byte[] bytes { get { return _bytes; } }
         public override string ToString() { return text; }
     }
 

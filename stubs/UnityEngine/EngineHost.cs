@@ -143,7 +143,6 @@ namespace UnityEngine {
                     ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
                 data.rawPointerPress = target;
                 data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target);
-                ExecuteEvents.Execute<IInitializePotentialDragHandler>(data.pointerDrag, data, (h, d) => h.OnInitializePotentialDrag((PointerEventData)d));
                 Vector2 to = dropOn != null ? (Vector2)dropOn.transform.position : data.position;
                 data.delta = to - data.position;
                 data.position = to;
@@ -275,9 +274,10 @@ namespace UnityEngine {
                 return null;
             }
             if (typeof(Transform).IsAssignableFrom(type)) return go._transform;
-            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && go.GetComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true)) {
+                Type req = rc.m_Type0;
+                if (req != null && go.GetComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
+            }
             if (type.IsDefined(typeof(DisallowMultipleComponent), true))
                 foreach (Component existing in go._components)
                     if (existing.GetType() == type && !existing._destroyed) {

@@ -10,49 +10,33 @@ namespace UnityEngine.EventSystems {
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
 
     public class UIBehaviour : MonoBehaviour {
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public class BaseEventData {
-        bool _used;
-
         public BaseEventData(EventSystem eventSystem) { currentEventSystem = eventSystem; }
 
         public EventSystem currentEventSystem { get; private set; }
-        public GameObject selectedObject {
-            get { return currentEventSystem != null ? currentEventSystem.currentSelectedGameObject : null; }
-            set { if (currentEventSystem != null) currentEventSystem.SetSelectedGameObject(value, this); }
-        }
-        public bool used { get { return _used; } }
-        public void Use() { _used = true; }
-        public void Reset() { _used = false; }
     }
 
     public struct RaycastResult {
         public GameObject gameObject;
-        public float distance;
         public int index;
-        public int depth;
         public Vector3 worldPosition;
         public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
-        public void Clear() { this = default(RaycastResult); }
         public override string ToString() { return "Name: " + gameObject; }
     }
 
     public class PointerEventData : BaseEventData {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
@@ -60,24 +44,19 @@ namespace UnityEngine.EventSystems {
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public Vector2 scrollDelta { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject lastPress { get; private set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
-        public bool useDragThreshold { get; set; } = true;
         public InputButton button { get; set; }
         public int clickCount { get; set; }
         public float clickTime { get; set; }
 
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-        public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
     }
 
     public class EventSystem : UIBehaviour {
@@ -92,11 +71,7 @@ namespace UnityEngine.EventSystems {
             set { _current = value; }
         }
 
-        public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents = true;
-        public int pixelDragThreshold = 10;
         public bool alreadySelecting { get; private set; }
-        public GameObject currentSelectedGameObject { get { return _selected; } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) {
@@ -110,9 +85,6 @@ namespace UnityEngine.EventSystems {
                 alreadySelecting = false;
             }
         }
-
-        public bool IsPointerOverGameObject() { return EngineHost.PointerTargets != null && EngineHost.PointerTargets.Count > 0; }
-        public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
 
         // The objects under the pointer during EngineHost.Tap/Drag: the target and its ancestors, front first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) {
@@ -187,7 +159,6 @@ namespace UnityEngine.EventSystems {
         // a press records its time as the click time, as the module's press handling does.
         protected PointerEventData GetTouchPointerEventData(Touch input, out bool pressed, out bool released) {
             bool created = GetPointerData(input.fingerId, out PointerEventData data, true);
-            data.Reset();
             pressed = created || input.phase == TouchPhase.Began;
             released = input.phase == TouchPhase.Canceled || input.phase == TouchPhase.Ended;
             data.delta = pressed ? Vector2.zero : input.position - data.position;

@@ -10,9 +10,6 @@ namespace UnityEngine.Events {
     public abstract class UnityEventBase {
         internal readonly List<Delegate> _listeners = new List<Delegate>();
 
-        public void RemoveAllListeners() { _listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-
         // Listeners added or removed while invoking take effect on the next Invoke. A listener whose
         // target object was destroyed is skipped, as Unity's invokable calls do.
         internal Delegate[] Snapshot() { return _listeners.FindAll(d => !(d.Target is UnityEngine.Object o) || o != null).ToArray(); }

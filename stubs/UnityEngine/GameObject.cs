@@ -22,9 +22,6 @@ namespace UnityEngine {
             _components.Add(_transform);
             EngineHost.Register(this);
         }
-        public GameObject(string name, params Type[] components) : this(name) {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform { get { return _transform; } }
         public GameObject gameObject { get { return this; } }
@@ -40,8 +37,6 @@ namespace UnityEngine {
             if (before != activeInHierarchy) EngineHost.ActivationChanged(this, !before);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type componentType) { return EngineHost.AddComponent(this, componentType); }
 
@@ -51,18 +46,13 @@ namespace UnityEngine {
             return null;
         }
         public T[] GetComponents<T>() { return ToArray<T>(FindComponents(typeof(T), false, true, false)); }
-        public Component[] GetComponents(Type type) { return FindComponents(type, false, true, false).ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive) {
             List<Component> list = FindComponents(type, true, includeInactive, true);
             return list.Count > 0 ? list[0] : null;
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return ToArray<T>(FindComponents(typeof(T), true, includeInactive, false)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return FindComponents(type, true, includeInactive, false).ToArray(); }
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component GetComponentInParent(Type type) {
@@ -72,14 +62,6 @@ namespace UnityEngine {
                 if (c != null) return c;
             }
             return null;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) {
-            List<Component> list = new List<Component>();
-            for (Transform t = _transform; t != null; t = t._parent) {
-                if (!includeInactive && !t._gameObject.activeInHierarchy) continue;
-                foreach (Component c in t._gameObject._components) if (!c._destroyed && c is T) list.Add(c);
-            }
-            return ToArray<T>(list);
         }
 
         List<Component> FindComponents(Type type, bool children, bool includeInactive, bool firstOnly) {
@@ -127,12 +109,6 @@ namespace UnityEngine {
             foreach (GameObject go in EngineHost.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in EngineHost.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
-        }
     }
 
     public class Component : Object {
@@ -143,7 +119,6 @@ namespace UnityEngine {
 
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject?._transform; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
         public override string name {
             get { return _gameObject != null ? _gameObject.name : base.name; }
             set { if (_gameObject != null) _gameObject.name = value; else base.name = value; }
@@ -151,19 +126,9 @@ namespace UnityEngine {
 
         public bool CompareTag(string tag) { return _gameObject.tag == tag; }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return _gameObject.GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { return _gameObject.GetComponentInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _gameObject.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return _gameObject.GetComponentInParent(type); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return _gameObject.GetComponentsInParent<T>(includeInactive); }
     }
 
     public class Behaviour : Component {

@@ -26,8 +26,6 @@ namespace UnityEngine {
         public void StopAllCoroutines() {
             foreach (Coroutine c in EngineHost.Coroutines.ToArray()) if (c._owner == this) c.Stop();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -58,20 +56,6 @@ namespace UnityEngine {
         public override bool keepWaiting { get { return _predicate(); } }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction {
-        float _until = -1f;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting {
-            get {
-                if (_until < 0f) _until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < _until) return true;
-                _until = -1f;
-                return false;
-            }
-        }
-    }
-
     // A running coroutine: a stack of enumerators (nested ones run inside) and what the top one waits on.
     public sealed class Coroutine : YieldInstruction {
         internal readonly MonoBehaviour _owner;
@@ -87,8 +71,6 @@ namespace UnityEngine {
             _routine = routine;
             _stack.Push(routine);
         }
-
-        internal bool WaitsForEndOfFrame { get { return _waitingOn is WaitForEndOfFrame; } }
 
         internal void Stop() {
             _done = true;

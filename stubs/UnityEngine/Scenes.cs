@@ -11,7 +11,6 @@ namespace UnityEngine {
         public bool isDone { get { return _isDone; } }
         public float progress { get { return _isDone ? 1f : _progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Finish() {
@@ -22,16 +21,12 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.SceneManagement {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene {
         readonly string _name;
 
         internal Scene(string name) { _name = name; }
 
         public string name { get { return _name ?? ""; } }
-        public bool isLoaded { get { return !string.IsNullOrEmpty(_name); } }
-        public bool IsValid() { return isLoaded; }
     }
 
     public static class SceneManager {

@@ -94,7 +94,7 @@ namespace UnityEngine {
             return child;
         }
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Tuple<Vector3, Quaternion> place) {
+        internal static Object Clone(Object original, Transform parent) {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is ScriptableObject) {
                 Object copy = (Object)New(original.GetType());
@@ -119,20 +119,10 @@ namespace UnityEngine {
                 clone.name = source.name + "(Clone)";
                 Transform t = clone.transform;
                 if (parent != null) {
-                    if (worldPositionStays && place == null) {
-                        t.SetParent(parent, false);
-                        t.position = source.transform.position;
-                        t.rotation = source.transform.rotation;
-                    } else {
-                        t.SetParent(parent, false);
-                    }
-                } else if (place == null && source.transform.parent != null) {
+                    t.SetParent(parent, false);
+                } else if (source.transform.parent != null) {
                     t.localPosition = source.transform.position;
                     t.localRotation = source.transform.rotation;
-                }
-                if (place != null) {
-                    t.position = place.Item1;
-                    t.rotation = place.Item2;
                 }
                 return (Object)map[original];
             } finally {

@@ -61,9 +61,6 @@ namespace UnityEngine {
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public void Translate(Vector3 translation) { position += translation; }
-        public void Rotate(Vector3 eulers) { _localRotation = _localRotation * Quaternion.Euler(eulers); }
-
         public Transform GetChild(int index) { return _children[index]; }
 
         // Children by name or "a/b" path, inactive ones too.
@@ -91,56 +88,25 @@ namespace UnityEngine {
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void DetachChildren() { foreach (Transform c in _children.ToArray()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
     }
 
     public sealed class RectTransform : Transform {
-        public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
-
         Vector2 _sizeDelta = new Vector2(100f, 100f);
-        Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
-        Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
-        Vector2 _pivot = new Vector2(0.5f, 0.5f);
 
         // No layout engine: the anchored position is the local x/y.
         public Vector2 anchoredPosition {
             get { return new Vector2(_localPosition.x, _localPosition.y); }
             set { _localPosition = new Vector3(value.x, value.y, _localPosition.z); }
         }
-        public Vector3 anchoredPosition3D { get { return _localPosition; } set { _localPosition = value; } }
         public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
-        public Vector2 anchorMin { get { return _anchorMin; } set { _anchorMin = value; } }
-        public Vector2 anchorMax { get { return _anchorMax; } set { _anchorMax = value; } }
-        public Vector2 pivot { get { return _pivot; } set { _pivot = value; } }
-        public Rect rect { get { return new Rect(-_pivot.x * _sizeDelta.x, -_pivot.y * _sizeDelta.y, _sizeDelta.x, _sizeDelta.y); } }
-        public Vector2 offsetMin {
-            get { return anchoredPosition - Vector2.Scale(_sizeDelta, _pivot); }
-            set { Vector2 d = value - offsetMin; _sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - _pivot); }
-        }
-        public Vector2 offsetMax {
-            get { return anchoredPosition + Vector2.Scale(_sizeDelta, Vector2.one - _pivot); }
-            set { Vector2 d = value - offsetMax; _sizeDelta += d; anchoredPosition += Vector2.Scale(d, _pivot); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size) {
-            if (axis == Axis.Horizontal) _sizeDelta.x = size; else _sizeDelta.y = size;
-        }
-
-        // Corners in world space: bottom-left, top-left, top-right, bottom-right.
-        public void GetWorldCorners(Vector3[] fourCornersArray) {
-            Rect r = rect;
-            fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-            fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-            fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-        }
+        // Pivot at the centre.
+        public Rect rect { get { return new Rect(-_sizeDelta.x / 2f, -_sizeDelta.y / 2f, _sizeDelta.x, _sizeDelta.y); } }
 
         internal void CopyFrom(RectTransform o) {
             _localPosition = o._localPosition; _localRotation = o._localRotation; _localScale = o._localScale;
-            _sizeDelta = o._sizeDelta; _anchorMin = o._anchorMin; _anchorMax = o._anchorMax; _pivot = o._pivot;
+            _sizeDelta = o._sizeDelta;
         }
     }
 }

@@ -90,8 +90,6 @@ namespace UnityEngine {
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return _done; } }
-        public float progress { get { return _done ? 1f : 0f; } }
         public string error { get { return _done ? _error : null; } }
         public byte[] bytes { get { return _done ? _bytes : new byte[0]; } }
         public string text {

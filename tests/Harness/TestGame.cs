@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -73,6 +74,23 @@ namespace Tests {
             Push("MSG_GAME_JOIN", join ?? Messages.Join());
             RunUntil(() => Overlord.IsGameScene() && Overlord.SceneLoaded);
             Frames(20);
+        }
+
+        /// <summary>At the table, the hand starts: Alice is dealt the cards; turn is the first player.</summary>
+        public static void Deal(int turn, int trump, params int[] cards) {
+            Push(CMessageIngameStart.COMMAND_NAME, new CMessageIngameStart {
+                refuser = 1, pot = 200, stake = 100, turn = turn, trump = trump, cards = new ArrayList(cards),
+                money_updates = new ArrayList(), profile_updates = new ArrayList() });
+        }
+
+        /// <summary>The codes on Alice's board rows, sorted.</summary>
+        public static int[] Board() {
+            return GameGUI.Instance.BoardManager.BoardRows.SelectMany(r => r.PieceList).Select(p => p.PieceCode).OrderBy(c => c).ToArray();
+        }
+
+        /// <summary>The lobby's menu button of this kind.</summary>
+        public static ButtonScript MenuButton(ButtonScript.ButtonCallbacks type) {
+            return UnityEngine.Object.FindObjectsOfType<ButtonScript>().First(b => b.ButtonType == type);
         }
 
         /// <summary>The checkout's root, found from this file's place in it.</summary>

@@ -27,10 +27,6 @@ namespace Tests {
             return Gui.transform.Find(path).gameObject;
         }
 
-        static ButtonScript MenuButton(ButtonScript.ButtonCallbacks type) {
-            return Gui.LobbyScreen.CustomScrollArea.GetComponentsInChildren<ButtonScript>().First(b => b.ButtonType == type);
-        }
-
         static QLoginInDataS LastLogin(string user) {
             var login = TestGame.LastSent("LOGIN");
             Assert.Equal(user, login.UserName);
@@ -151,7 +147,7 @@ namespace Tests {
             TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length == 1);
             GuestLobby();
 
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.FACEBOOK_CONNECT));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.FACEBOOK_CONNECT));
             TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length == 2);
 
             Assert.Single(TestGame.Sent("LOGOUT"));
@@ -211,7 +207,7 @@ namespace Tests {
             // Switching servers on the debug panel drops the client.
             TestGame.Tap(Panel("Servers/Connect_SynevoBox"));
 
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
 
             Assert.Empty(TestGame.Sent(CReqdataQuickJoin.COMMAND_NAME));
             AssertAtLoginWithNotice(LostNotice);
@@ -222,7 +218,7 @@ namespace Tests {
         public void LogoutFromSettingsReturnsToTheLoginScreenAndALoginWorksAgain() {
             TestGame.Start();
             TestGame.EnterLobby();
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.SETTINGS));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.SETTINGS));
             TestGame.Frames(30);
 
             TestGame.Tap(Gui.LobbyScreen.SettingsScreen.LogoutButton);
@@ -245,7 +241,7 @@ namespace Tests {
         public void AJoinErrorShowsOnTheLockScreenAndFreesThePendingJoin(string code) {
             TestGame.Start();
             TestGame.EnterLobby();
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
             Assert.Equal(MainMenuGUI.UIState.LOADING, Gui.CurrentUiState);
 
             Error("EN", code);
@@ -255,7 +251,7 @@ namespace Tests {
             Assert.Equal(MainMenuGUI.UIState.LOBBY, Gui.CurrentUiState);
             TestGame.Tap(Lock.CloseButton);
             TestGame.Frames(30);
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
             Assert.Equal(2, TestGame.Sent(CReqdataQuickJoin.COMMAND_NAME).Length);
             TestGame.AssertNoErrors();
         }
@@ -283,7 +279,7 @@ namespace Tests {
         public void NotEnoughMoneyOpensTheShopSectionOfTheSelectedItemsCurrency() {
             TestGame.Start();
             TestGame.EnterLobby();
-            TestGame.Tap(MenuButton(ButtonScript.ButtonCallbacks.ITEMS));
+            TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.ITEMS));
             TestGame.Frames(30);
             TestGame.Tap(Gui.LobbyScreen.ItemsShopScreen.GetComponentsInChildren<ShopItem>().Single(i => i.ID == 1));
 

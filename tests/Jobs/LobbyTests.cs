@@ -13,13 +13,9 @@ namespace Tests {
     public class LobbyTests {
         static LobbyScreenUI Lobby { get { return MainMenuGUI.Instance.LobbyScreen; } }
 
-        static ButtonScript MenuButton(ButtonScript.ButtonCallbacks type) {
-            return UnityEngine.Object.FindObjectsOfType<ButtonScript>().First(b => b.ButtonType == type);
-        }
-
         /// <summary>A tap on a lobby menu button, then the screen's slide.</summary>
         static void Open(ButtonScript.ButtonCallbacks type) {
-            TestGame.Tap(MenuButton(type));
+            TestGame.Tap(TestGame.MenuButton(type));
             TestGame.Frames(20);
         }
 
@@ -145,7 +141,7 @@ namespace Tests {
             TestGame.Start();
             TestGame.EnterLobby();
 
-            var quickPlay = MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY);
+            var quickPlay = TestGame.MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY);
             TestGame.Tap(quickPlay);
             TestGame.Tap(quickPlay);
             var sent = TestGame.Sent("REQ_QUICK_JOIN");
@@ -317,7 +313,7 @@ namespace Tests {
             var romanian = settings.LanguageButtons.First(b => b.LanguageIso == DataValues.ROMANIAN_ISO);
             TestGame.Tap(romanian);
             Assert.Equal("RO", LocalizationManager.CurrentLanguageCode);
-            Assert.Equal("Camere", MenuButton(ButtonScript.ButtonCallbacks.ROOMS).GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal("Camere", TestGame.MenuButton(ButtonScript.ButtonCallbacks.ROOMS).GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
             Assert.Same(Overlord.SpriteData.RomanianSprite_Active, romanian.ImageComponent.sprite);
             Assert.Same(Overlord.SpriteData.EnglishSprite_InActive, settings.LanguageButtons.First(b => b.LanguageIso == DataValues.ENGLISH_ISO).ImageComponent.sprite);
 

@@ -22,9 +22,7 @@ namespace Tests {
         /// <summary>Alice at the table (seat 1, Bob in seat 2) is dealt the cards; turn is the first player.</summary>
         internal static void Deal(int turn, params int[] cards) {
             TestGame.EnterTable();
-            TestGame.Push(CMessageIngameStart.COMMAND_NAME, new CMessageIngameStart {
-                pot = 200, stake = 100, turn = turn, trump = 60, cards = new ArrayList(cards),
-                money_updates = new ArrayList(), profile_updates = new ArrayList() });
+            TestGame.Deal(turn, 60, cards);
         }
 
         static void NextTurn(CMessageIngameNextTurn turn) {
@@ -68,10 +66,6 @@ namespace Tests {
 
         static string[] Groups() {
             return Gui.BoardManager.GetGroups().Select(g => Codes(g.Select(p => p.PieceCode))).ToArray();
-        }
-
-        static int[] Board() {
-            return Gui.BoardManager.BoardRows.SelectMany(r => r.PieceList).Select(p => p.PieceCode).OrderBy(c => c).ToArray();
         }
 
         static string[] Lines(int seat) {
@@ -144,11 +138,11 @@ namespace Tests {
             TestGame.Tap(Piece(2));
             TestGame.Tap(Piece(36));
             Assert.Equal(new[] { "1,2,3", "10,36,62" }, Lines(1));
-            Assert.Equal(new[] { 4, 20, 45, 70 }, Board());
+            Assert.Equal(new[] { 4, 20, 45, 70 }, TestGame.Board());
 
             Tap(Options.UndoMeldButtonTextPair);
             Assert.Equal(new[] { "1,2,3" }, Lines(1));
-            Assert.Equal(new[] { 4, 10, 20, 36, 45, 62, 70 }, Board());
+            Assert.Equal(new[] { 4, 10, 20, 36, 45, 62, 70 }, TestGame.Board());
             Assert.Equal(Color.green, Piece(36).ImageComponent.color);
             TestGame.AssertNoErrors();
         }
@@ -179,7 +173,7 @@ namespace Tests {
             NextTurn(new CMessageIngameNextTurn { turn = 2, card = -1, current_card = 20, new_points = 45, meld_trigger = 1 });
             TestGame.Frames(20);
             Assert.Equal(new[] { "1,2,3,4", "10,36,62" }, Lines(1));
-            Assert.Equal(new[] { 45, 70 }, Board());
+            Assert.Equal(new[] { 45, 70 }, TestGame.Board());
             Assert.Equal(20, Gui.TableManager.DiscardsZone.ImagesContainer.GetComponentsInChildren<PieceScript>().Single().PieceCode);
             Assert.Equal(45, Gui.SeatsManager.GetSeatAt(1).SeatPoints);
             Assert.True(Gui.SeatsManager.GetSeatAt(2).TurnTimerImage.gameObject.activeSelf);
@@ -319,7 +313,7 @@ namespace Tests {
 
             TestGame.Push(CMessageGameCancel.COMMAND_NAME, new CMessageGameCancel());
 
-            Assert.Empty(Board());
+            Assert.Empty(TestGame.Board());
             Assert.Empty(Lines(2));
             Assert.Equal(0, Gui.SeatsManager.GetSeatAt(2).SeatPoints);
             Assert.False(Gui.TableManager.DiscardsZone.gameObject.activeSelf);

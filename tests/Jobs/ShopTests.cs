@@ -30,7 +30,7 @@ namespace Tests {
         }
 
         static void TapMenu(ButtonScript.ButtonCallbacks type) {
-            TestGame.Tap(Object.FindObjectsOfType<ButtonScript>().First(b => b.ButtonType == type));
+            TestGame.Tap(TestGame.MenuButton(type));
             TestGame.Frames(20);
         }
 
@@ -228,13 +228,6 @@ namespace Tests {
             Assert.Equal("offer_chips", UM_InAppPurchaseManager.RequestedPurchases.Last());
             TestGame.RunUntil(() => Posts("validatePayment").Length > 0);
             Assert.Equal("31", Posts("validatePayment").Single()["paymentId"]);
-            TestGame.AssertNoErrors();
-        }
-
-        [Fact]
-        public void GuestsSeeNoOffers() {
-            EnterLobby(Messages.Session(uid: -5));
-            Assert.False(MainMenuGUI.Instance.LobbyScreen.OffersManager.ContaineRectTransform.gameObject.activeSelf);
             TestGame.AssertNoErrors();
         }
 

@@ -19,15 +19,9 @@ namespace Tests {
             return Gui.SeatsManager.GetSeatAt(index);
         }
 
-        static void Deal(int turn, params int[] cards) {
-            TestGame.Push(CMessageIngameStart.COMMAND_NAME, new CMessageIngameStart {
-                refuser = 1, pot = 200, stake = 100, turn = turn, trump = Trump, cards = new ArrayList(cards),
-                money_updates = new ArrayList(), profile_updates = new ArrayList() });
-        }
-
         /// <summary>Bob (first) discarded the pieces one turn each, so it is Alice's turn to draw.</summary>
         static void DealToBobThenAliceDraws(params int[] bobDiscards) {
-            Deal(2, Hand.Take(14).ToArray());
+            TestGame.Deal(2, Trump, Hand.Take(14).ToArray());
             for (int i = 0; i < bobDiscards.Length; i++) {
                 TestGame.Push(CMessageIngameNextTurn.COMMAND_NAME, new CMessageIngameNextTurn {
                     turn = i == bobDiscards.Length - 1 ? 1 : 2, seconds = 20, ok = true, card = -1, current_card = bobDiscards[i] });
@@ -38,10 +32,6 @@ namespace Tests {
 
         static PieceScript[] Discards() {
             return Gui.TableManager.DiscardsZone.ImagesContainer.GetComponentsInChildren<PieceScript>().Where(p => p.gameObject.activeSelf).ToArray();
-        }
-
-        static int[] Board() {
-            return Gui.BoardManager.BoardRows.SelectMany(r => r.PieceList).Select(p => p.PieceCode).OrderBy(c => c).ToArray();
         }
 
         [Fact]
@@ -89,7 +79,7 @@ namespace Tests {
             join.reconnect_data = new CPlayerReconnectDataS { cards = new ArrayList { 10, 11, 12 }, doubles = new ArrayList() };
             TestGame.EnterTable(join);
 
-            Assert.Equal(new[] { 10, 11, 12 }, Board());
+            Assert.Equal(new[] { 10, 11, 12 }, TestGame.Board());
             Assert.Equal(new[] { 44, 45 }, Discards().Select(p => p.PieceCode));
             Assert.Equal(new[] { 27, 28, 29 }, Seat(2).MeldZone.MeldLineList.Single().Pieces.Select(p => p.PieceCode));
             Assert.Equal(6, Seat(2).SeatPoints);
@@ -165,9 +155,9 @@ namespace Tests {
         [Fact]
         public void DealPutsTheHandOnTheBoardWithPotStakeAndTrump() {
             TestGame.EnterTable();
-            Deal(1, Hand);
+            TestGame.Deal(1, Trump, Hand);
 
-            Assert.Equal(Hand.OrderBy(c => c).ToArray(), Board());
+            Assert.Equal(Hand.OrderBy(c => c).ToArray(), TestGame.Board());
             Assert.Equal("$200", Gui.TableManager.BetSum.BetDisplay.text);
             Assert.True(Gui.TableManager.BetSum.gameObject.activeSelf);
             Assert.Equal(100, Seat(2).UserBetS.Bet);
@@ -186,7 +176,7 @@ namespace Tests {
         [Fact]
         public void DoublesAreDeclaredOrTheHandRefusedAndExchangesSwapPieces() {
             TestGame.EnterTable();
-            Deal(1, Hand);
+            TestGame.Deal(1, Trump, Hand);
             TestGame.Push(CMessageIngameDeclare.COMMAND_NAME, new CMessageIngameDeclare { seconds = 10, doubles = new ArrayList { 31, 32 } });
             var zone = Gui.TableManager.DoublesZone;
             var doubles = zone.PiecesContainer.GetComponentsInChildren<PieceScript>();
@@ -206,15 +196,15 @@ namespace Tests {
             Assert.Equal("1", zone.DoublesSmallDisplay.text);
 
             TestGame.Push(CMessageIngameExchange.COMMAND_NAME, new CMessageIngameExchange { seconds = 10, exchange = new ArrayList { 40, 53 } });
-            Assert.Contains(53, Board());
-            Assert.DoesNotContain(40, Board());
+            Assert.Contains(53, TestGame.Board());
+            Assert.DoesNotContain(40, TestGame.Board());
             TestGame.AssertNoErrors();
         }
 
         [Fact]
         public void TrumpPairIsDeclaredAndTheTrumpPickedUpAndUndone() {
             TestGame.EnterTable();
-            Deal(1, Hand);
+            TestGame.Deal(1, Trump, Hand);
             var options = Gui.TableManager.MeldOptions;
             Assert.True(options.DeclareTrumpButtonTextPair.ButtonComponent.gameObject.activeInHierarchy);
 
@@ -229,15 +219,15 @@ namespace Tests {
             TestGame.Tap(Gui.TableManager.TrumpZone.TrumpPiece);
             TestGame.LastSent(CReqdataIngameTrumpGet.COMMAND_NAME);
             TestGame.Push(CMessageIngameTrumpPick.COMMAND_NAME, new CMessageIngameTrumpPick { trump = Trump });
-            Assert.Equal(Hand.Length + 1, Board().Length);
-            Assert.Contains(Trump, Board());
+            Assert.Equal(Hand.Length + 1, TestGame.Board().Length);
+            Assert.Contains(Trump, TestGame.Board());
             Assert.False(Gui.TableManager.TrumpZone.gameObject.activeSelf);
 
             TestGame.Tap(options.UndoMeldButtonTextPair.ButtonComponent);
             TestGame.LastSent(CReqdataIngameTrumpUndo.COMMAND_NAME);
             TestGame.Push(CMessageIngameTrumpUndo.COMMAND_NAME, new CMessageIngameTrumpUndo { trump = Trump });
             TestGame.Frames(1);
-            Assert.Equal(Hand.OrderBy(c => c).ToArray(), Board());
+            Assert.Equal(Hand.OrderBy(c => c).ToArray(), TestGame.Board());
             Assert.True(Gui.TableManager.TrumpZone.gameObject.activeSelf);
             TestGame.AssertNoErrors();
         }
@@ -254,7 +244,7 @@ namespace Tests {
             TestGame.Tap(pile);
             Assert.Single(TestGame.Sent(CReqdataIngamePickupNew.COMMAND_NAME));
             TestGame.Push(CMessageIngamePickupNew.COMMAND_NAME, new CMessageIngamePickupNew { card_index = 50 });
-            Assert.Contains(50, Board());
+            Assert.Contains(50, TestGame.Board());
             Assert.Equal(left - 1, pile.RemainingPieces);
             Assert.Equal(InGameStateHandler.InGameState.DISCARD, Gui.CurrentInGameState);
 
@@ -264,7 +254,7 @@ namespace Tests {
             TestGame.Tap(Discards().Single());
             TestGame.LastSent(CReqdataIngamePickupOld.COMMAND_NAME);
             TestGame.Push(CMessageIngamePickupOld.COMMAND_NAME, new CMessageIngamePickupOld { screen_index = 1, card_index = 44 });
-            Assert.Contains(44, Board());
+            Assert.Contains(44, TestGame.Board());
             Assert.Empty(Discards());
             Assert.Equal(InGameStateHandler.InGameState.DISCARD, Gui.CurrentInGameState);
             TestGame.AssertNoErrors();
@@ -279,8 +269,8 @@ namespace Tests {
             TestGame.Tap(Discards()[1]);
             Assert.Empty(TestGame.Sent(CReqdataIngamePickupOld.COMMAND_NAME));
             Assert.Equal(new[] { 44 }, Discards().Select(p => p.PieceCode));
-            Assert.Contains(45, Board());
-            Assert.Contains(46, Board());
+            Assert.Contains(45, TestGame.Board());
+            Assert.Contains(46, TestGame.Board());
             Assert.Equal(45, Gui.BreakPrimaryPiece.PieceCode);
             Assert.Equal(InGameStateHandler.InGameState.DISCARD, Gui.CurrentInGameState);
             TestGame.AssertNoErrors();

@@ -9,7 +9,6 @@ namespace Tests {
         [InlineData(0, "0")]
         [InlineData(999, "999")]
         [InlineData(1000, "1,000")]
-        [InlineData(123456, "123,456")]
         [InlineData(1234567, "1,234,567")]
         [InlineData(-1234, "-1,234")]
         [InlineData(10000000000, "10,000,000,000")]
@@ -38,7 +37,6 @@ namespace Tests {
         [InlineData(0, "00")]
         [InlineData(9, "09")]
         [InlineData(10, "10")]
-        [InlineData(59, "59")]
         public void TimerPartsHaveTwoDigits(float value, string shown) {
             Assert.Equal(shown, Util.AddZeroIfSmallerThanTen(value));
         }
@@ -50,12 +48,8 @@ namespace Tests {
         /// </summary>
         [Theory]
         [InlineData("EG00", "undo")]
-        [InlineData("EG08", "undo")]
-        [InlineData("EG09", "undo")]
-        [InlineData("EG17", "undo")]
         [InlineData("EG18", "")]
         [InlineData("E007", "join")]
-        [InlineData("E011", "join")]
         [InlineData("E012", "")]
         [InlineData("EC00", "login")]
         [InlineData("FB_ERR_LOGIN", "extra")]

@@ -1,18 +1,10 @@
 // Stand-in for the SmartFox client's user entity: the logged-in user that a LOGIN event carries in Params["user"].
 namespace Sfs2X.Entities {
-    public interface User {
-        string Name { get; }
-    }
-
-    public class SFSUser : User {
+    public class SFSUser {
         private readonly string _name;
 
         public SFSUser(string name) {
             _name = name;
-        }
-
-        public string Name {
-            get { return _name; }
         }
 
         public override string ToString() {

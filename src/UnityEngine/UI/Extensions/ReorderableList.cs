@@ -45,10 +45,7 @@ namespace UnityEngine.UI.Extensions
             if (ContentLayout == null)
             {
                 Debug.LogError("You need to have a child LayoutGroup content set for the list: " + name, gameObject);
-                return;
             }
-
-            ContentLayout.gameObject.AddComponent<ReorderableListContent>().Init(this);
         }
     }
 }

@@ -1,8 +1,8 @@
 namespace UnityEngine.UI.Extensions
 {
     /// <summary>
-    /// The project's copy of the UI Extensions list content: the pieces already in a list's content
-    /// are handed to that list (a board row or a meld line).
+    /// The project's copy of the UI Extensions list content: the pieces already in a board row's
+    /// content are handed to that row.
     /// </summary>
     public class ReorderableListContent : MonoBehaviour
     {
@@ -14,18 +14,6 @@ namespace UnityEngine.UI.Extensions
                 if (piece != null)
                 {
                     piece.ReorderableListElementComponent.Init(boardRow);
-                }
-            }
-        }
-
-        public void Init(ReorderableList list)
-        {
-            foreach (Transform child in transform)
-            {
-                PieceScript piece = child.GetComponent<PieceScript>();
-                if (piece != null)
-                {
-                    piece.ReorderableListElementComponent.Init(list);
                 }
             }
         }

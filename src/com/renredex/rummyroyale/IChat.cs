@@ -3,8 +3,5 @@ namespace com.renredex.rummyroyale {
     /// A chat window of the table: the mobile and the WebGL one.
     /// </summary>
     public interface IChat {
-        void Init();
-        void Show();
-        void Hide();
     }
 }

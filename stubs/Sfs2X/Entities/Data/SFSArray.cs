@@ -8,9 +8,6 @@ namespace Sfs2X.Entities.Data {
         int Size();
         int[] GetIntArray(int index);
         ISFSObject GetSFSObject(int index);
-        void AddIntArray(int[] val);
-        void AddSFSObject(ISFSObject val);
-        string GetDump();
     }
 
     public class SFSArray : ISFSArray {

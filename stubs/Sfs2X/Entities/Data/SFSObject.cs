@@ -7,8 +7,6 @@ using Sfs2X.Protocol.Serialization;
 namespace Sfs2X.Entities.Data {
     public interface ISFSObject {
         bool ContainsKey(string key);
-        string[] GetKeys();
-        int Size();
 
         bool GetBool(string key);
         int GetInt(string key);
@@ -19,18 +17,6 @@ namespace Sfs2X.Entities.Data {
         ISFSObject GetSFSObject(string key);
         ISFSArray GetSFSArray(string key);
         object GetClass(string key);
-
-        void PutBool(string key, bool val);
-        void PutInt(string key, int val);
-        void PutLong(string key, long val);
-        void PutUtfString(string key, string val);
-        void PutIntArray(string key, int[] val);
-        void PutUtfStringArray(string key, string[] val);
-        void PutSFSObject(string key, ISFSObject val);
-        void PutSFSArray(string key, ISFSArray val);
-        void PutClass(string key, object val);
-
-        string GetDump();
     }
 
     public class SFSObject : ISFSObject {
@@ -41,10 +27,6 @@ namespace Sfs2X.Entities.Data {
 
         private readonly Dictionary<string, object> _data = new Dictionary<string, object>();
 
-        public static SFSObject NewInstance() {
-            return new SFSObject();
-        }
-
         public bool ContainsKey(string key) {
             return _data.ContainsKey(key);
         }
@@ -53,10 +35,6 @@ namespace Sfs2X.Entities.Data {
             string[] keys = new string[_data.Count];
             _data.Keys.CopyTo(keys, 0);
             return keys;
-        }
-
-        public int Size() {
-            return _data.Count;
         }
 
         internal object Get(string key) {
