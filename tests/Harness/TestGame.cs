@@ -24,6 +24,10 @@ namespace Tests {
         /// stands for an app version other than the one the backend names.
         /// </summary>
         public static void Start(string version = null) {
+            // The last test's data folder is no longer needed.
+            if (_dataPath != null && Directory.Exists(_dataPath)) {
+                Directory.Delete(_dataPath, true);
+            }
             _dataPath = Path.Combine(Path.GetTempPath(), "rummyboard-test-" + Guid.NewGuid().ToString("N"));
             Relaunch(version);
         }
