@@ -1176,6 +1176,7 @@ public class Overlord : MonoBehaviour {
         EventManager.AddEventListener(EventManager.SHOW_INTERSTITIAL_AD_GAME, OnShowInterstitialAd);
         EventManager.AddEventListener(EventManager.DAILY_BONUS_REQUEST, SendRequestDailyBonus);
         EventManager.AddEventListener(EventManager.USER_LOGOUT, new UnityAction<object>(OnLogout));
+        EventManager.AddEventListener(EventManager.SHUT_DOWN, OnShutDown);
         AdvancedConnector.OnSFSExtensionResponse += SFSExtensionResponse;
         AdvancedConnector.OnSFSConnection += SFSConnectionResponse;
         AdvancedConnector.OnSFSConnectionLost += SFSConnectionLostResponse;
@@ -1271,7 +1272,7 @@ public class Overlord : MonoBehaviour {
     }
     private void OnShutDown(object arg0) {
         Util.Log("OnShutdown...", Color.red);
-        OnShutDownEventAction();
+        CheckForShutDown();
     }
     /// <summary>
     /// A lost connection goes through the same path as a disconnect logout.

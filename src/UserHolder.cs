@@ -70,7 +70,7 @@ public class UserHolder : MonoBehaviour, IPointerClickHandler {
     public int UserGames { get; set; }
 
     /// <summary>
-    /// Setting a profile shows its name, money, picture and item; null clears them. The pictures
+    /// Setting a profile shows its name, picture and item; null clears them. The pictures
     /// are cached in Overlord.AssetDictionary (PROFILE_KEY + uid, ITEM_KEY + icon), where the win
     /// screen also looks for the winner's picture.
     /// </summary>
@@ -88,7 +88,8 @@ public class UserHolder : MonoBehaviour, IPointerClickHandler {
 
             IsRobot = false;
             UserName = _userProfile.username;
-            UserFunds = _userProfile.money;
+            // The seat keeps showing the table money SeatsManager set from the message.
+            _userFunds = _userProfile.money;
 
             if ( !string.IsNullOrEmpty ( _userProfile.avatar ) ) {
                 GetSprite ( _userProfile.avatar, DataValues.PROFILE_KEY + _userProfile.uid, ProfileImage );
@@ -110,7 +111,8 @@ public class UserHolder : MonoBehaviour, IPointerClickHandler {
     }
 
     /// <summary>
-    /// The player's money at the table. UserFunds shows in the same place; the later one wins.
+    /// The player's money at the table, from the server's message. UserFunds, set from the money
+    /// updates, shows in the same place; the later one wins.
     /// </summary>
     public long UserBet {
         get { return _userBet; }

@@ -311,11 +311,13 @@ namespace Tests {
         }
 
         [Fact]
-        public void AServerShutdownLogsOutWithTheNoticeAndTheNextLoginWorks() {
+        public void AServerShutdownLogsOutWithTheNoticeAtTheTableOrInTheLobbyAndTheNextLoginWorks() {
             TestGame.Start();
             TestGame.EnterLobby();
+            TestGame.EnterTable();
 
             TestGame.Push(QMessageShutdown.COMMAND_NAME, new QMessageShutdown());
+            TestGame.RunUntil(() => Gui != null && Gui.CurrentUiState == MainMenuGUI.UIState.LOGIN);
 
             Assert.Single(TestGame.Sent("LOGOUT"));
             AssertAtLoginWithNotice("The server is shutting down. Please try again later.");
@@ -329,6 +331,11 @@ namespace Tests {
             Assert.True(Gui.LobbyScreen.gameObject.activeSelf);
             Assert.Single(TestGame.Sent("LOGOUT"));
             Assert.False(Lock.Visible);
+
+            // In the lobby both the menu and the Overlord listen; the shutdown still runs once.
+            TestGame.Push(QMessageShutdown.COMMAND_NAME, new QMessageShutdown());
+            Assert.Equal(2, TestGame.Sent("LOGOUT").Length);
+            AssertAtLoginWithNotice("The server is shutting down. Please try again later.");
             TestGame.AssertNoErrors();
         }
 

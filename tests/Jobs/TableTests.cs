@@ -36,7 +36,9 @@ namespace Tests {
 
         [Fact]
         public void JoinSetsUpTheTableAndSeatsJoiningAndLeavingPlayers() {
-            TestGame.EnterTable();
+            var join = Messages.Join();
+            ((CPlayerS)join.players[1]).money = 41000;
+            TestGame.EnterTable(join);
 
             Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
             Assert.False(Overlord.Instance.LoadingScreen.Panel.activeSelf);
@@ -47,11 +49,11 @@ namespace Tests {
             Assert.True(Seat(1).IsMe);
             Assert.Equal("Alice", Seat(1).UserName);
             Assert.Equal("Bob", Seat(2).UserName);
-            Assert.Equal("$10,000", Seat(2).MoneyDisplay.text);
+            Assert.Equal("$41,000", Seat(2).MoneyDisplay.text);
             Assert.False(Seat(3).gameObject.activeSelf);
             Assert.Equal(GameGUI.PlayerStates.SIT_DOWN, Gui.PlayerState);
 
-            TestGame.Push(CMessageGameNewPlayer.COMMAND_NAME, new CMessageGameNewPlayer { index = 3, active = false, money = 5000, profile = Messages.Profile(2002, "Carol", 5000) });
+            TestGame.Push(CMessageGameNewPlayer.COMMAND_NAME, new CMessageGameNewPlayer { index = 3, active = false, money = 5000, profile = Messages.Profile(2002, "Carol", 4000) });
             Assert.True(Seat(3).gameObject.activeSelf);
             Assert.Equal("Carol", Seat(3).UserName);
             Assert.Equal("$5,000", Seat(3).MoneyDisplay.text);
@@ -112,9 +114,10 @@ namespace Tests {
             TestGame.Tap(Seat(3));
             Assert.Equal(3, ((CReqdataSwitchStatus)TestGame.LastSent(CReqdataSwitchStatus.COMMAND_NAME).Data).screen_index);
 
-            TestGame.Push(CMessageSwitchSpect.COMMAND_NAME, new CMessageSwitchSpect { screen_index = 3, money = 10000, is_active = false });
+            TestGame.Push(CMessageSwitchSpect.COMMAND_NAME, new CMessageSwitchSpect { screen_index = 3, money = 24750, is_active = false });
             Assert.Equal(3, Overlord.Instance.MatchData.ClientSeatIndex);
             Assert.Equal("Alice", Seat(3).UserName);
+            Assert.Equal("$24,750", Seat(3).MoneyDisplay.text);
             Assert.Equal(GameGUI.PlayerStates.SIT_DOWN, Gui.PlayerState);
             Assert.Equal(GameGUI.ClientStates.WAIT, Gui.ClientState);
             Assert.False(Seat(1).gameObject.activeSelf);
