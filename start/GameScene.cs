@@ -69,6 +69,7 @@ namespace Start {
             var go = Prefab("MeldLine", typeof(Image), typeof(LayoutElement), typeof(ScrollRect));
             CompleteControls(go);
             var line = go.AddComponent<MeldLine>();
+            go.GetComponent<ScrollRect>().content.gameObject.AddComponent<HorizontalLayoutGroup>();
             Put(line, "ContentLayout", go.GetComponent<ScrollRect>().content);
             return go;
         }

@@ -132,8 +132,9 @@ namespace UnityEngine {
             }
         }
 
-        // Press on target, begin drag and drag on its drag handler, release over dropOn: up, drop, end drag.
-        public static void Drag(GameObject target, GameObject dropOn) {
+        // Press on target, begin drag and drag on its drag handler, release over dropOn (offset from its
+        // centre): up, drop, end drag.
+        public static void Drag(GameObject target, GameObject dropOn, Vector2 offset = default(Vector2)) {
             if (target == null || !target.activeInHierarchy) return;
             PointerEventData data = NewPointer(target);
             PointerTargets = Chain(target);
@@ -143,7 +144,7 @@ namespace UnityEngine {
                     ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
                 data.rawPointerPress = target;
                 data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target);
-                Vector2 to = dropOn != null ? (Vector2)dropOn.transform.position : data.position;
+                Vector2 to = dropOn != null ? (Vector2)dropOn.transform.position + offset : data.position;
                 data.delta = to - data.position;
                 data.position = to;
                 data.pointerCurrentRaycast = new RaycastResult { gameObject = dropOn, screenPosition = to };

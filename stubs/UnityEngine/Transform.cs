@@ -95,7 +95,7 @@ namespace UnityEngine {
     public sealed class RectTransform : Transform {
         Vector2 _sizeDelta = new Vector2(100f, 100f);
 
-        // No layout engine: the anchored position is the local x/y.
+        // Anchors are not modelled: the anchored position is the local x/y.
         public Vector2 anchoredPosition {
             get { return new Vector2(_localPosition.x, _localPosition.y); }
             set { _localPosition = new Vector3(value.x, value.y, _localPosition.z); }

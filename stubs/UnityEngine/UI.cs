@@ -245,6 +245,24 @@ namespace UnityEngine.UI {
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup {
         public float spacing;
+
+        // Places the active children in sibling order from the left (or top) edge, each by its
+        // preferred size (its size when it has none), spacing apart; the other axis is left as set.
+        void LateUpdate() {
+            int axis = this is HorizontalLayoutGroup ? 0 : 1;
+            float edge = ((RectTransform)transform).sizeDelta[axis] / 2f;
+            float used = 0f;
+            foreach (Transform child in transform) {
+                if (!child.gameObject.activeSelf || !(child is RectTransform rect)) continue;
+                LayoutElement element = child.GetComponent<LayoutElement>();
+                float preferred = element == null ? -1f : axis == 0 ? element.preferredWidth : element.preferredHeight;
+                float size = preferred >= 0f ? preferred : rect.sizeDelta[axis];
+                Vector2 p = rect.anchoredPosition;
+                p[axis] = axis == 0 ? -edge + used + size / 2f : edge - used - size / 2f;
+                rect.anchoredPosition = p;
+                used += size + spacing;
+            }
+        }
     }
 
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }

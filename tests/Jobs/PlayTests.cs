@@ -40,6 +40,12 @@ namespace Tests {
             TestGame.Frames(1);
         }
 
+        /// <summary>Drops the piece on the left part (before) or the right part (after) of the line's piece at index.</summary>
+        static void Steal(int code, MeldLine line, int index, bool before) {
+            TestGame.Frames(1);
+            EngineHost.Drag(Piece(code).gameObject, line.Content.GetChild(index).gameObject, new Vector2((before ? -1 : 1) * DataValues.PIECE_WIDTH / 4f, 0f));
+        }
+
         static void Tap(ButtonTextPair button) {
             TestGame.Tap(button.ButtonComponent);
         }
@@ -69,7 +75,8 @@ namespace Tests {
         }
 
         static string[] Lines(int seat) {
-            return Gui.SeatsManager.GetSeatAt(seat).MeldZone.MeldLineList.Select(l => Codes(l.Pieces.Select(p => p.PieceCode))).ToArray();
+            return Gui.SeatsManager.GetSeatAt(seat).MeldZone.MeldLineList
+                .Select(l => Codes(l.Content.GetComponentsInChildren<PieceScript>().Select(p => p.PieceCode))).ToArray();
         }
 
         static string Codes(IEnumerable codes) {
@@ -149,14 +156,16 @@ namespace Tests {
 
         [Fact]
         public void DiscardSendsTheTurnsMeldsAndStealsAndTheNextTurnEndsIt() {
-            Deal(1, Hand);
+            Deal(1, 2, 3, 4, 10, 36, 62, 20, 45, 70, 1, 88);
             MoveTensToSecondRow();
             Tap(Options.MeldButtonTextPair);
             TestGame.Tap(Piece(2));
             TestGame.Tap(Piece(36));
             Tap(Options.DoneMeldButtonTextPair);
-            // Red 4 joins the red 1-2-3 just laid down.
-            EngineHost.Drag(Piece(4).gameObject, Gui.SeatsManager.GetSeatAt(1).MeldZone.MeldLineList[0].gameObject);
+            // Red 1 goes before the red 2-3-4 just laid down, yellow 10 after the red 10.
+            var lines = Gui.SeatsManager.GetSeatAt(1).MeldZone.MeldLineList;
+            Steal(1, lines[0], 0, true);
+            Steal(88, lines[1], 0, false);
 
             TestGame.Tap(Piece(20));
 
@@ -164,15 +173,15 @@ namespace Tests {
             var discard = (CReqdataIngameDiscard)sent.Data;
             Assert.Equal(77, sent.Token);
             Assert.Equal(20, discard.card_code);
-            Assert.Equal(new[] { "1,2,3", "10,36,62" }, discard.melds.Cast<ArrayList>().Select(Codes));
-            var steal = Assert.IsType<CStealS>(Assert.Single(discard.stolen));
-            Assert.Equal((4, 1, 0, 1), (steal.card, steal.player_index, steal.meld_index, steal.meld_direction));
+            Assert.Equal(new[] { "2,3,4", "10,36,62" }, discard.melds.Cast<ArrayList>().Select(Codes));
+            Assert.Equal(new[] { (1, 1, 0, -1), (88, 1, 1, 1) },
+                discard.stolen.Cast<CStealS>().Select(s => (s.card, s.player_index, s.meld_index, s.meld_direction)));
             Assert.Empty(discard.pickups);
             Assert.Equal(InGameStateHandler.InGameState.IDLE, Gui.CurrentInGameState);
 
             NextTurn(new CMessageIngameNextTurn { turn = 2, card = -1, current_card = 20, new_points = 45, meld_trigger = 1 });
             TestGame.Frames(20);
-            Assert.Equal(new[] { "1,2,3,4", "10,36,62" }, Lines(1));
+            Assert.Equal(new[] { "1,2,3,4", "10,88,36,62" }, Lines(1));
             Assert.Equal(new[] { 45, 70 }, TestGame.Board());
             Assert.Equal(20, Gui.TableManager.DiscardsZone.ImagesContainer.GetComponentsInChildren<PieceScript>().Single().PieceCode);
             Assert.Equal(45, Gui.SeatsManager.GetSeatAt(1).SeatPoints);
@@ -206,14 +215,14 @@ namespace Tests {
             var row = Piece(30).BoardParent;
 
             // Black 4 fits Bob's black 1-2-3, but Alice has not melded yet.
-            EngineHost.Drag(Piece(30).gameObject, Gui.SeatsManager.GetSeatAt(2).MeldZone.MeldLineList[0].gameObject);
+            Steal(30, Gui.SeatsManager.GetSeatAt(2).MeldZone.MeldLineList[0], 2, false);
             MoveTensToSecondRow();
             Tap(Options.MeldButtonTextPair);
             TestGame.Tap(Piece(2));
             TestGame.Tap(Piece(36));
             Tap(Options.DoneMeldButtonTextPair);
             // Red 7 does not go with red 1-2-3.
-            EngineHost.Drag(Piece(20).gameObject, Gui.SeatsManager.GetSeatAt(1).MeldZone.MeldLineList[0].gameObject);
+            Steal(20, Gui.SeatsManager.GetSeatAt(1).MeldZone.MeldLineList[0], 2, false);
 
             Assert.Equal(new[] { "27,28,29" }, Lines(2));
             Assert.Equal(new[] { "1,2,3", "10,36,62" }, Lines(1));
