@@ -261,9 +261,7 @@ public class ItemsShopScreenUI : ScreenUI
          var _seats = GetSeats ();
          for (int i = 0; i < _seats.Length; i++)
             if (_seats [i].IsCurrentlyPlaying && !_seats [i].IsRobot && _seats [i].UserProfile != LocalUserData.UserPublicProfile) { _data.uids.Add (_seats [i].UserProfile.uid); Util.Log ("Purchase for: " + _seats [i].UserProfile.uid);}
-         // The funds check uses a fixed multiplier of 3, independent of how many uids were added
-         // or the multiplier shown on screen.
-         SendRequest (_data, 3);
+         SendRequest (_data, ItemPriceMultiplier);
       }
    }
 

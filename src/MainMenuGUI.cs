@@ -616,6 +616,7 @@ public class MainMenuGUI : MonoBehaviour
         LobbyScreen.LeaderboardsScreen.OnLeaderboardsDemandUpdate(null);
 
         LobbyScreen.ProfileScreen.SelectedProfile = LocalUserData.UserPublicProfile;
+        LobbyScreen.ProfileScreen.ExtractDataLocalUser();
         LobbyScreen.InitOffers();
         LobbyScreen.DailyBonusManager.CheckValidUser();
         LobbyScreen.DailyBonusManager.CheckValidReward();

@@ -98,6 +98,7 @@ namespace Start {
             Put(profile._itemsSectionScreen, "ItemPrefab", ShopItemPrefab());
             Put(profile._achievementsSectionScreen, "AchievementPrefab", AchievementPrefab());
             profile.ProfileNameDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Name") };
+            profile.ProfileEmailDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Email") };
             profile.ChilsValueDisplay = new[] { Part<TextMeshProUGUI>(profile.transform, "Chips") };
             profile.SynevoValueDisplay = new[] { Part<TextMeshProUGUI>(profile.transform, "Synevo") };
             profile.ProfileLevelDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Level") };

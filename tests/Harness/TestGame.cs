@@ -69,12 +69,13 @@ namespace Tests {
         }
 
         /// <summary>
-        /// Alice (uid 1001) signs in, reaches the lobby, then joins the table of the message
-        /// (Messages.Join by default); returns once the game scene is set up.
+        /// Alice (uid 1001) signs in with the session (Messages.Session by default), reaches the
+        /// lobby, then joins the table of the message (Messages.Join by default); returns once the
+        /// game scene is set up.
         /// </summary>
-        public static void EnterTable(CMessageGameJoin join = null) {
+        public static void EnterTable(CMessageGameJoin join = null, CMessageSessionStart session = null) {
             Start();
-            EnterLobby();
+            EnterLobby(session);
             Push("MSG_GAME_JOIN", join ?? Messages.Join());
             RunUntil(() => Overlord.IsGameScene() && Overlord.SceneLoaded);
             Frames(20);

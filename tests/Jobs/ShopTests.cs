@@ -54,6 +54,7 @@ namespace Tests {
             var profile = MainMenuGUI.Instance.LobbyScreen.ProfileScreen;
             Assert.True(profile.StatsSectionScreen.gameObject.activeInHierarchy);
             Assert.Equal("Alice", profile.ProfileNameDisplays[0].text);
+            Assert.Equal("alice@mail.example", profile.ProfileEmailDisplays[0].text);
             Assert.Equal("3", profile.ProfileLevelDisplays[0].text);
             Assert.Equal("12", profile.HandsPlayedDisplay.text);
             Assert.Equal("$10,000", profile.ChilsValueDisplay[0].text);
@@ -76,7 +77,8 @@ namespace Tests {
         public void AnotherPlayersProfileAtTheTableHidesSynevoAndGiftsGoToThemOrToEveryone() {
             var join = Messages.Join();
             join.players.Add(Messages.Player(3, false, 2002, "Carol"));
-            TestGame.EnterTable(join);
+            // Enough for the price for everyone (2 × 500), not for 3 × 500.
+            TestGame.EnterTable(join, Messages.Session(money: 1200));
             var bob = GameGUI.Instance.SeatsManager.Seats.Single(s => s.UserProfile != null && s.UserProfile.uid == 2001);
             TestGame.Tap(bob);
             TestGame.Frames(20);
