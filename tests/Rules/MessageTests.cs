@@ -26,10 +26,9 @@ namespace Tests {
             { "recent_achievements", "string" }, { "recent_gifts", "string" }
         };
 
-        // Server messages whose Unpack reads nothing, and fields no Unpack reads.
+        // Fields no Unpack reads.
         static readonly string[] Unread = {
-            "CMessageIngameEnd", "CMessageIngamePickupOld", "CMessageLobbyDisplayWeb.rooms_ids",
-            "CMessageLobbyDisplayWeb.rooms_status", "QMessageError.extraText"
+            "CMessageLobbyDisplayWeb.rooms_ids", "CMessageLobbyDisplayWeb.rooms_status", "QMessageError.extraText"
         };
 
         static int _next;

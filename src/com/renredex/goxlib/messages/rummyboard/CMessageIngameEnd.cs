@@ -33,6 +33,42 @@ namespace com.renredex.goxlib.messages.rummyboard {
 		}
 
 		public void Unpack( ISFSObject p_data ) {
+            hand_index = p_data.GetInt( "hand_index" );
+            exp_current = p_data.GetLong( "exp_current" );
+            exp_needed = p_data.GetLong( "exp_needed" );
+            have_I_played = p_data.GetBool( "have_I_played" );
+
+            winners = new ArrayList();
+            int[] _intArr = p_data.GetIntArray( "winners" );
+            if( _intArr != null && _intArr.Length > 0 ) {
+                winners = Util.GetArrayListFromArray( _intArr );
+            }
+
+            winning_hand = new ArrayList();
+            _intArr = p_data.GetIntArray( "winning_hand" );
+            if( _intArr != null && _intArr.Length > 0 ) {
+                winning_hand = Util.GetArrayListFromArray( _intArr );
+            }
+
+            money_updates = new ArrayList();
+            ISFSArray _items = p_data.GetSFSArray( "money_updates" );
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
+                    CPlayerMoneyUpdateS _item = new CPlayerMoneyUpdateS();
+                    _item.Unpack( _items.GetSFSObject( i ) );
+                    money_updates.Add( _item );
+                }
+            }
+
+            profile_updates = new ArrayList();
+            _items = p_data.GetSFSArray( "profile_updates" );
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
+                    CProfileUpdateEndS _item = new CProfileUpdateEndS();
+                    _item.Unpack( _items.GetSFSObject( i ) );
+                    profile_updates.Add( _item );
+                }
+            }
         }
 	}
 }

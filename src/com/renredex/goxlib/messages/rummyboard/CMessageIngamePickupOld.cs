@@ -20,10 +20,9 @@ namespace com.renredex.goxlib.messages.rummyboard {
 			return new SFSObject();
 		}
 
-		/// <summary>
-		/// Nothing is read back. The result arrives in the broadcast next turn.
-		/// </summary>
 		public void Unpack(ISFSObject p_data) {
+            screen_index = p_data.GetInt("screen_index");
+            card_index = p_data.GetInt("card_index");
 		}
 	}
 }

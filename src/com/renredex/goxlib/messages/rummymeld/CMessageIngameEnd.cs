@@ -9,7 +9,7 @@ using com.renredex.goxlib.model.api;
 namespace com.renredex.goxlib.messages.rummymeld {
 
 /// <summary>
-/// End-of-hand message. Unpack reads nothing, so every field keeps its default after unpacking.
+/// End-of-hand message.
 /// </summary>
 public class CMessageIngameEnd : SerializableSFSType, IQWebGLWrapper {
 
@@ -33,7 +33,44 @@ public class CMessageIngameEnd : SerializableSFSType, IQWebGLWrapper {
 	}
 
     public void					Unpack (ISFSObject p_data) {
+		hand_index = p_data.GetInt( "hand_index" );
+		exp_current = p_data.GetLong( "exp_current" );
+		exp_needed = p_data.GetLong( "exp_needed" );
+		have_I_played = p_data.GetBool( "have_I_played" );
 
+		winners = new ArrayList();
+		int[] intArray = p_data.GetIntArray( "winners" );
+		if (intArray != null && intArray.Length > 0) {
+			winners = Util.GetArrayListFromArray( intArray );
+		}
+
+		winning_hand = new ArrayList();
+		intArray = p_data.GetIntArray( "winning_hand" );
+		if (intArray != null && intArray.Length > 0) {
+			winning_hand = Util.GetArrayListFromArray( intArray );
+		}
+
+		money_updates = new ArrayList();
+		SFSArray arrayArray = (SFSArray)p_data.GetSFSArray( "money_updates" );
+		if (arrayArray != null && arrayArray.Size () > 0) {
+			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+				CPlayerMoneyUpdateS playerMoneyUpdateS = new CPlayerMoneyUpdateS();
+				playerMoneyUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				
+				money_updates.Add( playerMoneyUpdateS );
+			}
+		}
+
+		profile_updates = new ArrayList();
+		arrayArray = (SFSArray)p_data.GetSFSArray( "profile_updates" );
+		if (arrayArray != null && arrayArray.Size () > 0) {
+			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+				CProfileUpdateEndS profileUpdateS = new CProfileUpdateEndS();
+				profileUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				
+				profile_updates.Add( profileUpdateS );
+			}
+		}
     }
 }
 }

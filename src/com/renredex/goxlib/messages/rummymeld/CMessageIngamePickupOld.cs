@@ -7,9 +7,6 @@ using com.renredex.goxlib.model.api;
 
 namespace com.renredex.goxlib.messages.rummymeld {
 
-/// <summary>
-/// Unpack reads nothing, so screen_index and card_index stay 0.
-/// </summary>
 public class CMessageIngamePickupOld : SerializableSFSType, IQWebGLWrapper {
 
 	public const	string			COMMAND_NAME		= "MSG_INGAME_PICKUP_OLD";
@@ -25,6 +22,8 @@ public class CMessageIngamePickupOld : SerializableSFSType, IQWebGLWrapper {
 	}
 
     public void					Unpack (ISFSObject p_data) {
+		screen_index = p_data.GetInt( "screen_index" );
+		card_index = p_data.GetInt( "card_index" );
     }
 }
 }
