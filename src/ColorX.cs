@@ -21,7 +21,7 @@ public static class ColorX {
         string digits = hex != null && hex.StartsWith("#") ? hex.Substring(1) : hex;
         uint value;
         if (digits == null || (digits.Length != 6 && digits.Length != 8) || !uint.TryParse(digits, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value)) {
-            Debug.LogError("Not a hex colour: " + hex);
+            Util.LogError("Not a hex colour: " + hex);
             return Color.white;
         }
         if (digits.Length == 6) {

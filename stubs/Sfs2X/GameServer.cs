@@ -1,4 +1,4 @@
-// Stand-in for the game server (SmartFoxServer with the game's extension), inside the client stand-in: accepts the client on this machine, any login, logout and manual disconnection, records every request, and sends a server message only when Push hands it one.
+// Stand-in for the game server (SmartFoxServer with the game's extension), inside the client stand-in: accepts the client on this machine, any login, logout and manual disconnection, records every request, and sends a server message or logs the client out only when Push or Logout asks.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +22,11 @@ namespace Sfs2X {
             SFSObject parameters = new SFSObject();
             parameters.PutClass("data", message);
             Client().Dispatch(new SFSEvent(SFSEvent.EXTENSION_RESPONSE, new Hashtable { { "cmd", command }, { "params", parameters } }));
+        }
+
+        /// <summary>The server logs the connected client's user out: the client gets LOGOUT.</summary>
+        public static void Logout() {
+            Client().Dispatch(new SFSEvent(SFSEvent.LOGOUT, null));
         }
 
         public static void DropConnection() {
@@ -63,6 +68,8 @@ namespace Sfs2X {
             if (login != null) {
                 record.Command = "LOGIN";
                 record.UserName = login.UserName;
+                record.Password = login.Password;
+                record.Zone = login.ZoneName;
                 record.Params = login.Params;
             }
             else if (extension != null) {
@@ -112,6 +119,8 @@ namespace Sfs2X {
     public class ServerRequest {
         public string Command;
         public string UserName;
+        public string Password;
+        public string Zone;
         public int? Token;
         public ISFSObject Params;
         public object Data;

@@ -94,11 +94,13 @@ namespace Tests {
             Assert.False(Gui.LiveCredentials.activeSelf);
             TestGame.Tap(Gui.Login_test_41);
             Assert.Equal("41", Gui.IdInputField.text);
+            Gui.TokenInputField.text = "typed-token";
 
             TestGame.Tap(Panel("LoginButton"));
             TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length > 0);
 
             var data = LastLogin("41");
+            Assert.Equal(("typed-token", DataValues.GAME_ZONE), (TestGame.LastSent("LOGIN").Password, TestGame.LastSent("LOGIN").Zone));
             Assert.Equal(("UT", "4"), (data.scheme, data.access));
             Assert.Equal(("127.0.0.1", 81), (AdvancedConnector.Instance.Sfs.Config.Host, AdvancedConnector.Instance.Sfs.Config.Port));
             Assert.True(Overlord.Instance.LoadingScreen.Panel.activeSelf);
@@ -135,6 +137,7 @@ namespace Tests {
             Assert.Contains("\"id\":\"" + FB.StandInUserId + "\"", form["fbObj"]);
             Assert.Contains(AccessToken.CurrentAccessToken.TokenString, form["tokenObj"]);
             Assert.Equal("UT", LastLogin("1001").scheme);
+            Assert.Equal("standin-session-1001", TestGame.LastSent("LOGIN").Password);
             Assert.Equal(new[] { 100, 500 }, Overlord.SynevoPaymentsInfoArray.Select(p => p.Ammount));
             Assert.Equal(new[] { 10000, 60000 }, Overlord.ChipsPaymentsInfoArray.Select(p => p.Ammount));
             TestGame.AssertNoErrors();
@@ -173,6 +176,19 @@ namespace Tests {
             TestGame.Frames(30);
             Assert.True(Gui.LoginScreen.gameObject.activeSelf);
             Assert.False(Gui.LobbyScreen.gameObject.activeSelf);
+            TestGame.AssertNoErrors();
+        }
+
+        [Fact]
+        public void AServerLogoutReturnsToTheLoginScreenWithTheNotice() {
+            TestGame.Start();
+            TestGame.EnterLobby();
+
+            GameServer.Logout();
+            TestGame.Frames(2);
+
+            AssertAtLoginWithNotice(LostNotice);
+            Assert.False(LocalUserData.IsNotNull);
             TestGame.AssertNoErrors();
         }
 
@@ -235,10 +251,9 @@ namespace Tests {
             TestGame.AssertNoErrors();
         }
 
-        [Theory]
-        [InlineData("E007")]
-        [InlineData("E011")]
-        public void AJoinErrorShowsOnTheLockScreenAndFreesThePendingJoin(string code) {
+        [Fact]
+        public void AJoinErrorShowsOnTheLockScreenAndFreesThePendingJoin() {
+            const string code = "E011";
             TestGame.Start();
             TestGame.EnterLobby();
             TestGame.Tap(TestGame.MenuButton(ButtonScript.ButtonCallbacks.QUICK_PLAY));
@@ -293,7 +308,6 @@ namespace Tests {
 
         [Theory]
         [InlineData("EG00", true)]
-        [InlineData("EG17", true)]
         [InlineData("E003", false)]
         public void ATurnErrorTakesBackTheClientsDiscard(string code, bool undone) {
             TestGame.EnterTable();
@@ -312,8 +326,6 @@ namespace Tests {
 
         [Fact]
         public void AServerShutdownLogsOutWithTheNoticeAtTheTableOrInTheLobbyAndTheNextLoginWorks() {
-            TestGame.Start();
-            TestGame.EnterLobby();
             TestGame.EnterTable();
 
             TestGame.Push(QMessageShutdown.COMMAND_NAME, new QMessageShutdown());

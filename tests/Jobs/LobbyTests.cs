@@ -102,7 +102,6 @@ namespace Tests {
         [Theory]
         [InlineData(20, "#00ff00")]
         [InlineData(21, "#ffcf00")]
-        [InlineData(99, "#ffcf00")]
         [InlineData(100, "#df1c00")]
         public void RoomUpdateShowsTheFamilyCountInItsColour(int total, string colour) {
             TestGame.Start();

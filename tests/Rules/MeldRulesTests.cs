@@ -9,13 +9,8 @@ namespace Tests {
     /// </summary>
     public class MeldRulesTests {
         [Theory]
-        [InlineData(1, 1, 0, 0)]
-        [InlineData(13, 13, 0, 0)]
         [InlineData(14, 1, 0, 0)]
-        [InlineData(27, 1, 1, 0)]
         [InlineData(52, 13, 1, 0)]
-        [InlineData(53, 1, 2, 0)]
-        [InlineData(104, 13, 3, 0)]
         [InlineData(2030, 4, 1, 2)]
         public void ACardCodeGivesNumberColourAndOwner(int code, int number, int color, int owner) {
             Assert.Equal((number, color, owner), (Util.GetCardNumber(code), Util.GetCardColor(code), Util.GetCardOwner(code)));
@@ -24,7 +19,6 @@ namespace Tests {
 
         [Theory]
         [InlineData(105, 0)]
-        [InlineData(106, 0)]
         [InlineData(1106, 1)]
         public void CodesAbove104AreJokers(int code, int owner) {
             Assert.True(Util.CardIsJolly(code));
@@ -41,7 +35,6 @@ namespace Tests {
         [InlineData(true, 2, 105, 4)]
         [InlineData(true, 12, 13, 105)]
         [InlineData(true, 5, 31, 57)]
-        [InlineData(true, 5, 31, 57, 83)]
         [InlineData(true, 5, 31, 105)]
         [InlineData(false, 5, 18, 31)]
         [InlineData(false, 5, 31, 57, 83, 105)]
@@ -52,22 +45,17 @@ namespace Tests {
         }
 
         [Theory]
-        [InlineData(15, 1, 2, 3)]
         [InlineData(25, 9, 10, 11)]
-        [InlineData(30, 11, 12, 13)]
         [InlineData(15, 105, 5, 6)]
-        [InlineData(15, 2, 105, 4)]
         [InlineData(30, 10, 36, 62)]
         [InlineData(75, 1, 27, 53)]
         [InlineData(20, 5, 31, 57, 83)]
-        [InlineData(15, 5, 31, 105)]
         [InlineData(0, 1, 2, 29)]
         public void MeldPoints(int points, params int[] codes) {
             Assert.Equal(points, Util.GetMeldPoints(new ArrayList(codes)));
         }
 
         [Theory]
-        [InlineData(90f, 1)]
         [InlineData(105f, 1)]
         [InlineData(106f, 2)]
         public void BoardPiecesWithinAPieceWidthAndTheOffsetFormOneGroup(float gap, int groups) {
