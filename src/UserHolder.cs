@@ -70,9 +70,9 @@ public class UserHolder : MonoBehaviour, IPointerClickHandler {
     public int UserGames { get; set; }
 
     /// <summary>
-    /// Setting a profile shows its name, picture and item; null clears them. The pictures
-    /// are cached in Overlord.AssetDictionary (PROFILE_KEY + uid, ITEM_KEY + icon), where the win
-    /// screen also looks for the winner's picture.
+    /// Setting a profile shows its name, picture and item; null clears them. The money shown stays
+    /// the table's (UserBet, UserFunds). The pictures are cached in Overlord.AssetDictionary
+    /// (PROFILE_KEY + uid, ITEM_KEY + icon), where the win screen also looks for the winner's picture.
     /// </summary>
     public CUserProfilePublicS UserProfile {
         get { return _userProfile; }
@@ -88,8 +88,6 @@ public class UserHolder : MonoBehaviour, IPointerClickHandler {
 
             IsRobot = false;
             UserName = _userProfile.username;
-            // The seat keeps showing the table money SeatsManager set from the message.
-            _userFunds = _userProfile.money;
 
             if ( !string.IsNullOrEmpty ( _userProfile.avatar ) ) {
                 GetSprite ( _userProfile.avatar, DataValues.PROFILE_KEY + _userProfile.uid, ProfileImage );

@@ -100,7 +100,8 @@ namespace Tests {
             TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length > 0);
 
             var data = LastLogin("41");
-            Assert.Equal(("typed-token", DataValues.GAME_ZONE), (TestGame.LastSent("LOGIN").Password, TestGame.LastSent("LOGIN").Zone));
+            var login = TestGame.LastSent("LOGIN");
+            Assert.Equal(("typed-token", DataValues.GAME_ZONE), (login.Password, login.Zone));
             Assert.Equal(("UT", "4"), (data.scheme, data.access));
             Assert.Equal(("127.0.0.1", 81), (AdvancedConnector.Instance.Sfs.Config.Host, AdvancedConnector.Instance.Sfs.Config.Port));
             Assert.True(Overlord.Instance.LoadingScreen.Panel.activeSelf);
