@@ -34,6 +34,7 @@ public class LobbyScreenUI : ScreenUI
 	public TutorialScreenUI TutorialScreen;
 	public GuestAccessScreenUI GuestAccessScreen;
 	public ConfirmExitScreenUI ConfirmExitScreen;
+	public PaymentsLoadingController PaymentsLoadingScreen;
 
 	public OfferManager OffersManager;
 	public DailyBonusManager DailyBonusManager;
@@ -75,6 +76,7 @@ public class LobbyScreenUI : ScreenUI
 		EventManager.AddEventListener(EventManager.INSUFFICIENT_FUNDS, OnInsufficientFunds);
 		EventManager.AddEventListener(EventManager.REWARD_MONEY, OnRewardMoney);
 		EventManager.AddEventListener(EventManager.REWARD_SYNEVO, OnRewardSynevo);
+		EventManager.AddEventListener(EventManager.PAYMENTS_LOADING_TOGGLE, OnPaymentsLoadingToggle);
 	}
 
 	public override void EnterViewport(Action completeAction = null)
@@ -249,6 +251,21 @@ public class LobbyScreenUI : ScreenUI
 		{
 			Overlord.Instance.RewardAnimator.CurrencyAnimation(MenuButton(ButtonScript.ButtonCallbacks.CREDIT_SYNEVO), true, bonus.synevo_bonus,
 				() => LocalUserData.PendingSynevo = null);
+		}
+	}
+
+	/// <summary>
+	/// On while a store purchase is validated; the server's money or Synevo bonus turns it off.
+	/// </summary>
+	private void OnPaymentsLoadingToggle(object arg0)
+	{
+		if ((bool)arg0)
+		{
+			PaymentsLoadingScreen.EnterViewport();
+		}
+		else
+		{
+			PaymentsLoadingScreen.ExitViewport();
 		}
 	}
 

@@ -20,7 +20,8 @@ public class ServerSignalStrength : MonoBehaviour
 
 	// Use this for initialization
 	void Start()
-	{	
+	{
+		AdvancedConnector.OnSFSPingPong += OnSFSPingPong;
 	}
 
 	private void OnSFSPingPong(Sfs2X.Core.BaseEvent obj)

@@ -35,6 +35,8 @@ namespace Start {
             CompleteControls(canvas);
             Lobby(lobby);
             Part<GlobalLocalizationParametters>(canvas.transform, "LocalizationParameters");
+            // The signal bar: its image is the blank the engine made for its field.
+            Part<ServerSignalStrength>(canvas.transform, "ServerSignalStrength");
             // The SMS payment instructions: the view sits on the screen's own (moving) object.
             // The SMS screen hides its Container child, so SMSPayments can still find it while hidden.
             var sms = Node("SMSInstructionsScreen", canvas.transform);
@@ -86,6 +88,8 @@ namespace Start {
             Settings(lobby.SettingsScreen);
             Tutorial(lobby.TutorialScreen);
             Offers(lobby.OffersManager);
+            // The payments loading screen is saved hidden; the payment toggle shows it.
+            lobby.PaymentsLoadingScreen.Hide();
             // Each lobby screen has its back button.
             foreach (var screen in lobby.States.Values) {
                 Node("BackButton", screen.transform).AddComponent<BackButtonScript>();

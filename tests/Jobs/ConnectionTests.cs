@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Linq;
 using com.renredex.goxlib.messages;
@@ -7,7 +8,9 @@ using com.renredex.goxlib.model.rummyboard;
 using Facebook.Unity;
 using I2.Loc;
 using Sfs2X;
+using Sfs2X.Core;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
@@ -365,6 +368,19 @@ namespace Tests {
 
             Assert.Equal(2, TestGame.Sent(CReqdataPing.COMMAND_NAME).Length);
             Assert.IsType<CReqdataPing>(TestGame.LastSent(CReqdataPing.COMMAND_NAME).Data);
+
+            // The signal bar follows the lag monitor's next pong.
+            var bar = MainMenuGUI.Instance.GetComponentInChildren<ServerSignalStrength>().transform.Find("SignalStrengthImage").GetComponent<Image>();
+            bar.fillAmount = 0f;
+            int lag = -1;
+            Action<BaseEvent> pong = e => lag = (int)e.Params["lagValue"];
+            AdvancedConnector.OnSFSPingPong += pong;
+            try {
+                TestGame.RunUntil(() => lag >= 0);
+            } finally {
+                AdvancedConnector.OnSFSPingPong -= pong;
+            }
+            Assert.Equal((1000f - lag) / 1000f, bar.fillAmount);
             TestGame.AssertNoErrors();
         }
     }

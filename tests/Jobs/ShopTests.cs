@@ -70,6 +70,11 @@ namespace Tests {
             TestGame.Push("MSG_ITEM_SELECT", new CMessageItemSelect { item_id = 2, shop_icon = "hat.png", permanent = true });
             Assert.Equal("hat.png", LocalUserData.UserPublicProfile.shop_icon);
             Assert.Same(Overlord.AssetDictionary[DataValues.ITEM_KEY + 2], LocalUserData.ItemProfileSprite);
+            var picture = MainMenuGUI.Instance.LobbyScreen.ItemsShopScreen.ProfilePicture;
+            Assert.Same(LocalUserData.ItemProfileSprite, picture.ItemImage.sprite);
+            // An item with no cached sprite leaves the picture as it was.
+            TestGame.Push("MSG_ITEM_SELECT", new CMessageItemSelect { item_id = 99, shop_icon = "none.png", permanent = true });
+            Assert.Same(LocalUserData.ItemProfileSprite, picture.ItemImage.sprite);
             TestGame.AssertNoErrors();
         }
 
@@ -166,10 +171,16 @@ namespace Tests {
             Assert.Equal("synevo_100", UM_InAppPurchaseManager.RequestedPurchases.Last());
             TestGame.Frames(10);
             Assert.Empty(Posts("validatePayment"));
+            var loading = MainMenuGUI.Instance.LobbyScreen.PaymentsLoadingScreen;
+            Assert.False(loading.gameObject.activeSelf);
 
             UM_InAppPurchaseManager.PayNextPurchaseForTest();
             TestGame.Tap(synevo.ItemList[0]);
             TestGame.RunUntil(() => Posts("validatePayment").Length > 0);
+            Assert.True(loading.gameObject.activeSelf);
+            TestGame.Push("MSG_SYNEVO_BONUS", new CMessageSynevoBonus { synevo_bonus = 100, synevo_total = 150 });
+            TestGame.Frames(20);
+            Assert.False(loading.gameObject.activeSelf);
             var form = Posts("validatePayment").Single();
             Assert.Equal("1001", form["uid"]);
             Assert.Equal("11", form["paymentId"]);
