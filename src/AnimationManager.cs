@@ -447,8 +447,8 @@ public class AnimationManager : MonoBehaviour
         cachedStackedPieces.Add(sp);
     }
     /// <summary>
-    /// Destroys every cached stack that was registered through CacheStackedPieces. Nothing happens
-    /// when none were cached.
+    /// Destroys every cached stack that was registered through CacheStackedPieces and forgets them.
+    /// Nothing happens when none were cached.
     /// </summary>
     public void ResetCachedStackedPieces()
     {
@@ -458,6 +458,7 @@ public class AnimationManager : MonoBehaviour
             {
                 cachedStackedPieces[i].DestroyItself();
             }
+            cachedStackedPieces.Clear();
         }
     }
 }

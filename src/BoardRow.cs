@@ -349,12 +349,14 @@ public class BoardRow : MonoBehaviour
         leftPieces.Clear();
         rightPieces.Clear();
 
-        // Transfers happen after all positions are set, since each one reorders the linked row.
-        if (transferingPieces.Count != 0)
+        // Transfers happen after all positions are set, since each one reorders the linked row. A
+        // cascade back to this row replaces the field, so this call's list is kept apart.
+        List<PieceScript> transfers = transferingPieces;
+        if (transfers.Count != 0)
         {
-            for (int i = 0; i < transferingPieces.Count; i++)
+            for (int i = 0; i < transfers.Count; i++)
             {
-                AddToLinkedRow(transferingPieces[i]);
+                AddToLinkedRow(transfers[i]);
             }
         }
     }
@@ -425,7 +427,7 @@ public class BoardRow : MonoBehaviour
     public void DestroyPiece(PieceScript piece)
     {
         // Destroyed objects compare equal to null in Unity, which the reporting branch depends on.
-        if (piece.gameObject != null)
+        if (piece != null)
         {
             Destroy(piece.gameObject);
         }

@@ -131,6 +131,8 @@ public class ChatBubble : MonoBehaviour, IPointerClickHandler
 
         BackgroundImage.transform.DOScale(Vector3.one, 0.1f);
 
+        // The last bubble's sequence would hide this one when its fade out ends.
+        _sequence.Kill();
         _sequence = DOTween.Sequence();
         _sequence
             .AppendInterval(DataValues.CHAT_BUBBLE_DISPLAY_TIME)

@@ -97,8 +97,8 @@ public class MeldLine : ReorderableList
 
     private void OnAddElement(ReorderableListEventStruct arg0)
     {
-        // Width = (source list child count + 1) × piece width; for example, 3 children at 60 each
-        // give 240.
+        // Width = (child count of FromList, this line, the dropped piece included, + 1) × piece
+        // width; for example, 3 children at 60 each give 240.
         MeldLineLE.preferredWidth = (arg0.FromList.Content.childCount + 1) * arg0.PieceScript.LayoutElement.preferredWidth;
         // A dropped piece stops receiving raycasts, so it can't be grabbed again from the line.
         arg0.PieceScript.ImageComponent.raycastTarget = false;

@@ -218,7 +218,11 @@ public class MeldOptions : MonoBehaviour
 
                 if (GameGUI.Instance.ClientMeldingPhase)
                 {
-                    DoneMeldButtonTextPair.Hide();
+                    DoneMeldButtonTextPair.Show();
+                }
+                else
+                {
+                    MeldButtonTextPair.Show();
                 }
                 
                 break;

@@ -91,7 +91,7 @@ public class PointsWindow : MonoBehaviour {
 	private void DoTweenScale(float value = 1f) {
 		// Each completion restarts with the sign flipped, so X and Y grow by 0.1 over 0.5 s, then
 		// shrink by 0.1, looping until the tween is killed.
-		RectTransform.DOBlendableScaleBy(new Vector3(0.1f * value, 0.1f * value, 1f), 0.5f).OnComplete(() => { DoTweenScale(value * -1); });
+		RectTransform.DOBlendableScaleBy(new Vector3(0.1f * value, 0.1f * value, 0f), 0.5f).OnComplete(() => { DoTweenScale(value * -1); });
 	}
 
 	public void Reset() {

@@ -29,6 +29,13 @@ namespace Tests {
             TestGame.Tap(chat.SendButton);
             Assert.Equal("thanks", ((CReqdataChat)TestGame.LastSent("REQ_CHAT").Data).text);
             Assert.Equal("", chat.InputField.text);
+
+            // A message that arrives while the last bubble fades out stays shown.
+            TestGame.RunUntil(() => bob.ChatBubble.BackgroundImage.color.a < 1f);
+            TestGame.Push("MSG_CHAT", new CMessageChat { uid = 2001, username = "Bob", raw_message = "see you", message = "see you" });
+            TestGame.Frames(20);
+            Assert.True(bob.ChatBubble.gameObject.activeSelf);
+            Assert.Equal("see you", bob.ChatBubble.MessageDisplay.text);
             TestGame.AssertNoErrors();
         }
 
