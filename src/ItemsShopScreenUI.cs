@@ -46,11 +46,11 @@ public class ItemsShopScreenUI : ScreenUI
 
    private int _itemPriceMultiplier;
    /// <summary>
-   /// Counts seated, playing players other than the local one, robots included. With three such
-   /// seats and an item costing 50, the everyone price shows 150. Returns 1 outside a game without
+   /// Counts seated, playing players other than the local one and the robots, as the purchase for
+   /// everyone does. With three such seats and an item costing 50, the everyone price shows 150. Returns 1 outside a game without
    /// touching the button, and writes to the backing field are overwritten on every read.
    /// </summary>
-   public int ItemPriceMultiplier { get { _itemPriceMultiplier = 0; if (GameGUI.Instance == null) return 1; var _seats = GetSeats (); for (int i = 0; i < _seats.Length; i++) if (_seats [i].IsCurrentlyPlaying && _seats [i].UserProfile != LocalUserData.UserPublicProfile) _itemPriceMultiplier++; PurchaseEveryoneButton.gameObject.SetActive (_itemPriceMultiplier > 0); return _itemPriceMultiplier; } set { _itemPriceMultiplier = value; } }
+   public int ItemPriceMultiplier { get { _itemPriceMultiplier = 0; if (GameGUI.Instance == null) return 1; var _seats = GetSeats (); for (int i = 0; i < _seats.Length; i++) if (_seats [i].IsCurrentlyPlaying && !_seats [i].IsRobot && _seats [i].UserProfile != LocalUserData.UserPublicProfile) _itemPriceMultiplier++; PurchaseEveryoneButton.gameObject.SetActive (_itemPriceMultiplier > 0); return _itemPriceMultiplier; } set { _itemPriceMultiplier = value; } }
    /// <summary>
    /// Null is ignored, so the previous profile and purchase callback stay in place. A non-null
    /// value refreshes the picture and buttons and points the self button at a purchase for this

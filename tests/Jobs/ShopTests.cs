@@ -82,6 +82,10 @@ namespace Tests {
         public void AnotherPlayersProfileAtTheTableHidesSynevoAndGiftsGoToThemOrToEveryone() {
             var join = Messages.Join();
             join.players.Add(Messages.Player(3, false, 2002, "Carol"));
+            // A robot plays in seat 4; gifts are for people, so it is not counted.
+            var robot = Messages.Player(4, false, 0, "");
+            robot.public_profile = null;
+            join.players.Add(robot);
             // Enough for the price for everyone (2 × 500), not for 3 × 500.
             TestGame.EnterTable(join, Messages.Session(money: 1200));
             var bob = GameGUI.Instance.SeatsManager.Seats.Single(s => s.UserProfile != null && s.UserProfile.uid == 2001);
