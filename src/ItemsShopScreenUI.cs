@@ -52,11 +52,11 @@ public class ItemsShopScreenUI : ScreenUI
    /// </summary>
    public int ItemPriceMultiplier { get { _itemPriceMultiplier = 0; if (GameGUI.Instance == null) return 1; var _seats = GetSeats (); for (int i = 0; i < _seats.Length; i++) if (_seats [i].IsCurrentlyPlaying && !_seats [i].IsRobot && _seats [i].UserProfile != LocalUserData.UserPublicProfile) _itemPriceMultiplier++; PurchaseEveryoneButton.gameObject.SetActive (_itemPriceMultiplier > 0); return _itemPriceMultiplier; } set { _itemPriceMultiplier = value; } }
    /// <summary>
-   /// Null is ignored, so the previous profile and purchase callback stay in place. A non-null
-   /// value refreshes the picture and buttons and points the self button at a purchase for this
-   /// profile.
+   /// Null clears the profile, so the next opening without a chosen recipient buys for the local
+   /// player. A non-null value refreshes the picture and buttons and points the self button at a
+   /// purchase for this profile.
    /// </summary>
-   public CUserProfilePublicS SelectedProfile { get { return selectedProfile; } set { if (value != null) { selectedProfile = value; UpdateProfilePicture ();SetBuyButtons(); PurchaseCallback = (()=>PurchaseForUser(selectedProfile)); } } }
+   public CUserProfilePublicS SelectedProfile { get { return selectedProfile; } set { selectedProfile = value; if (value != null) { UpdateProfilePicture ();SetBuyButtons(); PurchaseCallback = (()=>PurchaseForUser(selectedProfile)); } } }
    private CUserProfilePublicS selectedProfile;
 
    /// <summary>
@@ -140,12 +140,12 @@ public class ItemsShopScreenUI : ScreenUI
 
    /// <summary>
    /// Used again as the loader's success callback. Once the file is cached, the second call finds
-   /// the sprite in the dictionary and stops. The !this check skips work after the component is
-   /// destroyed.
+   /// the sprite in the dictionary and stops. The checks skip work after the component is
+   /// destroyed or, for a callback that comes late, after closing cleared the profile.
    /// </summary>
    private void SetProfileImageSprite()
    {
-      if(!this)return;
+      if(!this || SelectedProfile == null)return;
       Sprite _asset = null;
       // Cache key is the profile key plus uid, so each user's avatar is loaded once and shared
       // with other users of the asset dictionary.

@@ -139,6 +139,18 @@ namespace Tests {
             Assert.Equal(9500, LocalUserData.MoneyValue);
             Assert.Equal(1, ((CReqdataItemSelect)TestGame.LastSent("REQ_ITEM_SELECT").Data).item_index);
             Assert.Contains(MainMenuGUI.Instance.LobbyScreen.ProfileScreen.ItemsSectionScreen.ItemsViews, v => v.ID == 1 && v.UserOwned);
+
+            // Another user signs in on the same launch: the shop buys for them.
+            TapMenu(ButtonScript.ButtonCallbacks.SETTINGS);
+            TestGame.Tap(MainMenuGUI.Instance.LobbyScreen.SettingsScreen.LogoutButton);
+            TestGame.Frames(30);
+            MainMenuGUI.Instance.Login("1003", "1");
+            TestGame.RunUntil(() => TestGame.Sent("LOGIN").Length == 2);
+            TestGame.ShowLobby(Messages.Session(uid: 1003));
+            TapMenu(ButtonScript.ButtonCallbacks.ITEMS);
+            TestGame.Tap(shop.GetComponentsInChildren<ShopItem>().Single());
+            TestGame.Tap(shop.PurchaseForSelfButton);
+            Assert.Equal(new object[] { 1003 }, ((CReqdataPurchase)TestGame.LastSent("REQ_PURCHASE").Data).uids.Cast<object>());
             TestGame.AssertNoErrors();
         }
 
