@@ -63,9 +63,10 @@ public class ItemsShopSectionUI : SectionUI
 
    void Start()
    {
-      // Moves the assigned scrollbar into the vertical slot and clears the horizontal one.
-      ScrollView.verticalScrollbar = ScrollView.horizontalScrollbar;
-      ScrollView.horizontalScrollbar = null;
+      // The items scroll sideways: moves a scrollbar from the vertical slot into the horizontal one
+      // and clears the vertical one.
+      if (ScrollView.horizontalScrollbar == null) ScrollView.horizontalScrollbar = ScrollView.verticalScrollbar;
+      ScrollView.verticalScrollbar = null;
       ScrollView.movementType = ScrollRect.MovementType.Elastic;
       if (LocalUserData.GameShop != null && LocalUserData.GameShop.Count > 0) OnGameShopUpdate (null);
    }

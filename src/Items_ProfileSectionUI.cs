@@ -69,10 +69,10 @@ public class Items_ProfileSectionUI : ProfileSectionUI
 
     void Start()
     {
-        // The horizontal scrollbar is moved into the vertical slot and the horizontal slot is
-        // cleared, so the ScrollRect no longer drives a horizontal scrollbar.
-        ItemsScrollRect.verticalScrollbar = ItemsScrollRect.horizontalScrollbar;
-        ItemsScrollRect.horizontalScrollbar = null;
+        // The items scroll sideways: a scrollbar in the vertical slot is moved into the horizontal
+        // one and the vertical slot is cleared, so the scrollbar drives the horizontal axis.
+        if (ItemsScrollRect.horizontalScrollbar == null) ItemsScrollRect.horizontalScrollbar = ItemsScrollRect.verticalScrollbar;
+        ItemsScrollRect.verticalScrollbar = null;
         ItemsScrollRect.movementType = ScrollRect.MovementType.Elastic;
     }
 

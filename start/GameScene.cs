@@ -96,6 +96,8 @@ namespace Start {
             Tabs(profile.transform, profile._statsSectionScreen, profile._itemsSectionScreen, profile._achievementsSectionScreen);
             Put(profile, "RecentAchievementPrefab", AchievementPrefab());
             Put(profile._itemsSectionScreen, "ItemPrefab", ShopItemPrefab());
+            // The items scroll sideways, with their scrollbar under them.
+            HorizontalScrollbar(profile._itemsSectionScreen.ItemsScrollRect);
             Put(profile._achievementsSectionScreen, "AchievementPrefab", AchievementPrefab());
             profile.ProfileNameDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Name") };
             profile.ProfileEmailDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Email") };
@@ -104,6 +106,10 @@ namespace Start {
             profile.ProfileLevelDisplays = new[] { Part<TextMeshProUGUI>(profile.transform, "Level") };
             profile.ProfileItemsImages = new[] { Part<Image>(profile.transform, "Item") };
             profile.ExpProgressBars = new[] { Part<LevelProgressBar>(profile.transform, "Experience") };
+        }
+
+        static void HorizontalScrollbar(ScrollRect scroll) {
+            scroll.horizontalScrollbar = Part<Scrollbar>(scroll.transform, "Scrollbar Horizontal");
         }
 
         /// <summary>A screen's tab buttons sit on the screen, not inside the sections they show and hide.</summary>
@@ -119,6 +125,7 @@ namespace Start {
                 var s = Part<ItemsShopSectionUI>(shop, "Section_" + section);
                 s.ShopSection = section;
                 Put(s, "ItemPrefab", itemPrefab);
+                HorizontalScrollbar(s.ScrollView);
                 Tabs(shop, s);
             }
         }

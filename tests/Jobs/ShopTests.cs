@@ -63,6 +63,10 @@ namespace Tests {
 
             TestGame.Tap(profile.ItemsSectionScreen.AssignedButton);
             Assert.False(profile.StatsSectionScreen.gameObject.activeSelf);
+            // The items scroll sideways: the scrollbar stays on the horizontal axis.
+            var scroll = profile.ItemsSectionScreen.ItemsScrollRect;
+            Assert.Same(Assert.Single(scroll.GetComponentsInChildren<UnityEngine.UI.Scrollbar>(true)), scroll.horizontalScrollbar);
+            Assert.Null(scroll.verticalScrollbar);
             var hat = Assert.Single(profile.ItemsSectionScreen.ItemsViews);
             TestGame.Tap(hat);
             Assert.Equal(2, ((CReqdataItemSelect)TestGame.LastSent("REQ_ITEM_SELECT").Data).item_index);
