@@ -226,7 +226,8 @@ public class ProfileScreenUI : ScreenUI
 	
 	private void OnItemPurchased(object arg0)
 	{	
-		UpdateChipsDisplay(LocalUserData.UserPublicProfile);
+		// The purchase changed the local user's chips; another player's shown chips stay.
+		if (SelectedProfile == LocalUserData.UserPublicProfile) UpdateChipsDisplay(SelectedProfile);
 		UpdateSynevoDisplay();
 		// The event argument must be a CItemS; any other payload throws on the cast.
 		UpdateItemPreset((CItemS)arg0);
@@ -442,6 +443,11 @@ public class ProfileScreenUI : ScreenUI
 			if ( SelectedProfile.country != null )
 			{
 				AssetLoader.RequestLocalFile(DataValues.COUNTRY_URL + SelectedProfile.country.ToLower() + DataValues.PNG_EXT, DataValues.COUNTRY_KEY + SelectedProfile.country.ToLower(), OnCountryRequestError, SetCountryImageSprite);	
+			}
+			else
+			{
+				// No country: the default flag, not the previous profile's.
+				CountryImage.sprite = Overlord.SpriteData.Popups_DefaultCountrySprite;
 			}
 		}
     }
