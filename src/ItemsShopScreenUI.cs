@@ -60,8 +60,9 @@ public class ItemsShopScreenUI : ScreenUI
    private CUserProfilePublicS selectedProfile;
 
    /// <summary>
-   /// Outside a game scene, only the case of the local player being selected changes the buttons.
-   /// Otherwise the everyone button's visibility is left as it was.
+   /// Outside a game scene, selecting the local player hides the everyone button; selecting anyone
+   /// else leaves its visibility as it was. The self button reads Yourself for the local player and
+   /// BUY for anyone else.
    /// </summary>
    private void SetBuyButtons()
    {
@@ -71,6 +72,10 @@ public class ItemsShopScreenUI : ScreenUI
          {
             PurchaseEveryoneButton.gameObject.HideObject();
             PurchaseForSelfButtonTextDisplay.text = I2.Loc.ScriptLocalization.Yourself;
+         }
+         else
+         {
+            PurchaseForSelfButtonTextDisplay.text = I2.Loc.ScriptLocalization.BUY;
          }
       }
       else
