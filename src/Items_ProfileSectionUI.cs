@@ -156,10 +156,9 @@ public class Items_ProfileSectionUI : ProfileSectionUI
 
     IEnumerator Populate(System.Collections.ArrayList list, float delay)
     {
-        // list.Count / 2 is integer division, so Ceil gets a whole number and 3 items size the
-        // content for only 1 column. The size is set before waiting a frame so the layout can
-        // apply it before the scroll position is reset.
-        ItemsScrollRect.content.sizeDelta = new Vector2((GridGroup.cellSize.x + GridGroup.spacing.x) * Mathf.Ceil(list.Count / 2), ItemsScrollRect.content.sizeDelta.y);
+        // Two items per column, so 3 items size the content for 2 columns. The size is set before
+        // waiting a frame so the layout can apply it before the scroll position is reset.
+        ItemsScrollRect.content.sizeDelta = new Vector2((GridGroup.cellSize.x + GridGroup.spacing.x) * Mathf.Ceil(list.Count / 2f), ItemsScrollRect.content.sizeDelta.y);
         yield return new WaitForEndOfFrame();
         ItemsScrollRect.horizontalNormalizedPosition = 0f;
 
