@@ -27,7 +27,8 @@ public class ChatBubble : MonoBehaviour, IPointerClickHandler
         set
         {
             _message = value;
-            MessageDisplay.text = _message;
+            // Shown literally, as in the chat window: each "<" is wrapped in noparse.
+            MessageDisplay.text = _message.Replace("<", "<noparse><</noparse>");
         }
     }
 

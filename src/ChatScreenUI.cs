@@ -212,7 +212,9 @@ public class ChatScreenUI : ScreenUI
         NewMessagesCounter += 1;
 
         CMessageChat chatMessage = (CMessageChat)arg0;
-        ChatHistoryText.Append("<color=" + Util.GetPlayerUIDColor(chatMessage.uid) + ">" + chatMessage.username + "</color>" + ": " + chatMessage.raw_message);
+        // Each "<" of the message is wrapped in noparse, so TextMeshPro shows the player's text
+        // literally instead of reading it as markup.
+        ChatHistoryText.Append("<color=" + Util.GetPlayerUIDColor(chatMessage.uid) + ">" + chatMessage.username + "</color>" + ": " + chatMessage.raw_message.Replace("<", "<noparse><</noparse>"));
         ChatHistoryText.AppendLine();
 
         ChatTextContainer.text = ChatHistoryText.ToString();

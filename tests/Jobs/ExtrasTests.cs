@@ -30,12 +30,14 @@ namespace Tests {
             Assert.Equal("thanks", ((CReqdataChat)TestGame.LastSent("REQ_CHAT").Data).text);
             Assert.Equal("", chat.InputField.text);
 
-            // A message that arrives while the last bubble fades out stays shown.
+            // A message that arrives while the last bubble fades out stays shown; markup in it
+            // shows as typed.
             TestGame.RunUntil(() => bob.ChatBubble.BackgroundImage.color.a < 1f);
-            TestGame.Push("MSG_CHAT", new CMessageChat { uid = 2001, username = "Bob", raw_message = "see you", message = "see you" });
+            TestGame.Push("MSG_CHAT", new CMessageChat { uid = 2001, username = "Bob", raw_message = "<b>gg</b>", message = "<b>gg</b>" });
             TestGame.Frames(20);
             Assert.True(bob.ChatBubble.gameObject.activeSelf);
-            Assert.Equal("see you", bob.ChatBubble.MessageDisplay.text);
+            Assert.Equal("<noparse><</noparse>b>gg<noparse><</noparse>/b>", bob.ChatBubble.MessageDisplay.text);
+            Assert.EndsWith(">Bob</color>: <noparse><</noparse>b>gg<noparse><</noparse>/b>", chat.ChatTextContainer.text.Trim());
             TestGame.AssertNoErrors();
         }
 
