@@ -166,7 +166,7 @@ public class RewardAnimator : MonoBehaviour
         };
 
         //reset
-        rewardSequence = DOTween.Sequence();
+        Sequence sequence = rewardSequence = DOTween.Sequence();
 
         //scale up background image
         //scale up main object image
@@ -206,14 +206,15 @@ public class RewardAnimator : MonoBehaviour
                         OnComplete();
                     }
                     // Resetting after OnComplete means the callback still sees the final animated
-                    // state.
-                    ResetCurrent();
+                    // state. A newer animation started meanwhile keeps the view and resets it itself.
+                    if (rewardSequence == sequence) ResetCurrent();
 
                     if (!Overlord.IsGameScene() && !Overlord.IsLobbyScene() && StartOverTowards != null) StartOverTowards();
                 });
                 // Kill(false) stops the sequence without jumping to its end, so its own final
-                // state is not reapplied over the reset that follows.
-                rewardSequence.Kill(false);
+                // state is not reapplied over the reset that follows. Its own sequence, not the
+                // field, which a newer animation may hold.
+                sequence.Kill(false);
             });
     }
 

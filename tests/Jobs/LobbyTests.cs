@@ -236,6 +236,15 @@ namespace Tests {
             Assert.Equal("5", splash.TextObject.text);
             TestGame.RunUntil(() => LocalUserData.PendingSynevo == null);
             Assert.False(Splash().activeSelf);
+
+            // A second bonus arriving while the first still flies plays to its end too.
+            TestGame.Push("MSG_MONEY_BONUS", new CMessageMoneyBonus { money_bonus = 500, money_total = 11000 });
+            TestGame.Frames(20);
+            TestGame.Push("MSG_SYNEVO_BONUS", new CMessageSynevoBonus { synevo_bonus = 5, synevo_total = 60 });
+            TestGame.RunUntil(() => LocalUserData.PendingMoney == null);
+            Assert.True(Splash().activeSelf);
+            TestGame.RunUntil(() => LocalUserData.PendingSynevo == null);
+            Assert.False(Splash().activeSelf);
             TestGame.AssertNoErrors();
         }
 
