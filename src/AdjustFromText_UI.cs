@@ -144,12 +144,13 @@ public class AdjustFromText_UI : MonoBehaviour
 	void AdjustX()
 	{
 		// Width covers the text's offset from the container: text 100 wide, 20 right of the
-		// container, padding 10 gives 130.
-		ContainerRectTransform.SetWidth(TextRectTransform.GetWidth() + (TextRectTransform.position.x - ContainerRectTransform.position.x) + horizontalPadding);
+		// container, padding 10 gives 130. The offset is taken in the container's own units, so a
+		// scaled canvas does not scale it.
+		ContainerRectTransform.SetWidth(TextRectTransform.GetWidth() + ContainerRectTransform.InverseTransformPoint(TextRectTransform.position).x + horizontalPadding);
 	}
 
 	void AdjustY()
 	{
-		ContainerRectTransform.SetHeight(TextRectTransform.GetHeight() + (TextRectTransform.position.y - ContainerRectTransform.position.y) + verticalPadding);
+		ContainerRectTransform.SetHeight(TextRectTransform.GetHeight() + ContainerRectTransform.InverseTransformPoint(TextRectTransform.position).y + verticalPadding);
 	}
 }
