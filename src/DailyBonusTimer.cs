@@ -102,13 +102,13 @@ public class DailyBonusTimer : MonoBehaviour
             // up to a second remains.
             Delta = Mathf.FloorToInt(TimeRemaining);
 
-            // Negative values never reach delta, so if time jumps past zero between frames delta
-            // keeps its last positive value and the countdown does not stop here.
-            if(delta == 0)
-            { // IF: delta IS ZERO
+            // Tested on the remaining time: a negative value never reaches delta, so when time jumps
+            // past zero between frames delta keeps its last positive value.
+            if(TimeRemaining < 1)
+            { // IF: UNDER ONE SECOND LEFT
                 Delta = 0;
                 StopCountdown();
-            } // END: IF delta IS ZERO
+            } // END: IF UNDER ONE SECOND LEFT
         } // END: IF IS RUNNING
     }
 

@@ -71,9 +71,7 @@ public class DropButtonsScript : MonoBehaviour {
 	private void Expand ()
 	{
 		_lock = true;
-		ContentImageComponent.DOColor (new Color(ContentImageComponent.color.r, ContentImageComponent.color.g, ContentImageComponent.color.b, BackgroundFadeCeiling), 0.5f).SetEase (Ease.OutQuad).OnComplete (delegate() {
-			_lock = false;
-		});
+		ContentImageComponent.DOColor (new Color(ContentImageComponent.color.r, ContentImageComponent.color.g, ContentImageComponent.color.b, BackgroundFadeCeiling), 0.5f).SetEase (Ease.OutQuad);
 		ContentBackground.DOAnchorPosX (0, 0.5f).SetEase (Ease.OutQuad);
 		DropBtnRectTransform.DOAnchorPosX(0f, 0.5f).SetEase (Ease.OutQuad);
 		for (int i = 0; i < Buttons.Length; i++) {
@@ -83,6 +81,10 @@ public class DropButtonsScript : MonoBehaviour {
 			Buttons [i].DOAnchorPosX (0f, 0.5f).SetEase (Ease.OutQuad).SetDelay (i*0.1f);
 		}
 		DropBtnArrowImage.rectTransform.DOLocalRotate (Vector3.forward * 180f, 0.5f).SetEase (Ease.OutQuad);
+		// The lock clears once the last, most delayed button has slid in.
+		DOTween.Sequence ().AppendInterval (0.5f + Mathf.Max (0, Buttons.Length - 1) * 0.1f).AppendCallback (delegate() {
+			_lock = false;
+		});
 	}
 
 	public Image ContentImageComponent {

@@ -339,13 +339,13 @@ public class RewardAnimator : MonoBehaviour
             
                 switch (btnType)
                 {
-                    // The CREDIT_SYNEVO button gets the non-Synevo (chips) currency; every other type
-                    // passes isSynevo true. The amount is always 1000.
+                    // The CREDIT_SYNEVO button gets the Synevo currency; every other type passes
+                    // isSynevo false. The amount is always 1000.
                     case ButtonScript.ButtonCallbacks.CREDIT_SYNEVO:
-                        FindObjectOfType<RewardAnimator>().CurrencyAnimation(targetRect, false, 1000);
+                        FindObjectOfType<RewardAnimator>().CurrencyAnimation(targetRect, true, 1000);
                         break;
                     default:
-                    	FindObjectOfType<RewardAnimator>().CurrencyAnimation(targetRect, true, 1000);
+                    	FindObjectOfType<RewardAnimator>().CurrencyAnimation(targetRect, false, 1000);
                         break;
                 }
 

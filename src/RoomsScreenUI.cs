@@ -87,7 +87,8 @@ public class RoomsScreenUI : ScreenUI
 
 	private void OnCMessageSessionStart(object arg0 = null)
 	{
-		if (LocalUserData.RoomListStakes != null && LocalUserData.RoomListStakes.Count > 0)
+		// Before Start has made _rooms, Start replays this.
+		if (LocalUserData.RoomListStakes != null && LocalUserData.RoomListStakes.Count > 0 && _rooms != null)
 		{
 			Populate(LocalUserData.RoomListStakes);
 		}
@@ -160,7 +161,7 @@ public class RoomsScreenUI : ScreenUI
 
 	public override void EnterViewport(Action completeAction = null)
 	{
-		base.EnterViewport();
+		base.EnterViewport(completeAction);
 	}
 
 	public override void AnimateIn(Action completeAction = null)
@@ -170,7 +171,7 @@ public class RoomsScreenUI : ScreenUI
 		// stops any running slide from overriding this.
 		Container.localPosition = new Vector3(-Container.GetWidth(), Container.localPosition.y);
 		Show();
-		Container.DOLocalMoveX(0f, 0.3f);
+		Container.DOLocalMoveX(0f, 0.3f).OnComplete(() => OnComplete(completeAction));
 	}
 
 	public override void AnimateOut(Action completeAction = null)
@@ -181,6 +182,7 @@ public class RoomsScreenUI : ScreenUI
 			// Re-shows the lobby scroll area only after the slide-out finishes.
 			Util.ShowObject(MainMenuGUI.Instance.LobbyScreen.CustomScrollArea.gameObject);
 			Hide();
+			OnComplete(completeAction);
 		});
 	}
 }

@@ -163,8 +163,8 @@ public class SynevoShopScreenUI : ScreenUI
     }
 
     /// <summary>
-    /// Failures inside ParsePaymentsData are caught and only the stack trace is logged, so the
-    /// sections keep their previous items.
+    /// Failures inside ParsePaymentsData are caught and logged with their message, so the sections
+    /// keep their previous items.
     /// </summary>
     public void Parse(JSONNode jsonParsed)
     {
@@ -176,7 +176,7 @@ public class SynevoShopScreenUI : ScreenUI
         }
         catch (Exception e)
         {
-            Util.LogError(e.StackTrace);
+            Util.LogError(e.ToString());
         }
     }
     /// <summary>
