@@ -27,8 +27,11 @@ namespace Tests {
         };
 
         // Fields no Unpack reads.
-        static readonly string[] Unread = {
-            "CMessageLobbyDisplayWeb.rooms_ids", "CMessageLobbyDisplayWeb.rooms_status", "QMessageError.extraText"
+        static readonly string[] Unread = { };
+
+        // Request fields that Pack must write, in each copy that has the class.
+        static readonly string[] Packed = {
+            "CReqdataIngameDiscard.card_code", "CReqdataItemSelect.item_index", "CReqdataIngameTrumpDeclare.token"
         };
 
         static int _next;
@@ -155,6 +158,10 @@ namespace Tests {
                 object sample = Sample(t);
 
                 SFSObject packed = ((IQWebGLWrapper)sample).Pack();
+
+                foreach (var f in Fields(t).Where(f => Packed.Contains(t.Name + "." + f.Name))) {
+                    Assert.True(packed.ContainsKey(f.Name), t.FullName + " leaves out " + f.Name);
+                }
 
                 foreach (string key in packed == null ? new string[0] : packed.GetKeys()) {
                     var f = t.GetField(key);

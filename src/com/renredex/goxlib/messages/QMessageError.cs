@@ -25,6 +25,7 @@ namespace com.renredex.goxlib.messages {
 		public void Unpack(ISFSObject p_data) {
 			type = p_data.GetUtfString("type");
 			behavior = p_data.GetUtfString("behavior");
+			extraText = p_data.GetUtfString("extraText");
 		}
 	}
 }

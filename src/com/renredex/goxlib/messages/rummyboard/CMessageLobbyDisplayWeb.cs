@@ -29,6 +29,8 @@ namespace com.renredex.goxlib.messages.rummyboard {
 		public void Unpack(ISFSObject p_data) {
             server_index = p_data.GetInt("server_index");
             unlock = p_data.GetBool("unlock");
+            rooms_ids = Util.GetArrayListFromArray(p_data.GetIntArray("rooms_ids"));
+            rooms_status = Util.GetArrayListFromArray(p_data.GetIntArray("rooms_status"));
         }
 	}
 }

@@ -9,8 +9,7 @@ using com.renredex.goxlib.model.api;
 namespace com.renredex.goxlib.messages.rummymeld {
 
 /// <summary>
-/// Web lobby view. Unpack reads only server_index and unlock, so rooms_ids and rooms_status stay
-/// null after unpacking.
+/// Web lobby view: the server index, unlock, and the rooms' ids and statuses in the order sent.
 /// </summary>
 public class CMessageLobbyDisplayWeb : SerializableSFSType, IQWebGLWrapper {
 
@@ -33,6 +32,8 @@ public class CMessageLobbyDisplayWeb : SerializableSFSType, IQWebGLWrapper {
     public void					Unpack (ISFSObject p_data) {
 		server_index = p_data.GetInt( "server_index" );
 		unlock = p_data.GetBool( "unlock" );
+		rooms_ids = Util.GetArrayListFromArray( p_data.GetIntArray( "rooms_ids" ) );
+		rooms_status = Util.GetArrayListFromArray( p_data.GetIntArray( "rooms_status" ) );
     }
 }
 }

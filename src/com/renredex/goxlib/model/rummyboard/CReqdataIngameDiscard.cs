@@ -24,6 +24,7 @@ namespace com.renredex.goxlib.model.rummyboard
         public SFSObject Pack()
         {
             SFSObject data = new SFSObject();
+            data.PutInt("card_code", card_code);
             return data;
         }
 

@@ -20,7 +20,7 @@ namespace com.renredex.goxlib.model.rummyboard
         public SFSObject Pack()
         {
             SFSObject data = new SFSObject();
-
+            data.PutLong("token", token);
             return data;
         }
 

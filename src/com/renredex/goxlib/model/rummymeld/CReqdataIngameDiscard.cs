@@ -10,7 +10,7 @@ namespace com.renredex.goxlib.model.rummymeld
 		public static string COMMAND_NAME = "REQ_INGAME_DISCARD";
 		public int card_code;
 		/// <summary>
-		/// All three lists default to null. Pack writes none of these fields or card_code.
+		/// All three lists default to null. Pack writes card_code but none of these lists.
 		/// </summary>
 		public ArrayList pickups = null;	//[[card_code, meld_index, meld_direction], ...]
 		public ArrayList melds = null;		//[[meld_index, [card_code...], ...], ...]
@@ -24,6 +24,8 @@ namespace com.renredex.goxlib.model.rummymeld
 		public SFSObject Pack()
 		{
 			SFSObject lData = new SFSObject();
+
+			lData.PutInt("card_code", card_code);
 
 			return lData;
 		}

@@ -22,6 +22,8 @@ namespace com.renredex.goxlib.model.rummymeld
 		{
 			SFSObject lData = new SFSObject();
 
+			lData.PutLong("token", token);
+
 			return lData;
 		}
 

@@ -7,9 +7,6 @@ namespace com.renredex.goxlib.model.rummymeld
 	public class CReqdataItemSelect : SerializableSFSType, IQWebGLWrapper
 	{
 		public static string COMMAND_NAME = "REQ_ITEM_SELECT";
-		/// <summary>
-		/// item_index is not written by Pack. Only the command name is sent.
-		/// </summary>
 		public int item_index;
 
 		public CReqdataItemSelect()
@@ -20,6 +17,8 @@ namespace com.renredex.goxlib.model.rummymeld
 		public SFSObject Pack()
 		{
 			SFSObject lData = new SFSObject();
+
+			lData.PutInt("item_index", item_index);
 
 			return lData;
 		}
