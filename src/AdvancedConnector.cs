@@ -259,8 +259,8 @@ public class AdvancedConnector : MonoBehaviour {
         // This is cleared before teardown so that a resume arriving afterwards does not stop a
         // coroutine that has already finished.
         DisconnectEnumerator = null;
-        this.Sfs = null;
         Disconnect();
+        this.Sfs = null;
 
         Overlord.Instance.DispatchEvent_UserLogoutDisconnect();
 

@@ -202,6 +202,7 @@ namespace Tests {
         public void ARetryKeepsTheSessionOnlyWhenTheConnectionResumesWithinFiveSeconds(bool resume) {
             TestGame.Start();
             TestGame.EnterLobby();
+            SmartFox client = AdvancedConnector.Instance.Sfs;
 
             GameServer.Retry();
             TestGame.Frames(60);
@@ -211,6 +212,7 @@ namespace Tests {
             TestGame.Frames(60);
 
             Assert.Equal(resume, AdvancedConnector.Instance.Sfs != null);
+            Assert.Equal(resume, client.IsConnected);
             if (resume) {
                 Assert.Equal(MainMenuGUI.UIState.LOBBY, Gui.CurrentUiState);
                 Assert.False(Lock.Visible);
