@@ -346,7 +346,10 @@ public class DataValues {
    public static Dictionary<string, string> ACHI_DICT_STEAL_TOTAL = new Dictionary<string, string>() {
         { ACHIEVEMENT_STEAL_TOTAL1, "STX"} ,
         { ACHIEVEMENT_STEAL_TOTAL2, "STX"} ,
-        { ACHIEVEMENT_STEAL_TOTAL3, "STX"}
+        { ACHIEVEMENT_STEAL_TOTAL3, "STX"} ,
+        { ACHIEVEMENT_STEAL_TOTAL4, "STX"} ,
+        { ACHIEVEMENT_STEAL_TOTAL5, "STX"} ,
+        { ACHIEVEMENT_STEAL_TOTAL6, "STX"}
    };
    //MELD_LINES
    public static string ACHIEVEMENT_MELDLINES1 = "MC1";//STR_CHEEV_MELDLINES_1
@@ -390,6 +393,7 @@ public class DataValues {
             ACHIEVEMENT_J_WIN_1,
             ACHIEVEMENT_PLAY_2,
             ACHIEVEMENT_INVITE_2,
+            ACHIEVEMENT_WINS_2,
             ACHIEVEMENT_CONSECUTIVE_2,
             ACHIEVEMENT_POT_2,
             ACHIEVEMENT_STEAL_TOTAL1,

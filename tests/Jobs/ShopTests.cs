@@ -5,6 +5,7 @@ using com.renredex.goxlib.messages.rummyboard;
 using com.renredex.goxlib.model.rummyboard;
 using Facebook.Unity;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
@@ -48,6 +49,7 @@ namespace Tests {
             var session = Messages.Session();
             ((CItemS)session.game_shop[1]).icon_small = "hat.png";
             session.profile_public.shop_inventory.Add(2);
+            session.profile_public.achievements.Add(DataValues.ACHIEVEMENT_STEAL_TOTAL4);
             EnterLobby(session, 2);
 
             TapMenu(ButtonScript.ButtonCallbacks.PROFILE);
@@ -60,6 +62,12 @@ namespace Tests {
             Assert.Equal("$10,000", profile.ChilsValueDisplay[0].text);
             Assert.Equal("50", profile.SynevoValueDisplay[0].text);
             Assert.Equal(40f, profile.ExpProgressBars[0].Value);
+
+            // Every tier has a badge, unlocked where the profile has it.
+            TestGame.Tap(profile.AchievementsSectionScreen.AssignedButton);
+            var badges = profile.AchievementsSectionScreen.GetComponentsInChildren<AchievementImage>();
+            Assert.Equal(Color.white, badges.Single(b => b.ID == DataValues.ACHIEVEMENT_STEAL_TOTAL4).GetComponent<Image>().color);
+            Assert.Single(badges, b => b.ID == DataValues.ACHIEVEMENT_STEAL_TOTAL6);
 
             TestGame.Tap(profile.ItemsSectionScreen.AssignedButton);
             Assert.False(profile.StatsSectionScreen.gameObject.activeSelf);
