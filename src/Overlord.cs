@@ -696,9 +696,9 @@ public class Overlord : MonoBehaviour {
         Util.LogError("!!! USER LOGOUT !!!");
         LogoutType type = (LogoutType) arg0;
         Util.LogError("Type: " + type);
-        // This writes the field, not IsDisconnected, so events already queued are kept. Update
-        // stops draining them until a login resets the flag.
-        _isDisconnected = true;
+        // Through IsDisconnected, so events still queued from this session are dropped. Update
+        // stops draining the queue until a login resets the flag.
+        IsDisconnected = true;
         LocalUserData.ClearData();
         switch (type) {
             case LogoutType.DISCONNECT:
@@ -829,7 +829,7 @@ public class Overlord : MonoBehaviour {
     }
 
     public IEnumerator SendData(WWWForm form) {
-        WWW sendLog = new WWW("https://debug.gameserver.example/api/debuglog", form); yield return sendLog;
+        using (WWW sendLog = new WWW("https://debug.gameserver.example/api/debuglog", form)) { yield return sendLog; }
     }
     private string GetDump() {
         return Util.LogStringBuilder.ToString();
@@ -1296,8 +1296,8 @@ public class Overlord : MonoBehaviour {
         Util.Log("Logged in!");
         // After a login, UserWasInGameScene reports false until the next scene change.
         PreviousRummyMeldScene = RummyMeldScene.NONE;
-        // This writes the field directly, so Update resumes draining any events still queued from
-        // before the disconnect.
+        // This writes the field directly, so Update resumes draining the events queued since the
+        // logout.
         _isDisconnected = false;
     }
 
@@ -1482,7 +1482,9 @@ public class Overlord : MonoBehaviour {
         DigitalRuby.SoundManagerNamespace.SoundManager.StopAll();
         AsyncOperation async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
         LoadingScreen.EnterViewport();
-        while (!async.isDone) {
+        // A load can finish before any frame sees 0.9; progress then reads 1, so the check below
+        // still completes it.
+        while (true) {
             Util.Log("Scene: " + sceneName + " %: " + async.progress * 100);
             LoadingScreen.UpdateProgressBar(async.progress);
             // Unity's async load progress stops near 0.9 until activation. At that point the bar
