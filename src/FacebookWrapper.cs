@@ -273,9 +273,10 @@ public class FacebookWrapper : MonoBehaviour
         else
         {
             // Without a pending login, an existing session is resumed with the stored credentials,
-            // and no login dialog is shown.
+            // and no login dialog is shown. Its profile request reports errors like a login's.
             if (isFBLogin)
             {
+                SetupCallbacks();
                 SetCredentials();
             }
         }

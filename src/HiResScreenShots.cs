@@ -61,6 +61,7 @@ public class HiResScreenShots : MonoBehaviour {
 		RenderTexture.active = null;
 		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
         if (OnScreenShot != null) {
             OnScreenShot(bytes);
         }

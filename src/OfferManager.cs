@@ -41,9 +41,9 @@ public class OfferManager : MonoBehaviour
                 case OffersState.BLITZ:
                     OfferView.Hide();
                     OfferBlitzView.Show();
-                    // Each switch to BLITZ subscribes again; the handler unsubscribes once on
-                    // expiry, so setting BLITZ twice before expiry leaves a duplicate
-                    // subscription.
+                    // An earlier subscription is removed first, so the handler runs once per
+                    // expiry however often BLITZ is set.
+                    OfferBlitzView.OnTimerComplete -= OnOfferTimerComplete;
                     OfferBlitzView.OnTimerComplete += OnOfferTimerComplete;
                     OfferBlitzView.StartCountdown();
                     break;

@@ -911,8 +911,8 @@ public class Util : MonoBehaviour
 		UtilStringBuilder.Append(bet);
 
 		// Walks from the end and inserts a comma before every group of three digits. Example:
-		// 1234567 becomes "1,234,567". Only plain digit strings group correctly, so minus signs
-		// and decimal points are counted as digits.
+		// 1234567 becomes "1,234,567". Only plain digit strings group correctly, so a minus sign
+		// is counted as a digit.
 		for (int i = UtilStringBuilder.Length; i >= 0; i--)
 		{
 			if ((UtilStringBuilder.Length - i) % 4 == 0 && UtilStringBuilder.Length - i != 0)
@@ -928,10 +928,13 @@ public class Util : MonoBehaviour
 	{
 		UtilStringBuilder = new StringBuilder();
 		UtilStringBuilder.Append(bet);
+		// The decimal point and the digits after it are left out of the grouping.
+		int point = UtilStringBuilder.ToString().IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+		int fraction = point < 0 ? 0 : UtilStringBuilder.Length - point;
 
-		for (int i = UtilStringBuilder.Length; i >= 0; i--)
+		for (int i = UtilStringBuilder.Length - fraction; i >= 0; i--)
 		{
-			if ((UtilStringBuilder.Length - i) % 4 == 0 && UtilStringBuilder.Length - i != 0)
+			if ((UtilStringBuilder.Length - fraction - i) % 4 == 0 && UtilStringBuilder.Length - fraction - i != 0)
 			{
 				UtilStringBuilder.Insert(i + 1, ",");
 			}
@@ -944,10 +947,13 @@ public class Util : MonoBehaviour
 	{
 		UtilStringBuilder = new StringBuilder();
 		UtilStringBuilder.Append(bet);
+		// The decimal point and the digits after it are left out of the grouping.
+		int point = UtilStringBuilder.ToString().IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+		int fraction = point < 0 ? 0 : UtilStringBuilder.Length - point;
 
-		for (int i = UtilStringBuilder.Length; i >= 0; i--)
+		for (int i = UtilStringBuilder.Length - fraction; i >= 0; i--)
 		{
-			if ((UtilStringBuilder.Length - i) % 4 == 0 && UtilStringBuilder.Length - i != 0)
+			if ((UtilStringBuilder.Length - fraction - i) % 4 == 0 && UtilStringBuilder.Length - fraction - i != 0)
 			{
 				UtilStringBuilder.Insert(i + 1, ",");
 			}
@@ -1147,8 +1153,8 @@ public class Util : MonoBehaviour
 		Log("profile.RawResult: " + profile.RawResult);
 		Log("fbLoginCredentials: " + (string.IsNullOrEmpty(fbLoginCredentials) ? "none" : "set"));
 		Log("platform: " + platform);
-		Log("Request to : " + DataValues.FB_MOBILE_USER_LOGIN_URL);
-		WWW request = new WWW(DataValues.FB_MOBILE_USER_LOGIN_URL, dataForm);
+		Log("Request to : " + GetFacebookLoginUrl());
+		WWW request = new WWW(GetFacebookLoginUrl(), dataForm);
 
 		yield return request;
 

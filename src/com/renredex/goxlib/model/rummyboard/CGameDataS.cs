@@ -56,8 +56,8 @@ namespace com.renredex.goxlib.model.rummyboard
         }
 
         /// <summary>
-        /// Builds a debug text block, one "name: value" pair per line. Discard is checked for null
-        /// before Count is read.
+        /// Builds a debug text block, one "name: value" pair per line. Winners and discard are checked
+        /// for null before Count is read.
         /// </summary>
         public string Dump()
         {
@@ -70,7 +70,7 @@ namespace com.renredex.goxlib.model.rummyboard
             str += "trump: " + trump + "\n";
             str += "doubles_small: " + doubles_small + "\n";
             str += "doubles_large: " + doubles_large + "\n";
-            str += "winners.count: " + winners.Count + "\n";
+            str += (winners != null ? "winners.count: " + winners.Count : "winners array is null") + "\n";
             str += "current_card: " + current_card + "\n";
             if (discard != null)
             {
