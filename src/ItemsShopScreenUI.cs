@@ -47,10 +47,12 @@ public class ItemsShopScreenUI : ScreenUI
    private int _itemPriceMultiplier;
    /// <summary>
    /// Counts seated, playing players other than the local one and the robots, as the purchase for
-   /// everyone does. With three such seats and an item costing 50, the everyone price shows 150. Returns 1 outside a game without
-   /// touching the button, and writes to the backing field are overwritten on every read.
+   /// everyone does. With three such seats and an item costing 50, the everyone price shows 150. In a
+   /// game, the everyone button shows while there are such players and the local player is selected,
+   /// as SetBuyButtons has it. Returns 1 outside a game without touching the button, and writes to
+   /// the backing field are overwritten on every read.
    /// </summary>
-   public int ItemPriceMultiplier { get { _itemPriceMultiplier = 0; if (GameGUI.Instance == null) return 1; var _seats = GetSeats (); for (int i = 0; i < _seats.Length; i++) if (_seats [i].IsCurrentlyPlaying && !_seats [i].IsRobot && _seats [i].UserProfile != LocalUserData.UserPublicProfile) _itemPriceMultiplier++; PurchaseEveryoneButton.gameObject.SetActive (_itemPriceMultiplier > 0); return _itemPriceMultiplier; } set { _itemPriceMultiplier = value; } }
+   public int ItemPriceMultiplier { get { _itemPriceMultiplier = 0; if (GameGUI.Instance == null) return 1; var _seats = GetSeats (); for (int i = 0; i < _seats.Length; i++) if (_seats [i].IsCurrentlyPlaying && !_seats [i].IsRobot && _seats [i].UserProfile != LocalUserData.UserPublicProfile) _itemPriceMultiplier++; PurchaseEveryoneButton.gameObject.SetActive (_itemPriceMultiplier > 0 && SelectedProfile == LocalUserData.UserPublicProfile); return _itemPriceMultiplier; } set { _itemPriceMultiplier = value; } }
    /// <summary>
    /// Null clears the profile, so the next opening without a chosen recipient buys for the local
    /// player. A non-null value refreshes the picture and buttons and points the self button at a

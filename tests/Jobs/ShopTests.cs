@@ -91,7 +91,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void AnotherPlayersProfileAtTheTableHidesSynevoAndGiftsGoToThemOrToEveryone() {
+        public void AnotherPlayersProfileAtTheTableHidesSynevoAndGiftsGoToThemAndTheOwnBuysForEveryone() {
             var join = Messages.Join();
             join.players.Add(Messages.Player(3, false, 2002, "Carol"));
             // A robot plays in seat 4; gifts are for people, so it is not counted.
@@ -120,6 +120,13 @@ namespace Tests {
             var gift = (CReqdataPurchase)TestGame.LastSent("REQ_PURCHASE").Data;
             Assert.Equal(1, gift.item_id);
             Assert.Equal(new object[] { 2001 }, gift.uids.Cast<object>());
+            // Buying for everyone is offered from the player's own profile only.
+            Assert.False(shop.PurchaseEveryoneButton.gameObject.activeSelf);
+            TestGame.Tap(GameGUI.Instance.SeatsManager.Seats[0]);
+            TestGame.Frames(20);
+            TestGame.Tap(profile.BuyGiftButton);
+            TestGame.Frames(20);
+            TestGame.Tap(shop.GetComponentsInChildren<ShopItem>().First(i => i.ID == 1));
             TestGame.Tap(shop.PurchaseEveryoneButton);
             Assert.Equal(new object[] { 2001, 2002 }, ((CReqdataPurchase)TestGame.LastSent("REQ_PURCHASE").Data).uids.Cast<object>());
             TestGame.AssertNoErrors();
