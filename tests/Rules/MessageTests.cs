@@ -31,7 +31,8 @@ namespace Tests {
 
         // Request fields that Pack must write, in each copy that has the class.
         static readonly string[] Packed = {
-            "CReqdataIngameDiscard.card_code", "CReqdataItemSelect.item_index", "CReqdataIngameTrumpDeclare.token"
+            "CReqdataIngameDiscard.card_code", "CReqdataItemSelect.item_index", "CReqdataIngameTrumpDeclare.token",
+            "CReqdataChat.text", "CReqdataPurchase.item_id"
         };
 
         static int _next;

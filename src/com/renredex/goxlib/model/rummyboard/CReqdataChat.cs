@@ -5,7 +5,7 @@ using com.renredex.goxlib.model.api;
 namespace com.renredex.goxlib.model.rummyboard
 {
     /// <summary>
-    /// Chat request. Pack sends no keys, so text is not placed in the payload.
+    /// Chat request: Pack places text in the payload.
     /// </summary>
     public class CReqdataChat : SerializableSFSType, IQWebGLWrapper
     {
@@ -19,7 +19,7 @@ namespace com.renredex.goxlib.model.rummyboard
         public SFSObject Pack()
         {
             SFSObject data = new SFSObject();
-
+            data.PutUtfString("text", text);
             return data;
         }
 

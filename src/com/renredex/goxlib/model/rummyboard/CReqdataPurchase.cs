@@ -7,7 +7,7 @@ namespace com.renredex.goxlib.model.rummyboard
 {
     /// <summary>
     /// Purchase request for item_id. uids is an untyped ArrayList, so the types of its elements are
-    /// not checked.
+    /// not checked; Pack writes item_id, not the list.
     /// </summary>
     public class CReqdataPurchase : SerializableSFSType, IQWebGLWrapper
     {
@@ -23,7 +23,9 @@ namespace com.renredex.goxlib.model.rummyboard
 
         public SFSObject Pack()
         {
-            return null;
+            SFSObject data = new SFSObject();
+            data.PutInt("item_id", item_id);
+            return data;
         }
 
         public void Unpack(ISFSObject p_data)

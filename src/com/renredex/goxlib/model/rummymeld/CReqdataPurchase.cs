@@ -10,7 +10,7 @@ namespace com.renredex.goxlib.model.rummymeld
 		public static string COMMAND_NAME = "REQ_PURCHASE";
 		public int item_id = 0;
 		/// <summary>
-		/// Pack writes neither uids nor item_id, so the sent object is empty.
+		/// Pack writes item_id, not uids.
 		/// </summary>
 		public ArrayList uids;		//[optional, (usable) uid, ...]
 
@@ -22,6 +22,8 @@ namespace com.renredex.goxlib.model.rummymeld
 		public SFSObject Pack()
 		{
 			SFSObject lData = new SFSObject();
+
+			lData.PutInt("item_id", item_id);
 
 			return lData;
 		}
