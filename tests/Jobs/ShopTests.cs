@@ -73,7 +73,7 @@ namespace Tests {
             Assert.False(profile.StatsSectionScreen.gameObject.activeSelf);
             // The items scroll sideways: the scrollbar stays on the horizontal axis.
             var scroll = profile.ItemsSectionScreen.ItemsScrollRect;
-            Assert.Same(Assert.Single(scroll.GetComponentsInChildren<UnityEngine.UI.Scrollbar>(true)), scroll.horizontalScrollbar);
+            Assert.Same(Assert.Single(scroll.GetComponentsInChildren<Scrollbar>(true)), scroll.horizontalScrollbar);
             Assert.Null(scroll.verticalScrollbar);
             var hat = Assert.Single(profile.ItemsSectionScreen.ItemsViews);
             TestGame.Tap(hat);
