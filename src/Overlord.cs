@@ -60,9 +60,7 @@ public class Overlord : MonoBehaviour {
 
     public string STORED_HOST { get
         {
-            string storedHost = string.Empty;
-            storedHost = CONNECT_FIRST_TO;
-            storedHost = "wss.gameserver.example";
+            string storedHost = "wss.gameserver.example";
             
             Log("Last Connected Server was: " + storedHost);
             return storedHost;
@@ -917,7 +915,7 @@ public class Overlord : MonoBehaviour {
         RepositionCamera();
         SetCanvasRenderMode(RenderMode.WorldSpace);
         ResizeCanvas(); 
-        EventManager.AddEventListener(EventManager.TOGGLE_MAGNIFYING_GLASS, new UnityAction<object>(OnMagnify));
+        EventManager.AddEventListener(EventManager.TOGGLE_MAGNIFYING_GLASS, OnMagnify);
         LocalEventDispatcher.DispatchEvent_InitGameScene();
     }
     public void ResizeUI() {
@@ -932,8 +930,7 @@ public class Overlord : MonoBehaviour {
     /// </summary>
     public void RepositionCamera() {
         Camera.main.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, -10.0f);
-        var orthographicSize = Screen.height / 2;
-        Camera.main.orthographicSize = orthographicSize;
+        Camera.main.orthographicSize = Screen.height / 2;
         Util.Log("Camera.main.orthographicSize: " + Camera.main.orthographicSize);
         Util.Log("Screen Width: " + Screen.width);
         Util.Log("Screen Height: " + Screen.height);
@@ -1033,8 +1030,7 @@ public class Overlord : MonoBehaviour {
     private void OnIPConfigReceived(string obj) {
         Util.Log("IP Config Edge Request Success!");
         JSONNode jsonParsed = JSON.Parse(obj); Util.Log("IP CONFIG JSON:\n " + jsonParsed);
-        string sfsIP = GetIPFromJson(jsonParsed);
-        SetSFSIP(sfsIP);
+        SetSFSIP(GetIPFromJson(jsonParsed));
         string clientVersion = GetClientVersion(jsonParsed);
         Util.Log("REQUIRED CLIENT VERSION: " + clientVersion + "\n CURRENT CLIENT VERSION: " + Application.version);
         // An exact string compare: any difference, even "1.2" against "1.2.0", raises the version
@@ -1175,7 +1171,7 @@ public class Overlord : MonoBehaviour {
         EventManager.AddEventListener(EventManager.SHOW_INTERSTITIAL_AD_LOBBY, OnShowInterstitialAd);
         EventManager.AddEventListener(EventManager.SHOW_INTERSTITIAL_AD_GAME, OnShowInterstitialAd);
         EventManager.AddEventListener(EventManager.DAILY_BONUS_REQUEST, SendRequestDailyBonus);
-        EventManager.AddEventListener(EventManager.USER_LOGOUT, new UnityAction<object>(OnLogout));
+        EventManager.AddEventListener(EventManager.USER_LOGOUT, OnLogout);
         EventManager.AddEventListener(EventManager.SHUT_DOWN, OnShutDown);
         AdvancedConnector.OnSFSExtensionResponse += SFSExtensionResponse;
         AdvancedConnector.OnSFSConnection += SFSConnectionResponse;
@@ -1330,8 +1326,7 @@ public class Overlord : MonoBehaviour {
     /// </summary>
     private void SFSExtensionResponse(BaseEvent evt) {
         string cmd = evt.Params["cmd"] as string;
-        object paramsString = null;
-        paramsString = ((SFSObject) evt.Params["params"]).GetClass("data");
+        object paramsString = ((SFSObject) evt.Params["params"]).GetClass("data");
         Log(cmd + " | PARAMS: " + paramsString);
         AddEventToQueue(cmd, paramsString);
     }
@@ -1530,8 +1525,7 @@ public class Overlord : MonoBehaviour {
         for (int i = 0; i < LocalUserData.GameShop.Count; i++) {
             CItemS item = (CItemS) LocalUserData.GameShop[i];
             if (item.id == id) {
-                itemURL = item.icon_small;
-                return  itemURL;
+                return item.icon_small;
             }
         }
         for (int i = 0; i < LocalUserData.GameCollection.Count; i++) {
@@ -1599,10 +1593,9 @@ public class Overlord : MonoBehaviour {
     }
     private void IdsAvailableDelegate(string playerid, string pushtoken) {
         string oneSignalDebugMessage = string.Empty;
-        string user_pushID = playerid;
         var notification = new Dictionary<string, object>();
         notification["contents"] = new Dictionary<string, string>() { { "en", "Self Sent Notification" } };
-        notification["include_player_ids"] = new List<string>() { user_pushID };
+        notification["include_player_ids"] = new List<string>() { playerid };
         OneSignal.PostNotification(notification, (responseSuccess) => {
             oneSignalDebugMessage = "Notification posted successful! Delayed by about 30 secounds to give you time to press the home button to see a notification vs an in-app alert.\n" + ANMiniJSON.Json.Serialize(responseSuccess);
         }, (responseFailure) => {
@@ -1612,10 +1605,9 @@ public class Overlord : MonoBehaviour {
     }
     private void PushNotifWithMessage( string playerid, string message) {
         string oneSignalDebugMessage = string.Empty;
-        string user_pushID = playerid;
         var notification = new Dictionary<string, object>();
         notification["contents"] = new Dictionary<string, string>() { { "en", message } };
-        notification["include_player_ids"] = new List<string>() { user_pushID };
+        notification["include_player_ids"] = new List<string>() { playerid };
         OneSignal.PostNotification(notification, (responseSuccess) => {
             oneSignalDebugMessage = "Notification posted successful!.\n" + ANMiniJSON.Json.Serialize(responseSuccess);
         }, (responseFailure) => {
