@@ -1037,7 +1037,7 @@ public class GameGUI : MonoBehaviour
 
         if (index == _discards.Count - 1)
         {
-            Overlord.Instance.SendRequestDiscardOld();
+            Overlord.Instance.SendRequestPickUpOld();
             return;
         }
 

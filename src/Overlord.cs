@@ -1326,14 +1326,14 @@ public class Overlord : MonoBehaviour {
     /// </summary>
     private void SFSExtensionResponse(BaseEvent evt) {
         string cmd = evt.Params["cmd"] as string;
-        object paramsString = ((SFSObject) evt.Params["params"]).GetClass("data");
-        Log(cmd + " | PARAMS: " + paramsString);
-        AddEventToQueue(cmd, paramsString);
+        object data = ((SFSObject) evt.Params["params"]).GetClass("data");
+        Log(cmd + " | PARAMS: " + data);
+        AddEventToQueue(cmd, data);
     }
 
-    private void AddEventToQueue(string command, object paramsString) {
-        SfsEventsQueue.Enqueue(new SFSCustomEvent{CommandName = command, ClassObject = paramsString});
-        Util.Log("Added Event "+ command + " to SfsEventQueue with data: "+ paramsString + " count: " + SfsEventsQueue.Count, Color.yellow);
+    private void AddEventToQueue(string command, object data) {
+        SfsEventsQueue.Enqueue(new SFSCustomEvent{CommandName = command, ClassObject = data});
+        Util.Log("Added Event "+ command + " to SfsEventQueue with data: "+ data + " count: " + SfsEventsQueue.Count, Color.yellow);
     }
 
     void Log(object s) {
@@ -1634,8 +1634,8 @@ public class Overlord : MonoBehaviour {
             StartCoroutine(RequestBannerAfterSeconds(2.0f));
         }
     }
-    private IEnumerator RequestBannerAfterSeconds(float f) {
-        yield return new WaitForSeconds(f);
+    private IEnumerator RequestBannerAfterSeconds(float seconds) {
+        yield return new WaitForSeconds(seconds);
         // The banner is requested again only for guests.
         if (LocalUserData.IsGuest) {
             LocalEventDispatcher.DispatchEvent(EventManager.REQUEST_BANNER_AD, true);
@@ -1865,10 +1865,7 @@ public class Overlord : MonoBehaviour {
         ON_DEMAND
     }
 
-    /// <summary>
-    /// Despite its name, this sends the pick-up-old request.
-    /// </summary>
-    public void SendRequestDiscardOld() {
+    public void SendRequestPickUpOld() {
         CReqdataIngamePickupOld data = new CReqdataIngamePickupOld();
         SfsConnector.SendRequest(CReqdataIngamePickupOld.COMMAND_NAME, data, TOKEN);
     }
