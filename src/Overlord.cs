@@ -460,12 +460,12 @@ public class Overlord : MonoBehaviour {
             if (PlayerPrefs.HasKey(_hasRatedApp)) {
                 return PlayerPrefs.GetInt(_hasRatedApp);
             }
-            return -1;
+            return DataValues.RATE_US_NO_ACTION;
         }
         set
         {
-            if(value != -1) {
-                if(value == 1) {
+            if(value != DataValues.RATE_US_NO_ACTION) {
+                if(value == DataValues.RATE_US_REMINDER) {
                     ReminderRateApp = DateTime.Now;
                 }
                 PlayerPrefs.SetInt(_hasRatedApp, value);
@@ -965,7 +965,7 @@ public class Overlord : MonoBehaviour {
     private void Init() {
         // Prefixes the static path in place. Running this a second time would prefix it twice.
         DataValues.DEBUG_FILE_OUTPUT = Application.persistentDataPath + DataValues.DEBUG_FILE_OUTPUT;
-        TargetFrameRate = 10;
+        TargetFrameRate = DataValues.MIN_FRAME_RATE;
         Util.Log("SYSTEM MEMORY SIZE: " + SystemInfo.systemMemorySize);
         Util.Log("SYSTEM DEVICE MODEL: " + SystemInfo.deviceModel);
         Util.Log("SYSTEM OPERATING: " + SystemInfo.operatingSystem);
@@ -1393,13 +1393,9 @@ public class Overlord : MonoBehaviour {
         var data = new CReqdataDailyBonus();
         SfsConnector.SendRequest(CReqdataDailyBonus.COMMAND_NAME, data);
     }
-    /// <summary>
-    /// Unlike the other requests, this one is sent under a literal command name, not a COMMAND_NAME
-    /// constant.
-    /// </summary>
     public void SendRequestDeclareTrump() {
         CReqdataIngameTrumpDeclare data = new CReqdataIngameTrumpDeclare();
-        SfsConnector.SendRequest("REQ_INGAME_TRUMP_DECLARE", data, TOKEN);
+        SfsConnector.SendRequest(CReqdataIngameTrumpDeclare.COMMAND_NAME, data, TOKEN);
     }
     public void SendRequestRefuseGame() {
         CReqdataIngameRefuse data = new CReqdataIngameRefuse();
