@@ -81,7 +81,7 @@ public class Util : MonoBehaviour
 		{
 			// The file name carries the user, uid, app version, bundle code, day, month and time.
 			// "NONE" stands in when there is no local user.
-			File.WriteAllText(DataValues.DEBUG_FILE_OUTPUT + "_" + (LocalUserData.IsNotNull ? LocalUserData.UserPublicProfile.username : "NONE") + "_" + (LocalUserData.IsNotNull ? LocalUserData.UserPublicProfile.uid + "" : "NONE") + "_" + Application.version.Replace('.', '_') + "_" + CurrentBundleVersion.bundleVersionCode + "_" + DateTime.Now.Day + "-" + DateTime.Now.Month + "_" + DateTime.Now.Hour + DateTime.Now.Minute, ((object)LogStringBuilder).ToString());
+			File.WriteAllText(DataValues.DEBUG_FILE_OUTPUT + "_" + (LocalUserData.IsNotNull ? LocalUserData.UserPublicProfile.username : "NONE") + "_" + (LocalUserData.IsNotNull ? LocalUserData.UserPublicProfile.uid + "" : "NONE") + "_" + Application.version.Replace('.', '_') + "_" + CurrentBundleVersion.bundleVersionCode + "_" + DateTime.Now.Day + "-" + DateTime.Now.Month + "_" + DateTime.Now.Hour + DateTime.Now.Minute, LogStringBuilder.ToString());
 		}
 		catch (Exception e)
 		{
@@ -499,11 +499,11 @@ public class Util : MonoBehaviour
 			{
 				if (i < 10)
 				{
-					score += 5;
+					score += DataValues.PIECE_LOW_POINTS;
 				}
 				else
 				{
-					score += 10;
+					score += DataValues.PIECE_HIGH_POINTS;
 				}
 			}
 
@@ -568,11 +568,11 @@ public class Util : MonoBehaviour
 			{
 				if (i < 10)
 				{
-					score += 5;
+					score += DataValues.PIECE_LOW_POINTS;
 				}
 				else
 				{
-					score += 10;
+					score += DataValues.PIECE_HIGH_POINTS;
 				}
 			}
 
@@ -1495,10 +1495,10 @@ public class Util : MonoBehaviour
 	{
 		UM_InAppProduct curProduct = new UM_InAppProduct
 		{
-			AndroidId = asArray.AsArray[0],
-			IOSId = asArray.AsArray[1],
-			DisplayName = GetProductDisplayName(asArray.AsArray),
-			id = GetProductDisplayName(asArray.AsArray)
+			AndroidId = asArray[0],
+			IOSId = asArray[1],
+			DisplayName = GetProductDisplayName(asArray),
+			id = GetProductDisplayName(asArray)
 		};
 
 		UltimateMobileSettings.Instance.AddProduct(curProduct);
