@@ -89,7 +89,7 @@ public class Util : MonoBehaviour
 		}
 	}
 
-	private static void Notify(Exception data)
+	private static void Notify(Exception exception)
 	{
 	}
 
@@ -282,30 +282,30 @@ public class Util : MonoBehaviour
 		return code % 1000 > 104;
 	}
 
-	public static Color GetColorFromCardColorCode(int getCardColor)
+	public static Color GetColorFromCardColorCode(int cardColor)
 	{
-		Color code = Color.white;
+		Color color = Color.white;
 
-		switch (getCardColor)
+		switch (cardColor)
 		{
 			case 0:
-				code = DataValues.COLOR_RED;
+				color = DataValues.COLOR_RED;
 				break;
 			case 1:
-				code = DataValues.COLOR_BLACK;
+				color = DataValues.COLOR_BLACK;
 				break;
 			case 2:
-				code = DataValues.COLOR_BLUE;
+				color = DataValues.COLOR_BLUE;
 				break;
 			case 3:
-				code = DataValues.COLOR_YELLOW;
+				color = DataValues.COLOR_YELLOW;
 				break;
 			case 4:
-				code = ColorX.FromHex("#B30000FF");
+				color = ColorX.FromHex("#B30000FF");
 				break;
 		}
 
-		return code;
+		return color;
 	}
 
 	public static string LogCardNumberAndColor(int code, bool editorColorWrap = true)
@@ -403,29 +403,29 @@ public class Util : MonoBehaviour
 
 	#region UI Handling
 
-	public static Tweener FadeColor(Image image, float f, float duration = 0.0f)
+	public static Tweener FadeColor(Image image, float alpha, float duration = 0.0f)
 	{
 		if (duration <= 0.0f)
 		{
-			image.color = new Color(image.color.r, image.color.g, image.color.b, f);
+			image.color = new Color(image.color.r, image.color.g, image.color.b, alpha);
 			return null;
 		}
 
-		return image.DOColor(new Color(image.color.r, image.color.g, image.color.b, f), duration);
+		return image.DOColor(new Color(image.color.r, image.color.g, image.color.b, alpha), duration);
 	}
 
-	public static Tweener FadeColor(TextMeshProUGUI image, float f, float duration = 0.0f)
+	public static Tweener FadeColor(TextMeshProUGUI text, float alpha, float duration = 0.0f)
 	{
 		if (duration <= 0.0f)
 		{
-			image.color = new Color(image.color.r, image.color.g, image.color.b, f);
+			text.color = new Color(text.color.r, text.color.g, text.color.b, alpha);
 			return null;
 		}
 
 		// Unlike the Image overload, a timed TextMeshPro fade first drops alpha to 0, so it always
 		// fades in from transparent.
-		image.color = new Color(image.color.r, image.color.g, image.color.b, 0.0f);
-		return image.DOColor(new Color(image.color.r, image.color.g, image.color.b, f), duration);
+		text.color = new Color(text.color.r, text.color.g, text.color.b, 0.0f);
+		return text.DOColor(new Color(text.color.r, text.color.g, text.color.b, alpha), duration);
 	}
 
 	#endregion
@@ -1374,15 +1374,15 @@ public class Util : MonoBehaviour
 		return chatColorHex;
 	}
 
-	public static string AddZeroIfSmallerThanTen(float _val)
+	public static string AddZeroIfSmallerThanTen(float value)
 	{
-		if (_val < 10)
+		if (value < 10)
 		{
-			return "0" + _val;
+			return "0" + value;
 		}
 		else
 		{
-			return "" + _val;
+			return "" + value;
 		}
 	}
 
@@ -1484,21 +1484,21 @@ public class Util : MonoBehaviour
 		return (AdvancedConnector.IsSynevoBoxDevEnv) ? DataValues.PURCHASE_URL_DEV : DataValues.PURCHASE_URL;
 	}
 
-	public static string GetProductDisplayName(JSONArray asArray)
+	public static string GetProductDisplayName(JSONArray iap)
 	{
 		// Index 0 serves as both the display name and the id, and it equals AndroidId in
 		// AddProduct.
-		return asArray[0];
+		return iap[0];
 	}
 
-	public static void AddProduct(JSONArray asArray)
+	public static void AddProduct(JSONArray iap)
 	{
 		UM_InAppProduct curProduct = new UM_InAppProduct
 		{
-			AndroidId = asArray[0],
-			IOSId = asArray[1],
-			DisplayName = GetProductDisplayName(asArray),
-			id = GetProductDisplayName(asArray)
+			AndroidId = iap[0],
+			IOSId = iap[1],
+			DisplayName = GetProductDisplayName(iap),
+			id = GetProductDisplayName(iap)
 		};
 
 		UltimateMobileSettings.Instance.AddProduct(curProduct);
@@ -1514,9 +1514,9 @@ public class Util : MonoBehaviour
 		childToRotateTr.eulerAngles = eulerV3;
 	}
 
-	public static string GetDataFromJson(JSONNode jsonParsed, string stringName)
+	public static string GetDataFromJson(JSONNode jsonParsed, string key)
 	{
-		return jsonParsed[stringName];
+		return jsonParsed[key];
 	}
 
 	public static QMessageError GetErrorClassObject(string behaviorType, string errorCode)
