@@ -511,14 +511,14 @@ public class DataValues {
 	public static int PIECE_JOLLY_POINTS = 50;
 
 	/// <summary>
-	/// A first meld must reach this many points. The piece values below count toward it. For
+	/// A first meld must reach this many points. The piece values above count toward it. For
 	/// example, one jolly at 50 alone passes, while four high pieces at 10 each give 40 and fall
 	/// short.
 	/// </summary>
 	public static int MIN_FIRST_MELD_POINTS = 45;
 
 	/// <summary>
-	/// This is the total count of pieces in a set, and the stack limits above are counted against
+	/// This is the total count of pieces in a set, and the stack limits below are counted against
 	/// it.
 	/// </summary>
 	public static int TOTAL_NO_OF_PIECES = 106;
@@ -542,7 +542,7 @@ public class DataValues {
 	public const string LOBBY_SCENE = "MainMenuScene";
 
 	/// <summary>
-	/// The four limits step down by 14 each. 70 is five steps of 14, and 14 is one step. They must
+	/// The four limits are multiples of 14. 70 is five steps of 14, and 14 is one step. They must
 	/// stay in descending order, first to fourth.
 	/// </summary>
 	public const int PIECES_STACK_1ST_LIMIT = 70;
