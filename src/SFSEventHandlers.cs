@@ -572,8 +572,7 @@ public class SFSEventHandlers
 		Util.Log(" || NEW PLAYER ||", Color.green);
 		Util.Log(" || " + data.profile.username + " - " + data.profile.uid + " - isActive: " + data.active + " ||", Color.green);
 
-		// The data is already of this type; the cast changes nothing.
-		Overlord.Instance.AddPlayer(data as CMessageGameNewPlayer);
+		Overlord.Instance.AddPlayer(data);
 	}
 
 	public static void CMessageIngameTrumpDeclareEvent (object arg0)
