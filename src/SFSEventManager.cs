@@ -90,7 +90,7 @@ public class SFSEventManager : MonoBehaviour
     /// The second argument is the payload handed to listeners; unknown commands are logged and
     /// dropped.
     /// </summary>
-    public static void TriggerEvent(string command, object eventName)
+    public static void TriggerEvent(string command, object payload)
     {
         SFSEvent thisEvent = null;
 
@@ -98,7 +98,7 @@ public class SFSEventManager : MonoBehaviour
 
         if (Instance._eventDictionary.TryGetValue(command, out thisEvent))
         {
-            thisEvent.Invoke(eventName);
+            thisEvent.Invoke(payload);
         }
     }
 }
