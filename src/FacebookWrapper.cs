@@ -354,8 +354,7 @@ public class FacebookWrapper : MonoBehaviour
                     // "123". If the '?' comes before the tag, the loop never runs and the value
                     // stays empty.
                     int valueStartIndex = result.TargetUrl.LastIndexOf(tags.Key);
-                    int valueLastIndex = -1;
-                    valueLastIndex = result.TargetUrl.IndexOf("?");
+                    int valueLastIndex = result.TargetUrl.IndexOf("?");
                     Log("valueStartIndex: " + valueStartIndex + " - valueLastIndex: " + valueLastIndex);
                     if (valueLastIndex != -1)
                     {
