@@ -49,18 +49,18 @@ public class EasyConnect : MonoBehaviour
                 case ConnectTo.Live:
                  MainMenuGUI.Instance.ShowLive();
                  Overlord.Instance.STORED_HOST = "wss.game-server.example";
-                 AdvancedConnector.CurrentTcpPort = 80;
+                 AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_LIVE;
                     break;
                 
                 case ConnectTo.Dev:
                  MainMenuGUI.Instance.ShowDev();
                  Overlord.Instance.STORED_HOST = "203.0.113.23";
-                 AdvancedConnector.CurrentTcpPort = 81;
+                 AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_DEV;
                     break;
                 case ConnectTo.SynevoBox:
                     MainMenuGUI.Instance.ShowSynevoBox();
                     Overlord.Instance.STORED_HOST = "172.22.22.2";
-                    AdvancedConnector.CurrentTcpPort = 81;
+                    AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_DEV;
                     break;
             }
         });
