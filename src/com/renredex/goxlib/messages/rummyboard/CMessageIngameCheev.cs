@@ -32,8 +32,8 @@ namespace com.renredex.goxlib.messages.rummyboard {
 
 		public void Unpack( ISFSObject p_data ) {
 			uid = p_data.GetInt( "uid" );
-			new_cheevz = Util.GetArrayListFromArray( p_data.GetUtfStringArray( "new_cheevz" ) ) as ArrayList;
-			new_recent_cheevz = Util.GetArrayListFromArray( p_data.GetUtfStringArray( "new_recent_cheevz" ) ) as ArrayList;
+			new_cheevz = Util.GetArrayListFromArray( p_data.GetUtfStringArray( "new_cheevz" ) );
+			new_recent_cheevz = Util.GetArrayListFromArray( p_data.GetUtfStringArray( "new_recent_cheevz" ) );
 		}
 	}
 }

@@ -29,13 +29,13 @@ namespace com.renredex.goxlib.messages.rummyboard {
 			leaderboards_general = new ArrayList();
 			// Each array is enumerated in order, so the rank order from the server is kept. A
 			// missing array is not expected here.
-			foreach( ISFSObject _item in ( IEnumerable ) p_data.GetSFSArray( "leaderboards_general" ) ) {
+			foreach( ISFSObject _item in p_data.GetSFSArray( "leaderboards_general" ) ) {
                 CLeaderS _itemCLeaderS = new CLeaderS();
                 _itemCLeaderS.Unpack( _item );
 				leaderboards_general.Add( _itemCLeaderS );
 			}
 			leaderboards_monthly = new ArrayList();
-			foreach( ISFSObject _item in ( IEnumerable ) p_data.GetSFSArray( "leaderboards_monthly" ) ) {
+			foreach( ISFSObject _item in p_data.GetSFSArray( "leaderboards_monthly" ) ) {
                 CLeaderS _itemCLeaderS = new CLeaderS();
                 _itemCLeaderS.Unpack( _item );
 				leaderboards_monthly.Add( _itemCLeaderS );
@@ -43,13 +43,13 @@ namespace com.renredex.goxlib.messages.rummyboard {
 			leaderboards_monthly_me = new ArrayList();
 			// The "_me" lists hold the requesting player's own entries, kept apart from the
 			// general boards.
-			foreach( ISFSObject _item in ( IEnumerable ) p_data.GetSFSArray( "leaderboards_monthly_me" ) ) {
+			foreach( ISFSObject _item in p_data.GetSFSArray( "leaderboards_monthly_me" ) ) {
                 CLeaderS _itemCLeaderS = new CLeaderS();
                 _itemCLeaderS.Unpack( _item );
 				leaderboards_monthly_me.Add( _itemCLeaderS );
 			}
 			leaderboards_general_me = new ArrayList();
-			foreach( ISFSObject _item in ( IEnumerable ) p_data.GetSFSArray( "leaderboards_general_me" ) ) {
+			foreach( ISFSObject _item in p_data.GetSFSArray( "leaderboards_general_me" ) ) {
                 CLeaderS _itemCLeaderS = new CLeaderS();
                 _itemCLeaderS.Unpack( _item );
 				leaderboards_general_me.Add( _itemCLeaderS );

@@ -66,7 +66,7 @@ namespace com.renredex.goxlib.model.rummyboard
 			wins = p_data.GetInt("wins");
 			exp_level = p_data.GetInt("exp_level");
 			shop_icon = p_data.GetUtfString("shop_icon");
-			points = (long) p_data.GetLong("points");
+			points = p_data.GetLong("points");
 			achievements = Util.GetArrayListFromArray(p_data.GetUtfStringArray("achievements"));
 			shop_inventory = Util.GetArrayListFromArray(p_data.GetIntArray("shop_inventory"));
 			shop_garbage = Util.GetArrayListFromArray(p_data.GetIntArray("shop_garbage"));

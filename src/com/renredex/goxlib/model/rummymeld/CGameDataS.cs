@@ -50,7 +50,7 @@ namespace com.renredex.goxlib.model.rummymeld
 			closing_card = p_data.GetInt("closing_card");
 			card_taken = p_data.GetBool("card_taken");
 			// pot is the only long value in the snapshot. The counters above are all read as int.
-			pot = (long) p_data.GetLong("pot");
+			pot = p_data.GetLong("pot");
 			winners = Util.GetArrayListFromArray(p_data.GetIntArray("winners"));
 			discard = Util.GetArrayListFromArray(p_data.GetIntArray("discard"));
 		}

@@ -55,15 +55,15 @@ namespace com.renredex.goxlib.model.rummymeld
 			uid = p_data.GetInt("uid");
 			username = p_data.GetUtfString("username");
 			avatar = p_data.GetUtfString("avatar");
-			money = (long) p_data.GetLong("money");
+			money = p_data.GetLong("money");
 			inserted = p_data.GetUtfString("inserted");
-			credit = (long) p_data.GetLong("credit");
-			record_credit = (long) p_data.GetLong("record_credit");
+			credit = p_data.GetLong("credit");
+			record_credit = p_data.GetLong("record_credit");
 			games = p_data.GetInt("games");
 			wins = p_data.GetInt("wins");
 			exp_level = p_data.GetInt("exp_level");
 			shop_icon = p_data.GetUtfString("shop_icon");
-			points = (long) p_data.GetLong("points");
+			points = p_data.GetLong("points");
 			country = p_data.GetUtfString("country");
 			// The achievement and gift lists are read from string arrays. Both shop lists are read
 			// from int arrays.
