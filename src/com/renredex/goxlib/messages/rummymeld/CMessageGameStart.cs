@@ -30,10 +30,8 @@ public class CMessageGameStart : SerializableSFSType, IQWebGLWrapper {
 
 		money_updates = new ArrayList();
 		
-		// The new SFSArray is replaced right away by the cast on the next line. If "money_updates"
-		// is missing the loop throws, so the server must always send it, even empty.
-		SFSArray moneyData = new SFSArray();
-		moneyData = (SFSArray)p_data.GetSFSArray( "money_updates" );
+		// If "money_updates" is missing the loop throws, so the server must always send it, even empty.
+		SFSArray moneyData = (SFSArray)p_data.GetSFSArray( "money_updates" );
 		for ( int t = 0 ; t < moneyData.Size() ; ++t ) {
 			CPlayerMoneyUpdateS playermoneyupdateS = new CPlayerMoneyUpdateS();
 			playermoneyupdateS.Unpack( moneyData.GetSFSObject( t ) );

@@ -44,10 +44,9 @@ public class CMessageIngameStart : SerializableSFSType, IQWebGLWrapper {
 
 		money_updates = new ArrayList();
 		
-		SFSArray moneyData = new SFSArray();
 		// Neither this array nor "profile_updates" below is null-checked, so both keys must be
 		// sent, even when empty.
-		moneyData = (SFSArray)p_data.GetSFSArray( "money_updates" );
+		SFSArray moneyData = (SFSArray)p_data.GetSFSArray( "money_updates" );
 		for ( int t = 0 ; t < moneyData.Size() ; ++t ) {
 			CPlayerMoneyUpdateS playermoneyupdateS = new CPlayerMoneyUpdateS();
 			playermoneyupdateS.Unpack( moneyData.GetSFSObject( t ) );
@@ -56,8 +55,7 @@ public class CMessageIngameStart : SerializableSFSType, IQWebGLWrapper {
 		}
 
 		profile_updates = new ArrayList();
-		SFSArray profileData = new SFSArray();
-		profileData = (SFSArray)p_data.GetSFSArray( "profile_updates" );
+		SFSArray profileData = (SFSArray)p_data.GetSFSArray( "profile_updates" );
 		for ( int t = 0 ; t < profileData.Size() ; ++t ) {
 			// Start-of-hand profile updates use CProfileUpdateStartS, not the end type used at
 			// turn end.
