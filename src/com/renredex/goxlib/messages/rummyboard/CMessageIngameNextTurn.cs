@@ -73,11 +73,11 @@ namespace com.renredex.goxlib.messages.rummyboard {
             new_melds = new ArrayList();
             // Each entry in "new_melds" is an int array of card indices. Each meld becomes its own
             // inner ArrayList.
-            ISFSArray _melds = (SFSArray)p_data.GetSFSArray("new_melds" );
+            ISFSArray _items = p_data.GetSFSArray("new_melds" );
             // A missing or empty array leaves new_melds empty rather than null.
-            if( _melds != null && _melds.Size() > 0 ) {
-                for( int i = 0; i < _melds.Size(); i++ ) {
-                    new_melds.Add(Util.GetArrayListFromArray(_melds.GetIntArray( i ) ) );
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
+                    new_melds.Add(Util.GetArrayListFromArray(_items.GetIntArray( i ) ) );
                 }
             }
             #endregion
@@ -87,13 +87,13 @@ namespace com.renredex.goxlib.messages.rummyboard {
             // CStealS.
             new_stolen = new ArrayList();
             //  "new_stolen": [["screen_index":index,"card_index":cardindex], ... ]
-            _melds = (SFSArray)p_data.GetSFSArray( "new_stolen" );
+            _items = p_data.GetSFSArray( "new_stolen" );
             // The same variable is reused for each array. It is reassigned before every loop, so
             // no earlier value carries over.
-            if( _melds != null && _melds.Size() > 0 ) {
-                for( int i = 0; i < _melds.Size(); i++ ) {
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
                     CStealS _c = new CStealS();
-                    _c.Unpack( _melds.GetSFSObject( i ) );
+                    _c.Unpack( _items.GetSFSObject( i ) );
                     new_stolen.Add( _c );
                 }
             }
@@ -103,11 +103,11 @@ namespace com.renredex.goxlib.messages.rummyboard {
             money_updates = new ArrayList();
 
             #region Money Update
-            _melds = (SFSArray)p_data.GetSFSArray("money_updates" );
-            if( _melds != null && _melds.Size() > 0 ) {
-                for( int i = 0; i < _melds.Size(); i++ ) {
+            _items = p_data.GetSFSArray("money_updates" );
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
                     CPlayerMoneyUpdateS _item = new CPlayerMoneyUpdateS();
-                    _item.Unpack( _melds.GetSFSObject( i ) );
+                    _item.Unpack( _items.GetSFSObject( i ) );
                     money_updates.Add( _item );
                 }
             }
@@ -119,11 +119,11 @@ namespace com.renredex.goxlib.messages.rummyboard {
             #region Profile Update
             // A missing array leaves profile_updates empty, so callers can loop over it without
             // checking for null.
-            _melds = (SFSArray)p_data.GetSFSArray("profile_updates");
-            if( _melds != null && _melds.Size() > 0 ) {
-                for( int i = 0; i < _melds.Size(); i++ ) {
+            _items = p_data.GetSFSArray("profile_updates");
+            if( _items != null && _items.Size() > 0 ) {
+                for( int i = 0; i < _items.Size(); i++ ) {
                     CProfileUpdateEndS _item = new CProfileUpdateEndS();
-                    _item.Unpack( _melds.GetSFSObject( i ) );
+                    _item.Unpack( _items.GetSFSObject( i ) );
                     profile_updates.Add( _item );
                 }
             }

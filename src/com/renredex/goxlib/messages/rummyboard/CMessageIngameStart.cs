@@ -43,24 +43,24 @@ namespace com.renredex.goxlib.messages.rummyboard {
             // indices.
             cards = Util.GetArrayListFromArray( p_data.GetIntArray( "cards" ) );
 
-            ISFSArray _melds;
+            ISFSArray _items;
             money_updates = new ArrayList();
-            _melds = (SFSArray)p_data.GetSFSArray("money_updates" );
+            _items = p_data.GetSFSArray("money_updates" );
             // This loop has no null check, so the server must always send "money_updates", even
             // when it is empty.
-            for( int i = 0; i < _melds.Size(); i++ ) {
+            for( int i = 0; i < _items.Size(); i++ ) {
                 CPlayerMoneyUpdateS _item = new CPlayerMoneyUpdateS();
-                _item.Unpack( _melds.GetSFSObject( i ) );
+                _item.Unpack( _items.GetSFSObject( i ) );
                 money_updates.Add( _item );
             }
 
             profile_updates = new ArrayList();
-            _melds = (SFSArray)p_data.GetSFSArray("profile_updates");
+            _items = p_data.GetSFSArray("profile_updates");
             // Profile updates here are the start variant, CProfileUpdateStartS, while NEXT_TURN
             // uses CProfileUpdateEndS.
-            for( int i = 0; i < _melds.Size(); i++ ) {
+            for( int i = 0; i < _items.Size(); i++ ) {
                 CProfileUpdateStartS _item = new CProfileUpdateStartS();
-                _item.Unpack( _melds.GetSFSObject( i ) );
+                _item.Unpack( _items.GetSFSObject( i ) );
                 profile_updates.Add( _item );
             }
         }
