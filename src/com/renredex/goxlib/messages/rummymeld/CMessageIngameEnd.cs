@@ -51,22 +51,22 @@ public class CMessageIngameEnd : SerializableSFSType, IQWebGLWrapper {
 		}
 
 		money_updates = new ArrayList();
-		SFSArray arrayArray = (SFSArray)p_data.GetSFSArray( "money_updates" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+		SFSArray itemsData = (SFSArray)p_data.GetSFSArray( "money_updates" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
 				CPlayerMoneyUpdateS playerMoneyUpdateS = new CPlayerMoneyUpdateS();
-				playerMoneyUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				playerMoneyUpdateS.Unpack( itemsData.GetSFSObject( t ) );
 				
 				money_updates.Add( playerMoneyUpdateS );
 			}
 		}
 
 		profile_updates = new ArrayList();
-		arrayArray = (SFSArray)p_data.GetSFSArray( "profile_updates" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+		itemsData = (SFSArray)p_data.GetSFSArray( "profile_updates" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
 				CProfileUpdateEndS profileUpdateS = new CProfileUpdateEndS();
-				profileUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				profileUpdateS.Unpack( itemsData.GetSFSObject( t ) );
 				
 				profile_updates.Add( profileUpdateS );
 			}

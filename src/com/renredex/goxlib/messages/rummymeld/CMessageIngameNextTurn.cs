@@ -72,43 +72,43 @@ public class CMessageIngameNextTurn : SerializableSFSType, IQWebGLWrapper {
 		// Each meld is a nested ArrayList of ints, so new_melds is a list of lists. For example,
 		// two melds give [[a,b,c],[d,e,f]].
 		new_melds = new ArrayList();
-		SFSArray arrayArray = (SFSArray)p_data.GetSFSArray( "new_melds" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
-				new_melds.Add( Util.GetArrayListFromArray( arrayArray.GetIntArray( t ) ) );
+		SFSArray itemsData = (SFSArray)p_data.GetSFSArray( "new_melds" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
+				new_melds.Add( Util.GetArrayListFromArray( itemsData.GetIntArray( t ) ) );
 			}
 		}
 
-		// arrayArray is reused for each of the later keys. Each list is guarded on its own, so a
+		// itemsData is reused for each of the later keys. Each list is guarded on its own, so a
 		// missing key only leaves that list empty.
 		new_stolen = new ArrayList();
-		arrayArray = (SFSArray)p_data.GetSFSArray( "new_stolen" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+		itemsData = (SFSArray)p_data.GetSFSArray( "new_stolen" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
 				CStealS stealS = new CStealS();
-				stealS.Unpack( arrayArray.GetSFSObject( t ) );
+				stealS.Unpack( itemsData.GetSFSObject( t ) );
 				
 				new_stolen.Add( stealS );
 			}
 		}
 
 		money_updates = new ArrayList();
-		arrayArray = (SFSArray)p_data.GetSFSArray( "money_updates" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+		itemsData = (SFSArray)p_data.GetSFSArray( "money_updates" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
 				CPlayerMoneyUpdateS playerMoneyUpdateS = new CPlayerMoneyUpdateS();
-				playerMoneyUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				playerMoneyUpdateS.Unpack( itemsData.GetSFSObject( t ) );
 				
 				money_updates.Add( playerMoneyUpdateS );
 			}
 		}
 
 		profile_updates = new ArrayList();
-		arrayArray = (SFSArray)p_data.GetSFSArray( "profile_updates" );
-		if (arrayArray != null && arrayArray.Size () > 0) {
-			for ( int t = 0 ; t < arrayArray.Size() ; ++t ) {
+		itemsData = (SFSArray)p_data.GetSFSArray( "profile_updates" );
+		if (itemsData != null && itemsData.Size () > 0) {
+			for ( int t = 0 ; t < itemsData.Size() ; ++t ) {
 				CProfileUpdateEndS profileUpdateS = new CProfileUpdateEndS();
-				profileUpdateS.Unpack( arrayArray.GetSFSObject( t ) );
+				profileUpdateS.Unpack( itemsData.GetSFSObject( t ) );
 				
 				profile_updates.Add( profileUpdateS );
 			}
