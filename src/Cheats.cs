@@ -16,7 +16,7 @@ public class Cheats
     /// <summary>
     /// Counts calls to Blah so that successive calls alternate between adding and removing chips.
     /// </summary>
-    int _c = 0;
+    int _addRemoveCalls = 0;
     string _pushNotifUserID = string.Empty;
     string _pushNotifMessage = string.Empty;
 
@@ -261,9 +261,9 @@ public class Cheats
     /// </summary>
     public IEnumerator Blah()
     {
-        _c++;
+        _addRemoveCalls++;
         yield return new WaitForSeconds(.5f);
-        if (_c % 2 != 0)
+        if (_addRemoveCalls % 2 != 0)
         {
             AddMoneyChips();
         }
