@@ -182,9 +182,7 @@ public class SeatsManager : MonoBehaviour {
     }
 
     private void OnItemSelect ( object arg0 ) {
-        CMessageItemSelect data = ( CMessageItemSelect ) arg0;
-        
-        UpdateUserItem ( data );
+        UpdateUserItem ( ( CMessageItemSelect ) arg0 );
     }
 
     public void AnimateClientExp () {
@@ -220,9 +218,7 @@ public class SeatsManager : MonoBehaviour {
     }
 
     private void OnMessageReceived ( object arg0 ) {
-        CMessageChat data = arg0 as CMessageChat;
-
-        ShowUserChatBubble ( data );
+        ShowUserChatBubble ( arg0 as CMessageChat );
     }
 
     /// <summary>
@@ -330,7 +326,7 @@ public class SeatsManager : MonoBehaviour {
 
     public void ResetAllSeats () {
         Log ( "Reset all player seats..." );
-        bool p = false;
+        bool otherPlayerFound = false;
         for ( int i = 0 ; i < Seats.Length ; i++ ) {
             Seats[ i ].MeldZone.Clear ();
             Seats[ i ].ResetTurnTimer ();
@@ -366,13 +362,13 @@ public class SeatsManager : MonoBehaviour {
                         Util.Log ( "Player different from user found present on MATCH_EVENT - GAME_CANCEL - " + Seats[i].UserProfile.uid + " - " + Seats[i].UserProfile.username);
                         Seats[i].ResetHolder(false);
                         Seats[ i ].Hide ();
-                        p = true;
+                        otherPlayerFound = true;
                     }
                 }
             }
         }
 
-        if ( p ) {
+        if ( otherPlayerFound ) {
             Util.LogError ( "Too many players present in room on GAME_CANCEL..." );
         }
     }
@@ -600,9 +596,7 @@ public class SeatsManager : MonoBehaviour {
     }
 
     private void SitClientPlayer ( object classsObj ) {
-        CMessageSwitchSpect data = ( CMessageSwitchSpect ) classsObj;
-
-        SitClientPlayer ( data );
+        SitClientPlayer ( ( CMessageSwitchSpect ) classsObj );
     }
 
     public void SitClientPlayer ( CMessageSwitchSpect data ) {
