@@ -88,7 +88,7 @@ public class AnimationManager : MonoBehaviour
     private Image CreateAnimatingImage(int i = 0)
     {
         Image animatingImage = null;
-        GameObject go = (GameObject)Instantiate(Overlord.PrefabData.ItemImagePrefab);
+        GameObject go = Instantiate(Overlord.PrefabData.ItemImagePrefab);
         go.name = "AnimatingImage_" + i;
 
         animatingImage = go.GetComponent<Image>();
@@ -108,7 +108,7 @@ public class AnimationManager : MonoBehaviour
     public PieceScript CreateAnimatingPiece(int i = 0)
     {
         PieceScript animatingPiece = null;
-        GameObject go = (GameObject)Instantiate(Overlord.PrefabData.PiecePrefab);
+        GameObject go = Instantiate(Overlord.PrefabData.PiecePrefab);
         go.name = "AnimatingPiece_" + i;
         animatingPiece = go.GetComponent<PieceScript>();
 
