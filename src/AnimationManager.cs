@@ -212,7 +212,7 @@ public class AnimationManager : MonoBehaviour
             // WaitForSeconds counts scaled time, so the delay stretches or pauses with
             // Time.timeScale.
             yield return new WaitForSeconds(delay);
-            Util.AnimatePiece(AnimatingPiece, startPosition, endPosition, 0.5f, 0, () =>
+            Util.AnimatePiece(AnimatingPiece, startPosition, endPosition, DataValues.PIECE_ANIM_SPEED, 0, () =>
             {
                 AnimatingPiece.Show();
 
@@ -254,7 +254,7 @@ public class AnimationManager : MonoBehaviour
                 Init();
             }
 
-            Util.AnimatePiece(AnimatingPiece, startPosition, endPosition, 0.5f, 0, () =>
+            Util.AnimatePiece(AnimatingPiece, startPosition, endPosition, DataValues.PIECE_ANIM_SPEED, 0, () =>
             {
                 AnimatingPiece.Show();
 
@@ -316,7 +316,7 @@ public class AnimationManager : MonoBehaviour
             Util.AnimatePiece(AnimatingPiece, //move to the top of the pile
                 pieceScript.RectTransform.position,
                 pieceScript.RectTransform.position + pieceScript.LayoutElement.preferredHeight * Vector3.up, 
-                0.5f, 0, () =>
+                DataValues.PIECE_ANIM_SPEED, 0, () =>
             {
                 AnimatingPiece.Show();
 
@@ -335,7 +335,7 @@ public class AnimationManager : MonoBehaviour
                 Util.AnimatePiece(AnimatingPiece, //move down
                     pieceScript.RectTransform.position + pieceScript.LayoutElement.preferredHeight * Vector3.up,
                     pieceScript.RectTransform.position, 
-                    0.5f, 0.2f,
+                    DataValues.PIECE_ANIM_SPEED, 0.2f,
                     () =>
                     {
                         // The face switches to the exchanged value only as the drop begins, so the
@@ -377,7 +377,7 @@ public class AnimationManager : MonoBehaviour
             onInitAction();
         }
 
-        Util.AnimateImage(availableImage, startPosition, endPosition, 1 ,() =>
+        Util.AnimateImage(availableImage, startPosition, endPosition, DataValues.IMAGE_ANIM_SPEED ,() =>
         {
             //onstart
             availableImage.gameObject.SetActive(true);

@@ -258,7 +258,7 @@ public class MeldOptions : MonoBehaviour
     public void AnimateVertical_ToStartingPosition()
     { 
         // Uses a fixed 0.5 second duration.
-        AnimateVertical(_imagesContainerStartingPosition.y, 0.5f);
+        AnimateVertical(_imagesContainerStartingPosition.y, DataValues.DEFAULT_ANIM_SPEED);
     }
     
     
