@@ -68,15 +68,13 @@ public class ChatBubble : MonoBehaviour, IPointerClickHandler
     [ContextMenu("UpdateText1")]
     public void UpdateText_1()
     {
-        string message = "Bacon ipsum dolor amet spare ribs tea tea tea tea tea tea tea tea tea tea tea t tea tea tea tea tea tea";
-        UpdateMessage(message);
+        UpdateMessage("Bacon ipsum dolor amet spare ribs tea tea tea tea tea tea tea tea tea tea tea t tea tea tea tea tea tea");
     }
 
     [ContextMenu("UpdateText2")]
     public void UpdateText_2()
     {
-        string message = "Bacon ipsum dolor amet spare ribs !";
-        UpdateMessage(message);
+        UpdateMessage("Bacon ipsum dolor amet spare ribs !");
     }
 
     public void UpdateMessage(string rawMessage)
