@@ -12,7 +12,7 @@ public class BackButtonScript : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
 	void Awake()
     {
-        PlaySoundScript playButtonScript = gameObject.AddComponent<PlaySoundScript>();
+        gameObject.AddComponent<PlaySoundScript>();
 	}
 
     void GoBack()

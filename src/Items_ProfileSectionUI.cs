@@ -164,7 +164,7 @@ public class Items_ProfileSectionUI : ProfileSectionUI
 
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject go = Instantiate(ItemPrefab) as GameObject;
+            GameObject go = Instantiate(ItemPrefab);
             go.transform.SetParent(ItemsScrollRect.content);
             go.transform.localScale = Vector2.one;
             ShopItem _item = go.GetComponent<ShopItem>();
@@ -181,7 +181,7 @@ public class Items_ProfileSectionUI : ProfileSectionUI
         {
             for (int i = 0; i < list.Count; i++)
             {
-                GameObject go = Instantiate(ItemPrefab) as GameObject;
+                GameObject go = Instantiate(ItemPrefab);
                 go.transform.SetParent(ItemsScrollRect.content);
                 go.transform.localScale = Vector2.one;
                 ShopItem _item = go.GetComponent<ShopItem>();
@@ -223,7 +223,7 @@ public class Items_ProfileSectionUI : ProfileSectionUI
         data.IsPermanent = item.permanent == 1;
         ItemsData.Add(data);
 
-        GameObject go = Instantiate(ItemPrefab) as GameObject;
+        GameObject go = Instantiate(ItemPrefab);
         go.transform.SetParent(ItemsScrollRect.content);
         go.transform.localScale = Vector2.one;
         ShopItem _item = go.GetComponent<ShopItem>();
