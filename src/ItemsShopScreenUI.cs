@@ -156,9 +156,7 @@ public class ItemsShopScreenUI : ScreenUI
       Sprite _asset = null;
       // Cache key is the profile key plus uid, so each user's avatar is loaded once and shared
       // with other users of the asset dictionary.
-      var _isInDictionary = Overlord.AssetDictionary.TryGetValue (DataValues.PROFILE_KEY + SelectedProfile.uid, out _asset);
-
-      if (_isInDictionary) ProfilePicture.ProfilePicture.sprite = _asset;
+      if (Overlord.AssetDictionary.TryGetValue (DataValues.PROFILE_KEY + SelectedProfile.uid, out _asset)) ProfilePicture.ProfilePicture.sprite = _asset;
       else
       {
          AssetLoader.RequestLocalFile (SelectedProfile.avatar, DataValues.PROFILE_KEY + SelectedProfile.uid, OnAvatarError, SetProfileImageSprite);
