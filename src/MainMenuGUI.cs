@@ -331,16 +331,16 @@ public class MainMenuGUI : MonoBehaviour
 	    {
 		    case "wss.lobby-server.example":
 			    AdvancedConnector.CurrentHost = "wss.lobby-server.example";
-			    AdvancedConnector.CurrentTcpPort = 80;
+			    AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_LIVE;
 			    ShowLive();
 			    break;
-		    case "203.0.113.23":
-			    AdvancedConnector.CurrentHost = "203.0.113.23";
-			    AdvancedConnector.CurrentTcpPort = 81;
+		    case DataValues.HOST_DEV:
+			    AdvancedConnector.CurrentHost = DataValues.HOST_DEV;
+			    AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_DEV;
 			    ShowDev();
 			    break;
-		    case "172.22.22.2":
-			    AdvancedConnector.CurrentHost = "172.22.22.2";
+		    case DataValues.HOST_GOXBOX:
+			    AdvancedConnector.CurrentHost = DataValues.HOST_GOXBOX;
 			    AdvancedConnector.CurrentTcpPort = 8443;
 			    ShowSynevoBox();
 			    break;

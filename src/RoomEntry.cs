@@ -63,7 +63,7 @@ using UnityEngine.EventSystems;
 				{
 					PlayersDisplay.text = string.Format("<color="  +DataValues.ROOM_FREE_COLOR_HEX + ">{0}</color>/{1}", players, DataValues.ROOMS_MAX_PLAYERS);
 				}
-				else if (players > 20 && players < 100)
+				else if (players > 20 && players < DataValues.ROOMS_MAX_PLAYERS)
 				{
                     PlayersDisplay.text = string.Format("<color=" + DataValues.ROOM_FILLING_UP_COLOR_HEX + ">{0}</color>/{1}", players, DataValues.ROOMS_MAX_PLAYERS);
 				}

@@ -171,13 +171,13 @@ public class RoomsScreenUI : ScreenUI
 		// stops any running slide from overriding this.
 		Container.localPosition = new Vector3(-Container.GetWidth(), Container.localPosition.y);
 		Show();
-		Container.DOLocalMoveX(0f, 0.3f).OnComplete(() => OnComplete(completeAction));
+		Container.DOLocalMoveX(0f, DataValues.SCREEN_ANIM_DELAY).OnComplete(() => OnComplete(completeAction));
 	}
 
 	public override void AnimateOut(Action completeAction = null)
 	{
 		Container.DOKill();
-		Container.DOLocalMoveX(-Container.GetWidth(), 0.3f).OnComplete(delegate
+		Container.DOLocalMoveX(-Container.GetWidth(), DataValues.SCREEN_ANIM_DELAY).OnComplete(delegate
 		{
 			// Re-shows the lobby scroll area only after the slide-out finishes.
 			Util.ShowObject(MainMenuGUI.Instance.LobbyScreen.CustomScrollArea.gameObject);

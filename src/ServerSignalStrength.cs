@@ -14,7 +14,7 @@ public class ServerSignalStrength : MonoBehaviour
 		get
 		{
 			// Always 1000; the _signalStrCeil field is never read.
-			return 1000;
+			return DataValues.SIGNAL_STR_CEIL;
 		}
 	}
 
