@@ -54,11 +54,11 @@ public class RoomsScreenUI : ScreenUI
 		}
 		for (int i = 0; i < _rooms.Count; i++)
 		{
-			int value = -1;
+			int players;
 			// Rooms missing from the status dictionary keep their current player count.
-			if (roomsStatus.TryGetValue(i, out value))
+			if (roomsStatus.TryGetValue(i, out players))
 			{
-				_rooms[i].SetPlayers(value);
+				_rooms[i].SetPlayers(players);
 			}
 		}
 	}
@@ -80,8 +80,8 @@ public class RoomsScreenUI : ScreenUI
 		{
 			// An out-of-range family index throws here; the cast also assumes UPDATE_ROOM always
 			// carries this message type.
-			CMessageLobbyUpdateRoom cMessageLobbyUpdateRoom = (CMessageLobbyUpdateRoom)arg0;
-			_rooms[cMessageLobbyUpdateRoom.family].SetPlayers(cMessageLobbyUpdateRoom.family_total);
+			CMessageLobbyUpdateRoom update = (CMessageLobbyUpdateRoom)arg0;
+			_rooms[update.family].SetPlayers(update.family_total);
 		}
 	}
 
@@ -101,10 +101,10 @@ public class RoomsScreenUI : ScreenUI
 		_rooms = new List<RoomEntry>();
 		for (int i = 0; i < RoomsButtonScrollArea.TweenableButtons.Length; i++)
 		{
-			if ((object)RoomsButtonScrollArea.TweenableButtons[i].GetType() == typeof(TweenedRoomScrollButton))
+			if (RoomsButtonScrollArea.TweenableButtons[i].GetType() == typeof(TweenedRoomScrollButton))
 			{
-				TweenedRoomScrollButton item = (TweenedRoomScrollButton)(object)RoomsButtonScrollArea.TweenableButtons[i];
-				if ((UnityEngine.Object)item != (UnityEngine.Object)null)
+				TweenedRoomScrollButton item = (TweenedRoomScrollButton)RoomsButtonScrollArea.TweenableButtons[i];
+				if (item != null)
 				{
 					_rooms.Add(item);
 				}
@@ -132,7 +132,7 @@ public class RoomsScreenUI : ScreenUI
 					// 300.
 					roomData.MinimumCost = (int)list[i] * LocalUserData.RoomlistTaxMultiplier;
 					// Throws if the stakes list is longer than _rooms.
-					if ((UnityEngine.Object)_rooms[i] != (UnityEngine.Object)null)
+					if (_rooms[i] != null)
 					{
 						_rooms[i].Data = roomData;
 					}
