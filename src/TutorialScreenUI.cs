@@ -92,15 +92,15 @@ public class TutorialScreenUI : ScreenUI
 
 	private void AddWelcomeSubscreen()
 	{
-		RectTransform component = SRInstantiate.Instantiate(Overlord.PrefabData.TutorialSubscreen).GetComponent<RectTransform>();
-		component.SetParent(SubScreensContainer.content);
-		TutorialSubscreenView component2 = component.GetComponent<TutorialSubscreenView>();
-		component2.NextSlideButton.onClick.AddListener(ContainerScrollSnap.NextScreen);
-		component2.PreviousSlideButton.onClick.AddListener(ContainerScrollSnap.PreviousScreen);
-		component.localScale = Vector3.one;
-		component.GetComponent<TutorialSubscreenView>().TutorialType = Tutorials.Welcome;
+		RectTransform welcome = SRInstantiate.Instantiate(Overlord.PrefabData.TutorialSubscreen).GetComponent<RectTransform>();
+		welcome.SetParent(SubScreensContainer.content);
+		TutorialSubscreenView welcomeView = welcome.GetComponent<TutorialSubscreenView>();
+		welcomeView.NextSlideButton.onClick.AddListener(ContainerScrollSnap.NextScreen);
+		welcomeView.PreviousSlideButton.onClick.AddListener(ContainerScrollSnap.PreviousScreen);
+		welcome.localScale = Vector3.one;
+		welcome.GetComponent<TutorialSubscreenView>().TutorialType = Tutorials.Welcome;
 		// Welcome is put at child index 0, which is the child DestroyWelcomeScreen removes.
-		component.SetAsFirstSibling();
+		welcome.SetAsFirstSibling();
 		_hasWelcomeSubscreen = true;
 	}
 

@@ -85,12 +85,12 @@ public class TutorialSubscreenView : SectionUI
 		}
 	}
 
-	private void CallInstantiate(GameObject gameObject)
+	private void CallInstantiate(GameObject prefab)
 	{
-		GameObject gameObject2 = SRInstantiate.Instantiate(gameObject);
-		gameObject2.transform.SetParent(TextsContainer);
-		gameObject2.transform.localScale = Vector3.one;
-		gameObject2.name = gameObject.name;
+		GameObject texts = SRInstantiate.Instantiate(prefab);
+		texts.transform.SetParent(TextsContainer);
+		texts.transform.localScale = Vector3.one;
+		texts.name = prefab.name;
 	}
 
 	public Localize SubscreenTitleLocalize
