@@ -468,11 +468,11 @@ public class MainMenuGUI : MonoBehaviour
 
     private void HandleBack()
     {
-        ScreenUI result = null;
+        ScreenUI screen;
 	    // Escape does nothing in states without a screen in the map, such as LOADING.
-	    if (States.TryGetValue(CurrentUiState, out result))
+	    if (States.TryGetValue(CurrentUiState, out screen))
 	    {
-		    result.HandleBack();
+		    screen.HandleBack();
 	    }
     }
 
@@ -768,9 +768,9 @@ public class MainMenuGUI : MonoBehaviour
         }
 
         // The store link is the market URL with the app identifier appended.
-        string mycLink =DataValues.MARKET_GOOGLE_URL + Application.identifier;
+        string storeLink =DataValues.MARKET_GOOGLE_URL + Application.identifier;
 
-        AndroidRateUsPopUp aPopUp = AndroidRateUsPopUp.Create(title, message, mycLink);
+        AndroidRateUsPopUp aPopUp = AndroidRateUsPopUp.Create(title, message, storeLink);
         aPopUp.ActionComplete += OnRatePopUpClose;
 	}
     

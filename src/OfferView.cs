@@ -92,8 +92,8 @@ public class OfferView : MonoBehaviour {
         }
     }
 
-    public virtual void Log(object p0) {
-        Util.Log(gameObject.name + " " + p0);
+    public virtual void Log(object message) {
+        Util.Log(gameObject.name + " " + message);
     }
 
     public void Hide() {

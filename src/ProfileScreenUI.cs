@@ -233,9 +233,9 @@ public class ProfileScreenUI : ScreenUI
 		UpdateItemPreset((CItemS)arg0);
 	}
 
-	private void UpdateItemPreset(CItemS arg0)
+	private void UpdateItemPreset(CItemS item)
 	{
-		Overlord.UpdateItemPreset(arg0.icon_small, arg0.id);
+		Overlord.UpdateItemPreset(item.icon_small, item.id);
 	}
 
 	/// <summary>
@@ -406,12 +406,12 @@ public class ProfileScreenUI : ScreenUI
 		int nextExp = Convert.ToInt32(LocalUserData.UserPrivateProfile.exp_needed);
 		// Percentage for the bar, e.g. 150 of 600 gives 25. If exp_needed is 0 the float division
 		// yields infinity or NaN rather than throwing.
-		float num = (float) curExp / (float) nextExp * 100f;
+		float expPercent = (float) curExp / (float) nextExp * 100f;
 		
 		for ( int i = 0; i < ExpProgressBars.Length; i++ )
 		{
 			ExpProgressBars[i].gameObject.SetActive(SelectedProfile == LocalUserData.UserPublicProfile);
-			ExpProgressBars[i].Value = num;
+			ExpProgressBars[i].Value = expPercent;
 		}
 
 		AddRecentAchievements(SelectedProfile);
@@ -566,11 +566,11 @@ public class ProfileScreenUI : ScreenUI
 		{
 			int curExp = Convert.ToInt32(LocalUserData.UserPrivateProfile.exp_current);
 			int nextExp = Convert.ToInt32(LocalUserData.UserPrivateProfile.exp_needed);
-			float num = (float) curExp / (float) nextExp * 100f;	
+			float expPercent = (float) curExp / (float) nextExp * 100f;	
 			
 			for ( int i = 0; i < ExpProgressBars.Length; i++ )
 			{
-				ExpProgressBars[i].Value = num;
+				ExpProgressBars[i].Value = expPercent;
 			}
 		}
 	}

@@ -276,9 +276,9 @@ public class RewardAnimator : MonoBehaviour
                 });
     }
 
-    private void Log(object p0)
+    private void Log(object message)
     {
-        Util.Log("Reward Currency Splash: " + p0);
+        Util.Log("Reward Currency Splash: " + message);
     }
 
     IEnumerator StartOver()
