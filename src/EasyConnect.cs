@@ -54,12 +54,12 @@ public class EasyConnect : MonoBehaviour
                 
                 case ConnectTo.Dev:
                  MainMenuGUI.Instance.ShowDev();
-                 Overlord.Instance.STORED_HOST = "203.0.113.23";
+                 Overlord.Instance.STORED_HOST = DataValues.HOST_DEV;
                  AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_DEV;
                     break;
                 case ConnectTo.SynevoBox:
                     MainMenuGUI.Instance.ShowSynevoBox();
-                    Overlord.Instance.STORED_HOST = "172.22.22.2";
+                    Overlord.Instance.STORED_HOST = DataValues.HOST_GOXBOX;
                     AdvancedConnector.CurrentTcpPort = DataValues.PORT_TCP_DEV;
                     break;
             }
